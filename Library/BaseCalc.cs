@@ -1,0 +1,51 @@
+namespace Library
+{
+	using System;
+	using System.Reflection;
+
+	/// <summary>
+	/// Base of every calculation module. A module reads DataPerson and DataIn, writes DataOut and
+	/// catches its own errors, so nothing leaves DoCalc.
+	/// </summary>
+	public abstract class BaseCalc
+	{
+		private string vnum = string.Empty;
+		private string comment = string.Empty;
+		private string rpath = string.Empty;
+
+		public string VNum
+		{
+			get { return vnum; }
+			set { vnum = value; }
+		}
+
+		public string Comment
+		{
+			get { return comment; }
+			set { comment = value; }
+		}
+
+		public string RPath
+		{
+			get { return rpath; }
+			set { rpath = value; }
+		}
+
+		public abstract void DoCalc(Packet DataPerson, Packet DataIn, Packet DataOut, string Action);
+	}
+
+	/// <summary>
+	/// Loads a calculation module by name: the assembly rpath + lib + ".dll", class lib.lib.
+	/// </summary>
+	public class BaseCalcLoad
+	{
+		public static void Invoke(string rpath, string lib, Packet DataPerson, Packet DataIn, Packet DataOut, string Action)
+		{
+			Assembly a = Assembly.LoadFrom(rpath + lib + ".dll");
+			BaseCalc calc = (BaseCalc)a.CreateInstance(lib + "." + lib);
+			if (calc == null)
+				throw new Exception("No class " + lib + "." + lib + " in " + rpath + lib + ".dll");
+			calc.DoCalc(DataPerson, DataIn, DataOut, Action);
+		}
+	}
+}
