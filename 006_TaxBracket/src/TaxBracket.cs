@@ -37,12 +37,12 @@ public class TaxBracket : Library.External
             DataBank["SpouseName"] = DataBank.GetString("SpouseName").Trim();
             int year     = DateTime.Today.Year;
             int age      = DataBank.GetInt32("ClientAge");
-            // Age in the year 2011 relative to today. For example, with today in 2011 and
+            // Age this year. For example, with
             // ClientAge 60, this gives 60.
-            int age2010  = age + (2011 - year);
-            // Same offset to 2013. With today in 2011 and ClientAge 60, this gives 62. Both ages
+            int age2010  = age;
+            // Age two years on. With ClientAge 60, this gives 62. Both ages
             // index the yearly values in "Before".
-            int age2011  = age + (2013 - year);
+            int age2011  = age + 2;
             DataBank["AgentName"] = DataBank.GetString("AgentName").Trim();
             //
             // 2010 tax
