@@ -474,7 +474,7 @@ namespace RothForm
 
         // Format Help Menu
         OnlineHelp = "Help\\Help_Roth.html";
-        OnlineTutor = "Help\\Tutor_Roth.NETPresent";
+        OnlineTutor = Path.Combine( "Help", "Tutor_Roth.NETPresent" );
         // The tutorial menu entries appear only when the tutorial file exists.
         if( File.Exists( RPath + OnlineTutor ) == false )
         {
