@@ -1433,7 +1433,7 @@ namespace RothCalc
 					}
 					break;
 				case 2:
-					RIDER_CODE = p.GetString("RiderCode");
+					RIDER_CODE = p.GetString("RiderIndex");
 					RIDER_AGE = p.GetInt32("RiderAge");
 					break;
 				}
