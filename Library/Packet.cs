@@ -29,7 +29,7 @@ namespace Library
 			set { tag = value; }
 		}
 
-		public object this[string key]
+		public virtual object this[string key]
 		{
 			get
 			{
@@ -289,7 +289,7 @@ namespace Library
 				if (x.HasAttribute("Index"))
 					this[x.GetAttribute("Name"), int.Parse(x.GetAttribute("Index"), CultureInfo.InvariantCulture)] = v;
 				else
-					this[x.GetAttribute("Name")] = v;
+					values[x.GetAttribute("Name")] = v;
 			}
 		}
 
