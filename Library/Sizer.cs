@@ -1,0 +1,155 @@
+using System;
+using System.Collections;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Library
+{
+	/// <summary>
+	/// Scales a form's layout and fonts by a factor, from the bounds and fonts it had when the
+	/// sizer was made.
+	/// </summary>
+	public class Sizer
+	{
+		private class Design
+		{
+			public Rectangle Bounds;
+			public Font Font;
+			public bool Fixed;
+		}
+
+		private Form form;
+		private Hashtable designs;
+		private Size client;
+		private Size minimum;
+		private float factor;
+
+		/// <summary>
+		/// Takes the snapshot; changes nothing.
+		/// </summary>
+		public Sizer(Form the_form)
+		{
+			form = the_form;
+			designs = new Hashtable();
+			client = form.ClientSize;
+			minimum = form.MinimumSize;
+			factor = 1.0f;
+			Capture(form);
+		}
+
+		/// <summary>
+		/// The control keeps the bounds its owner gives it; only its font is scaled.
+		/// </summary>
+		public void Remove(Control control)
+		{
+			Design design = (Design)designs[control];
+			if (design != null)
+			{
+				design.Fixed = true;
+			}
+		}
+
+		/// <summary>
+		/// Takes the control's present bounds, which code placed at the present factor.
+		/// </summary>
+		public void Reset(Control control)
+		{
+			Design design = (Design)designs[control];
+			if (design == null)
+			{
+				design = new Design();
+				design.Font = control.Font;
+				designs[control] = design;
+			}
+			design.Bounds = Unscale(control.Bounds);
+		}
+
+		/// <summary>
+		/// Scales the client area, the controls and their fonts. Room the user added to the
+		/// form is kept.
+		/// </summary>
+		public void Update(float grow)
+		{
+			// Back to the size the sizer gave the form: a control now off its place was moved by code
+			Size extra = form.ClientSize - Scale(client, factor);
+			form.ClientSize = Scale(client, factor);
+			foreach (DictionaryEntry entry in designs)
+			{
+				Control control = (Control)entry.Key;
+				Design design = (Design)entry.Value;
+				if (!design.Fixed && control.Bounds != Scale(design.Bounds, factor))
+				{
+					design.Bounds = Unscale(control.Bounds);
+				}
+			}
+			factor = grow;
+			form.SuspendLayout();
+			form.ClientSize = Scale(client, factor);
+			foreach (DictionaryEntry entry in designs)
+			{
+				Control control = (Control)entry.Key;
+				Design design = (Design)entry.Value;
+				Font font = new Font(design.Font.FontFamily, design.Font.Size * factor, design.Font.Style, design.Font.Unit);
+				if (!font.Equals(control.Font))
+				{
+					control.Font = font;
+				}
+				if (!design.Fixed && !(control is TabPage) && control.Dock == DockStyle.None)
+				{
+					control.Bounds = Scale(design.Bounds, factor);
+				}
+			}
+			if (form.FormBorderStyle == FormBorderStyle.Sizable || form.FormBorderStyle == FormBorderStyle.SizableToolWindow)
+			{
+				form.ClientSize = Scale(client, factor) + new Size(Math.Max(0, extra.Width), Math.Max(0, extra.Height));
+			}
+			form.ResumeLayout(true);
+		}
+
+		/// <summary>
+		/// Scales the minimum size of a resizable form.
+		/// </summary>
+		public void FormMin(float grow)
+		{
+			if (!minimum.IsEmpty)
+			{
+				form.MinimumSize = Scale(minimum, grow);
+			}
+		}
+
+		/// <summary>
+		/// Scales the size of a fixed dialog.
+		/// </summary>
+		public void FormSize(float grow)
+		{
+			form.ClientSize = Scale(client, grow);
+		}
+
+		private void Capture(Control parent)
+		{
+			foreach (Control control in parent.Controls)
+			{
+				Design design = new Design();
+				design.Bounds = control.Bounds;
+				design.Font = control.Font;
+				designs[control] = design;
+				Capture(control);
+			}
+		}
+
+		private Rectangle Unscale(Rectangle r)
+		{
+			return new Rectangle((int)Math.Round(r.X / factor), (int)Math.Round(r.Y / factor), (int)Math.Round(r.Width / factor), (int)Math.Round(r.Height / factor));
+		}
+
+		private static Rectangle Scale(Rectangle r, float grow)
+		{
+			return new Rectangle((int)Math.Round(r.X * grow), (int)Math.Round(r.Y * grow), (int)Math.Round(r.Width * grow), (int)Math.Round(r.Height * grow));
+		}
+
+		private static Size Scale(Size s, float grow)
+		{
+			return new Size((int)Math.Round(s.Width * grow), (int)Math.Round(s.Height * grow));
+		}
+	}
+}
