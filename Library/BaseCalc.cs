@@ -2,6 +2,7 @@ namespace Library
 {
 	using System;
 	using System.Reflection;
+	using System.Windows.Forms;
 
 	/// <summary>
 	/// Base of every calculation module. A module reads DataPerson and DataIn, writes DataOut and
@@ -46,6 +47,12 @@ namespace Library
 			if (calc == null)
 				throw new Exception("No class " + lib + "." + lib + " in " + rpath + lib + ".dll");
 			calc.DoCalc(DataPerson, DataIn, DataOut, Action);
+		}
+
+		/// <summary>The same call run by the remote service.</summary>
+		public static void Service(Form owner, ProxySetup proxy, string url, int timeout, string gate, string key, string lib, Packet DataPerson, Packet DataIn, Packet DataOut, string Action)
+		{
+			throw new NotImplementedException("issue 12");
 		}
 	}
 }
