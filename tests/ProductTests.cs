@@ -164,4 +164,194 @@ public class ProductTests
 		if (income > 0 && age == 65)
 			Assert.Equal(0m, dout.GetDecimal("IAV", 99));
 	}
+
+	// ---- Conversions through RothCalc "Values" ----
+
+	/// <summary>A single client aged 60 (to 85) with a 300,000 plan at 5%, 100,000 of savings
+	/// at 3% and a 400,000 home, and one conversion dated today.</summary>
+	static Packet Case(string index, decimal amount, int tax_pay, int income)
+	{
+		Packet din = new Packet();
+		din["TaxStatus"] = 0;
+		din["HasClientSecurity"] = true;
+		for (int a = 60; a < 100; a++) din["ClientSecurityIncome", a] = a < 66 ? 0m : 24000m;
+		din["HasPlan"] = true;
+		din["PlanValue"] = 300000m;
+		din["PlanRate"] = 5m;
+		din["HasSaving"] = true;
+		din["SavingValue"] = 100000m;
+		din["SavingRate"] = 3m;
+		din["HomeValue"] = 400000m;
+		din["HomeRate"] = 3m;
+		din["Conversion", 0] = Conversion(index, amount, DateTime.Today, tax_pay, income);
+		return din;
+	}
+
+	static Packet Conversion(string index, decimal amount, DateTime date, int tax_pay, int income)
+	{
+		Packet c = new Packet();
+		c["Description"] = index + " conversion";
+		c["AllAvailable"] = amount == 0;
+		c["Amount"] = amount;
+		c["Date"] = date;
+		c["ProductIndex"] = index;
+		c["TaxPay"] = tax_pay;
+		c["TaxYear"] = 0;
+		c["Income"] = income;
+		return c;
+	}
+
+	static Packet Roth(Packet din)
+	{
+		Packet person = new Packet();
+		person["ClientAge"] = 60;
+		person["ClientLifeExpAge"] = 85;
+		person["ClientStateCode"] = "NM";
+		din["Profile"] = LoadProfile();
+		Packet dout = new Packet();
+		BaseCalcLoad.Invoke(RPath, "RothCalc", person, din, dout, "Values");
+		return dout;
+	}
+
+	// A fixed amount into each product: the amount is converted and taxed in its year, lands in
+	// the product, and the result changes with the amount and the product.
+	[Theory]
+	[InlineData("ALD5")]
+	[InlineData("COB10")]
+	[InlineData("MAPVA")]
+	public void ConvertFixedAmount(string index)
+	{
+		Packet small = Roth(Case(index, 50000m, 0, 0));
+		Packet large = Roth(Case(index, 100000m, 0, 0));
+		Packet other = Roth(Case(index == "ALD5" ? "MAPVA" : "ALD5", 100000m, 0, 0));
+		Assert.Equal(0, large.GetInt32("ErrorCode"));
+		Packet after = large.GetPacket("After");
+		Packet conv = after.GetPacket("Conversion", 0);
+		Assert.Equal(100000m, conv.GetDecimal("Amount"));
+		Assert.Equal(100000m, after.GetDecimal("AddGross", 60));
+		Assert.True(after.GetDecimal("AddDue", 60) > 0);
+		Assert.Equal(large.GetDecimal("TotalCost"), after.GetDecimal("TotalAddDue"));
+		Assert.Equal(large.GetDecimal("DeltaUnused") + large.GetDecimal("DeltaBalance"), large.GetDecimal("TotalBenefit"));
+		Assert.Equal(conv.GetDecimal("Balance", 60), after.GetPacket("Roth").GetDecimal("Balance", 60));
+		Assert.True(conv.GetDecimal("Balance", 84) > 100000m);
+		Assert.True(large.GetDecimal("TotalCost") > small.GetDecimal("TotalCost"));
+		Assert.NotEqual(small.GetDecimal("TotalBenefit"), large.GetDecimal("TotalBenefit"));
+		Assert.NotEqual(other.GetPacket("After").GetPacket("Conversion", 0).GetDecimal("Balance", 84), conv.GetDecimal("Balance", 84));
+		Assert.False(large.GetPacket("Before").TestValue("Roth"));
+	}
+
+	// "All Available" converts what the plan can release, held within the product's premium
+	// limits: 300,000 here, 750,000 at most into COB10 from a 900,000 plan.
+	[Theory]
+	[InlineData("ALD5", 300000, 300000)]
+	[InlineData("COB10", 900000, 750000)]
+	public void ConvertAllAvailable(string index, int plan, int amount)
+	{
+		Packet din = Case(index, 0m, 0, 0);
+		din["PlanValue"] = (decimal)plan;
+		din["SavingValue"] = 1000000m;
+		Packet dout = Roth(din);
+		Assert.Equal(0, dout.GetInt32("ErrorCode"));
+		Assert.Equal((decimal)amount, dout.GetPacket("After").GetPacket("Conversion", 0).GetDecimal("Amount"));
+	}
+
+	// Income from the conversion: none, the amounts asked for, or the income rider the form
+	// stores as RiderIndex (1-based in the product's LIBR list) from RiderAge.
+	[Fact]
+	public void ConvertIncome()
+	{
+		Packet none = Roth(Case("COB10", 100000m, 0, 0)).GetPacket("After").GetPacket("Conversion", 0);
+		Packet din = Case("ALD5", 100000m, 0, 1);
+		((Packet)din["Conversion", 0])["Withdrawal", 70] = 5000m;
+		Packet amount = Roth(din).GetPacket("After").GetPacket("Conversion", 0);
+		din = Case("COB10", 100000m, 0, 2);
+		((Packet)din["Conversion", 0])["RiderIndex"] = 1;
+		((Packet)din["Conversion", 0])["RiderAge"] = 65;
+		Packet rider = Roth(din).GetPacket("After").GetPacket("Conversion", 0);
+		Assert.Equal(0m, none.GetDecimal("Income", 70) + none.GetDecimal("Withdrawal", 70));
+		Assert.Equal(5000m, amount.GetDecimal("Withdrawal", 70));
+		Assert.Equal(0m, amount.GetDecimal("Withdrawal", 71));
+		Assert.Equal(0m, rider.GetDecimal("Income", 64));
+		Assert.Equal(7159.51m, rider.GetDecimal("Income", 65));
+		Assert.True(rider.GetDecimal("Balance", 70) < none.GetDecimal("Balance", 70));
+	}
+
+	// The added tax is paid from savings, drawn on the home equity line, or distributed from
+	// the plan (then grossed up by the bracket, so it costs more).
+	[Theory]
+	[InlineData(0)]
+	[InlineData(1)]
+	[InlineData(2)]
+	public void ConvertTaxPay(int tax_pay)
+	{
+		Packet dout = Roth(Case("ALD5", 100000m, tax_pay, 0));
+		Assert.Equal(0, dout.GetInt32("ErrorCode"));
+		Packet before = dout.GetPacket("Before");
+		Packet after = dout.GetPacket("After");
+		decimal due = after.GetDecimal("AddDue", 60);
+		decimal saving = after.GetPacket("Saving").GetDecimal("Strategy", 60);
+		decimal loan = after.GetPacket("Home").GetDecimal("TotalLoan", 60);
+		decimal plan = after.GetPacket("Plan").GetDecimal("Strategy", 60);
+		Assert.Equal(tax_pay == 0 ? due : 0m, saving);
+		Assert.Equal(tax_pay == 1 ? due : 0m, loan);
+		Assert.Equal(tax_pay == 2 ? due : 0m, plan);
+		if (tax_pay == 2)
+			Assert.True(due > Roth(Case("ALD5", 100000m, 0, 0)).GetPacket("After").GetDecimal("AddDue", 60));
+		Assert.Equal(0m, before.GetPacket("Home").GetDecimal("TotalLoan", 60));
+	}
+
+	// MatchIncome replaces the asked-for withdrawals by the yearly shortfall of the "After"
+	// discretionary income against "Before".
+	[Fact]
+	public void ConvertMatchIncome()
+	{
+		Packet din = Case("ALD5", 200000m, 0, 1);
+		din["SavingValue"] = 200000m;
+		din["MatchIncome"] = true;
+		Packet dout = Roth(din);
+		Assert.Equal(0, dout.GetInt32("ErrorCode"));
+		Packet before = dout.GetPacket("Before");
+		Packet after = dout.GetPacket("After");
+		Packet conv = after.GetPacket("Conversion", 0);
+		decimal total = 0;
+		for (int a = 60; a < 85; a++)
+		{
+			total += conv.GetDecimal("Withdrawal", a);
+			if (conv.GetDecimal("Withdrawal", a) > 0)
+				Assert.True(after.GetDecimal("Unused", a) >= before.GetDecimal("Unused", a) - 1m);
+		}
+		Assert.True(total > 0);
+	}
+
+	// The conversion errors: 200 more than the plan holds; 300 the added tax cannot be funded,
+	// with the largest workable amount, which then works; 400 a later conversion's tax left
+	// unfunded after posting.
+	[Fact]
+	public void ConvertErrors()
+	{
+		Packet dout = Roth(Case("ALD5", 400000m, 0, 0));
+		Assert.Equal(200, dout.GetInt32("ErrorCode"));
+		Assert.Contains("($300,000 available)", dout.GetString("ErrorText"));
+		Assert.False(dout.TestValue("After"));
+
+		Packet din = Case("ALD5", 250000m, 0, 0);
+		din["SavingValue"] = 10000m;
+		dout = Roth(din);
+		Assert.Equal(300, dout.GetInt32("ErrorCode"));
+		Assert.Equal(0, dout.GetInt32("ErrorItem"));
+		decimal answer = dout.GetDecimal("ErrorAnswer");
+		Assert.True(answer > 0 && answer < 250000m);
+		((Packet)din["Conversion", 0])["Amount"] = answer;
+		Assert.Equal(0, Roth(din).GetInt32("ErrorCode"));
+		((Packet)din["Conversion", 0])["Amount"] = answer + 1000m;
+		Assert.Equal(300, Roth(din).GetInt32("ErrorCode"));
+
+		din = Case("ALD5", 100000m, 2, 0);
+		din["Conversion", 0] = Conversion("ALD5", 100000m, DateTime.Today.AddYears(1), 2, 0);
+		din["Conversion", 1] = Conversion("COB10", 0m, DateTime.Today, 0, 0);
+		din["SavingValue"] = 1000000m;
+		dout = Roth(din);
+		Assert.Equal(400, dout.GetInt32("ErrorCode"));
+		Assert.Equal(1, dout.GetInt32("ErrorItem"));
+	}
 }
