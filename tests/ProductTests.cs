@@ -50,6 +50,21 @@ public class ProductTests
 		return din;
 	}
 
+	// Members are found whatever their case, copied out whole, and a missing member or
+	// container throws (the callers catch it and keep their defaults).
+	[Fact]
+	public void ContainerMembers()
+	{
+		string pfile = RPath + "Generic.NETRes";
+		ResLoad rload = new ResLoad();
+		string dest = Path.GetTempFileName();
+		rload.Extract(pfile + "|_alderbay.xml", dest);
+		Assert.Equal(rload.LoadString(pfile + "|_ALDERBAY.XML"), File.ReadAllText(dest));
+		File.Delete(dest);
+		Assert.ThrowsAny<Exception>(() => rload.LoadString(pfile + "|Nothing.XML"));
+		Assert.ThrowsAny<Exception>(() => rload.LoadString(RPath + "Nothing.NETRes|_AlderBay.XML"));
+	}
+
 	[Fact]
 	public void ProfilesListTheProductsWithTheirCompanies()
 	{
