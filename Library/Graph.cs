@@ -186,6 +186,14 @@ public class Graph
 	}
 
 	/// <summary>
+	/// The colour of the named series (for the tests).
+	/// </summary>
+	internal Color SeriesColor(string title)
+	{
+		return Find(title).Color;
+	}
+
+	/// <summary>
 	/// The series titles in the order added (for the tests).
 	/// </summary>
 	internal string[] SeriesTitles()
