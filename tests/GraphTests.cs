@@ -7,17 +7,47 @@ using Xunit;
 
 /// <summary>The named graphs, drawn as the form and the print draw them: RothGraph by name from the
 /// built folder, over a RothCalc "Values" result.</summary>
-public partial class GraphTests
+public class GraphTests
 {
 	static readonly string RPath = Path.GetDirectoryName(new Uri(typeof(GraphTests).Assembly.CodeBase).LocalPath) + Path.DirectorySeparatorChar;
 	static Packet person, din, dout;
+
+	// A single client of 60 to live to 90: social security from 66, a 500,000 IRA at 5%, 100,000
+	// saved at 3% to pay the tax, and 100,000 of the IRA converted next month into the product the
+	// profile names (it has no calculator, so the Roth account earns nothing).
+	static void RothCalcInput(out Packet person, out Packet din)
+	{
+		person = new Packet();
+		person["ClientAge"] = 60;
+		person["ClientLifeExpAge"] = 90;
+		din = new Packet();
+		din["DateOfProposal"] = DateTime.Today;
+		din["HasClientSecurity"] = true;
+		din["HasPlan"] = true;
+		din["PlanValue"] = 500000m;
+		din["PlanRate"] = 5m;
+		din["HasSaving"] = true;
+		din["SavingValue"] = 100000m;
+		din["SavingRate"] = 3m;
+		for (int a = 60; a < 90; a++)
+			din["ClientSecurityIncome", a] = a < 66 ? 0m : 24000m;
+		ProdProfile profile = new ProdProfile();
+		profile.MarkupIn("<Profile><Product Index=\"1\"><Name>Roth</Name></Product></Profile>", "Profile");
+		din["Profile"] = profile;
+		Packet conversion = new Packet();
+		conversion["Date"] = DateTime.Today.AddMonths(1);
+		conversion["Amount"] = 100000m;
+		conversion["ProductIndex"] = "1";
+		din["Conversion", 0] = conversion;
+	}
 
 	static Packet Result()
 	{
 		if (dout == null)
 		{
 			RothCalcInput(out person, out din);
-			dout = Fake();
+			dout = new Packet();
+			BaseCalcLoad.Invoke(RPath, "RothCalc", person, din, dout, "Values");
 			Assert.True(dout.TestValue("After"), dout.GetString("ErrorText"));
 		}
 		return dout;
@@ -25,8 +55,9 @@ public partial class GraphTests
 
 	static Graph Run(Packet opt)
 	{
+		Packet result = Result();
 		Graph g = new Graph();
-		BaseGraphLoad.Invoke(RPath, "RothGraph", person, din, Result(), opt, g);
+		BaseGraphLoad.Invoke(RPath, "RothGraph", person, din, result, opt, g);
 		return g;
 	}
 
@@ -44,6 +75,7 @@ public partial class GraphTests
 		Assert.Equal(theme == 1 ? Color.White.ToArgb() : Color.FromArgb(0, 40, 112).ToArgb(), b.GetPixel(0, 0).ToArgb());
 		double lo = 0, hi = 0;
 		g.DataRange(ref lo, ref hi);
+		int shown = 0;
 		foreach (string t in g.SeriesTitles())
 		{
 			double big = 0;
@@ -57,7 +89,9 @@ public partial class GraphTests
 				for (int x = 0; x < b.Width && !seen; x += 2)
 					seen = b.GetPixel(x, y).ToArgb() == want;
 			Assert.True(seen, t + " is not drawn");
+			shown++;
 		}
+		Assert.True(shown > 0);
 	}
 
 	[Theory]
@@ -94,8 +128,8 @@ public partial class GraphTests
 	}
 
 	[Theory]
-	[InlineData("TaxBefore", 0, "Before", 2)]
-	[InlineData("TaxAfter", 0, "After", 2)]
+	[InlineData("TaxBefore", 0, "Before", 10)]
+	[InlineData("TaxAfter", 0, "After", 0)]
 	[InlineData("TaxTraditional", 1, "Before", -1)]
 	[InlineData("TaxRoth", 1, "Before", -1)]
 	public void TaxGraphsCarryTheTiers(string name, int theme, string side, int offset)
@@ -158,9 +192,10 @@ public partial class GraphTests
 	{
 		Packet opt = Option("IncomeBefore", 1);
 		opt["Layout"] = "ViewX=0;ViewY=2;TitleX=0.4;TitleY=0.08;LegendX=0.2;LegendY=0.15";
+		Packet result = Result();
 		Graph g = new Graph();
 		g.Tag = "IncomeBefore";
-		BaseGraphLoad.Invoke(RPath, "RothGraph", person, din, Result(), opt, g);
+		BaseGraphLoad.Invoke(RPath, "RothGraph", person, din, result, opt, g);
 		Assert.Equal(opt.GetString("Layout"), g.Layout);
 		Assert.Equal("IncomeBefore", g.Tag);
 	}
