@@ -13,7 +13,7 @@ namespace Tests
 	/// Presentations as the program plays them: the TaxBracket show over a RothCalc result, the
 	/// Estimate buttons through the LifeExpQuiz show, and the tutorial from the Help menu.
 	/// </summary>
-	[Collection("Window")]
+	[Collection("Forms")]
 	public class PresentTests
 	{
 		static readonly string RPath = Path.GetDirectoryName(new Uri(typeof(PresentTests).Assembly.CodeBase).LocalPath) + Path.DirectorySeparatorChar;
