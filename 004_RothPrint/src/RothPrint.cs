@@ -142,7 +142,7 @@ public class RothPrint : BasePrint {
 		Conditional(llayout,"$APhone",
 			DataPerson.GetString("AgentPhone"));
 		Conditional(llayout,"$AEMail",
-			DataPerson.GetString("AgentEmail"));
+			DataPerson.GetString("AgentEMail"));
 		string aLicense= DataPerson.GetString("AgentLicense");
 		if(aLicense.Trim().Length > 0) {
 			llayout.SubToken("$ALicense","License: "+aLicense);
