@@ -76,7 +76,7 @@ namespace Library
 		public PrintController Controller { get; set; }
 
 		// Set by Template.ToCanvas: the size of the pages made from now on, the side margins, the
-		// paragraph's indents and spacing, the tab stops ({position from the left margin,
+		// paragraph's indents, spacing and keeping its lines on one page, the tab stops ({position from the left margin,
 		// 0 left / 1 centre / 2 right}) and the text colour.
 		internal Size Paper { get; set; }
 		internal int MarginLeft { get; set; }
@@ -86,6 +86,7 @@ namespace Library
 		internal int IndentFirst { get; set; }
 		internal int SpaceBefore { get; set; }
 		internal int SpaceAfter { get; set; }
+		internal bool Keep { get; set; }
 		internal ArrayList Tabs { get; set; }
 		internal Color ColorOfText { get; set; }
 
@@ -149,6 +150,7 @@ namespace Library
 			ColorOfText = Color.Black;
 			Justify = 0;
 			IndentLeft = IndentRight = IndentFirst = SpaceBefore = SpaceAfter = 0;
+			Keep = false;
 			Tabs = new ArrayList();
 		}
 
@@ -328,7 +330,7 @@ namespace Library
 			Font f = (Font)fonts[key];
 			if (f == null)
 			{
-				f = new Font(name, size * 20, style, GraphicsUnit.World);
+				f = new Font(FontFiles.Face(name), size * 20, style, GraphicsUnit.World);
 				fonts[key] = f;
 			}
 			return f;
@@ -428,46 +430,55 @@ namespace Library
 			Align(line, from, x, kind, stop);
 			lines.Add(line);
 
-			CursorY += SpaceBefore;
-			foreach (ArrayList l in lines)
+			// Each line's ascent, height and end; a paragraph kept together that does not fit
+			// below CursorY starts a new page.
+			int[,] sizes = new int[lines.Count, 3];
+			int total = SpaceBefore;
+			for (int i = 0; i < lines.Count; i++)
 			{
-				int ascent, height;
 				Mark empty = Style();
-				Metrics(empty, out ascent, out height);
-				int end = left;
-				foreach (Mark m in l)
+				Metrics(empty, out sizes[i, 0], out sizes[i, 1]);
+				sizes[i, 2] = left;
+				foreach (Mark m in (ArrayList)lines[i])
 				{
 					if (m.Picture == null)
 					{
 						int a, h;
 						Metrics(m, out a, out h);
-						ascent = Math.Max(ascent, a);
-						height = Math.Max(height, h);
-						end = Math.Max(end, m.X + m.W);
+						sizes[i, 0] = Math.Max(sizes[i, 0], a);
+						sizes[i, 1] = Math.Max(sizes[i, 1], h);
+						sizes[i, 2] = Math.Max(sizes[i, 2], m.X + m.W);
 					}
 					else if (m.Relative)
-						height = Math.Max(height, m.Y + m.H);
+						sizes[i, 1] = Math.Max(sizes[i, 1], m.Y + m.H);
 				}
+				total += sizes[i, 1];
+			}
+			if (Keep && CursorY + total > Sheet().Size.Height - MarginBottom && CursorY > MarginTop)
+				NewPage();
+			CursorY += SpaceBefore;
+			for (int i = 0; i < lines.Count; i++)
+			{
 				Page page = Sheet();
-				if (CursorY + height > page.Size.Height - MarginBottom && CursorY > MarginTop)
+				if (CursorY + sizes[i, 1] > page.Size.Height - MarginBottom && CursorY > MarginTop)
 				{
 					NewPage();
 					page = Sheet();
 				}
-				int shift = Justify == 1 ? (right - end) / 2 : Justify == 2 ? right - end : 0;
-				foreach (Mark m in l)
+				int shift = Justify == 1 ? (right - sizes[i, 2]) / 2 : Justify == 2 ? right - sizes[i, 2] : 0;
+				foreach (Mark m in (ArrayList)lines[i])
 				{
 					if (m.Picture == null)
 					{
 						m.X += shift;
-						m.Y = CursorY + ascent;
+						m.Y = CursorY + sizes[i, 0];
 						Metrics(m, out m.Ascent, out m.H);
 					}
 					else if (m.Relative)
 						m.Y += CursorY;
 					page.Marks.Add(m);
 				}
-				CursorY += height;
+				CursorY += sizes[i, 1];
 			}
 			CursorY += SpaceAfter;
 			paragraph.Clear();
@@ -497,7 +508,7 @@ namespace Library
 					g.DrawImage(m.Picture, m.X * scale, m.Y * scale, m.W * scale, m.H * scale);
 				else
 				{
-					using (Font f = new Font(m.Font, m.Size * 20 * scale, m.Style, GraphicsUnit.World))
+					using (Font f = new Font(FontFiles.Face(m.Font), m.Size * 20 * scale, m.Style, GraphicsUnit.World))
 					using (Brush b = new SolidBrush(m.Color))
 						g.DrawString(m.Text, f, b, m.X * scale, (m.Y - m.Ascent) * scale, typographic);
 				}
@@ -583,7 +594,7 @@ namespace Library
 							g.DrawImage(XImage.FromStream(s), m.X / 20.0, m.Y / 20.0, m.W / 20.0, m.H / 20.0);
 						}
 						else
-							g.DrawString(m.Text, new XFont(m.Font, m.Size, (XFontStyleEx)(int)m.Style),
+							g.DrawString(m.Text, new XFont(FontFiles.Face(m.Font), m.Size, (XFontStyleEx)(int)m.Style),
 								new XSolidBrush(XColor.FromArgb(m.Color.ToArgb())), m.X / 20.0, m.Y / 20.0, XStringFormats.BaseLineLeft);
 					}
 				}
@@ -601,35 +612,50 @@ namespace Library
 			return s.ToString();
 		}
 
-		// PDFsharp's fonts: the font files of the family that GDI+ draws for a name (fontconfig's
-		// choice, Arial as DejaVu Sans here), found by file name under /usr/share/fonts.
+		// The fonts: a name is drawn in the family that fontconfig gives GDI+ for it when that
+		// family has TrueType files under /usr/share/fonts, which PDFsharp reads too, else in
+		// DejaVu Sans; so the screen, the printer and the PDF measure text alike.
 		private class FontFiles : IFontResolver
 		{
-			private string[] files;
+			private static string[] files = Directory.GetFiles("/usr/share/fonts", "*.ttf", SearchOption.AllDirectories);
+			private static Hashtable faces = new Hashtable();
 
-			public FontFiles()
+			public static string Face(string name)
 			{
-				files = Directory.GetFiles("/usr/share/fonts", "*.ttf", SearchOption.AllDirectories);
+				lock (faces)
+				{
+					string face = (string)faces[name];
+					if (face == null)
+					{
+						using (FontFamily f = new FontFamily(name))
+							face = File(f.Name, string.Empty) != null || File(f.Name, "-Regular") != null ? f.Name : "DejaVu Sans";
+						faces[name] = face;
+					}
+					return face;
+				}
 			}
 
-			public FontResolverInfo ResolveTypeface(string family, bool bold, bool italic)
+			private static string File(string face, string style)
 			{
-				string name = new FontFamily(family).Name.Replace(" ", string.Empty);
+				foreach (string f in files)
+					if (string.Compare(Path.GetFileNameWithoutExtension(f), face.Replace(" ", string.Empty) + style, true) == 0)
+						return f;
+				return null;
+			}
+
+			public FontResolverInfo ResolveTypeface(string face, bool bold, bool italic)
+			{
 				string[] styles = bold && italic ? new string[] { "-BoldOblique", "-BoldItalic" } : bold ? new string[] { "-Bold" } : italic ? new string[] { "-Oblique", "-Italic" } : new string[] { string.Empty, "-Regular" };
 				foreach (string style in styles)
-					foreach (string f in files)
-						if (string.Compare(Path.GetFileNameWithoutExtension(f), name + style, true) == 0)
-							return new FontResolverInfo(f);
+					if (File(face, style) != null)
+						return new FontResolverInfo(File(face, style));
 				// No such style: the plain face, made bold or slanted by PDFsharp.
-				foreach (string f in files)
-					if (string.Compare(Path.GetFileNameWithoutExtension(f), name, true) == 0 || string.Compare(Path.GetFileNameWithoutExtension(f), name + "-Regular", true) == 0)
-						return new FontResolverInfo(f, bold, italic);
-				return family == "DejaVu Sans" ? null : ResolveTypeface("DejaVu Sans", bold, italic);
+				return new FontResolverInfo(File(face, string.Empty) ?? File(face, "-Regular"), bold, italic);
 			}
 
-			public byte[] GetFont(string face)
+			public byte[] GetFont(string file)
 			{
-				return File.ReadAllBytes(face);
+				return System.IO.File.ReadAllBytes(file);
 			}
 		}
 	}

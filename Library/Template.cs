@@ -34,7 +34,7 @@ namespace Library
 	///   there; one that no token matches vanishes. Values go in as they are, RTF included; a line
 	///   break in a value becomes \line.
 	/// - ToCanvas reads the plain RTF the templates use: fonts, colours, \b \i \ul \fs \cf, \ql
-	///   \qc \qr, \li \ri \fi \sb \sa, \tx with \tqc \tqr, \tab, \line, \par, \page, \sect with \pgwsxn
+	///   \qc \qr, \li \ri \fi \sb \sa \keep, \tx with \tqc \tqr, \tab, \line, \par, \page, \sect with \pgwsxn
 	///   \pghsxn, \paperw \paperh, the margins, \'hh and the escaped \\ \{ \}.
 	/// </summary>
 	public class Template
@@ -341,6 +341,7 @@ namespace Library
 					break;
 				case "pard":
 					c.Justify = c.IndentLeft = c.IndentRight = c.IndentFirst = c.SpaceBefore = c.SpaceAfter = 0;
+					c.Keep = false;
 					c.Tabs = new ArrayList();
 					kind = 0;
 					break;
@@ -352,6 +353,7 @@ namespace Library
 				case "fi": c.IndentFirst = num; break;
 				case "sb": c.SpaceBefore = num; break;
 				case "sa": c.SpaceAfter = num; break;
+				case "keep": c.Keep = true; break;
 				case "tqc": kind = 1; break;
 				case "tqr": kind = 2; break;
 				case "tx":
