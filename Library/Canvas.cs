@@ -21,7 +21,8 @@ namespace Library
 	/// PageNumber, moves CursorY below it and goes on to a new page at the bottom margin; a
 	/// line feed in the text starts a new line.
 	/// Text may carry inline commands: {FontBold,true}, {ColorOfText,r,g,b} and
-	/// {Image,x,y,w,h,path,relative}; a backslash makes the next character plain text.
+	/// {Image,x,y,w,h,path,relative}; a backslash with two hexadecimal digits is the character of
+	/// that code (CanvasEscape.Out writes them so).
 	/// An image is absolute on the page, or with relative true placed in its line, x from the
 	/// left margin and y from the line's top, the line as tall as the image.
 	/// Pages are drawn to a Bitmap, printed through System.Drawing.Printing or written to PDF.
@@ -251,8 +252,11 @@ namespace Library
 			for (int i = 0; i < text.Length; i++)
 			{
 				char c = text[i];
-				if (c == '\\' && i + 1 < text.Length)
-					word.Append(text[++i]);
+				if (Hex(text, i))
+				{
+					word.Append((char)Convert.ToInt32(text.Substring(i + 1, 2), 16));
+					i += 2;
+				}
 				else if (c == '{' || c == ' ' || c == '\t' || c == '\n')
 				{
 					PutWord(word);
@@ -281,6 +285,12 @@ namespace Library
 			word.Length = 0;
 		}
 
+		// A backslash and two hexadecimal digits: the character of that code.
+		private static bool Hex(string text, int at)
+		{
+			return text[at] == '\\' && at + 2 < text.Length && Uri.IsHexDigit(text[at + 1]) && Uri.IsHexDigit(text[at + 2]);
+		}
+
 		// Runs the command that starts at text[at]; returns the index of its closing brace.
 		private int Command(string text, int at)
 		{
@@ -288,8 +298,11 @@ namespace Library
 			StringBuilder arg = new StringBuilder();
 			for (; at < text.Length && text[at] != '}'; at++)
 			{
-				if (text[at] == '\\' && at + 1 < text.Length)
-					arg.Append(text[++at]);
+				if (Hex(text, at))
+				{
+					arg.Append((char)Convert.ToInt32(text.Substring(at + 1, 2), 16));
+					at += 2;
+				}
 				else if (text[at] == ',')
 				{
 					args.Add(arg.ToString().Trim());
@@ -660,7 +673,10 @@ namespace Library
 		}
 	}
 
-	/// <summary>Escapes text for a parameter of an inline canvas command.</summary>
+	/// <summary>
+	/// Escapes text for a parameter of an inline canvas command: \ , { } become a backslash and
+	/// their code in two hexadecimal digits, so the text keeps no brace for the RTF around it.
+	/// </summary>
 	public class CanvasEscape
 	{
 		public static string Out(string text)
@@ -669,8 +685,9 @@ namespace Library
 			foreach (char c in text)
 			{
 				if (c == '\\' || c == ',' || c == '{' || c == '}')
-					s.Append('\\');
-				s.Append(c);
+					s.Append('\\').Append(((int)c).ToString("x2"));
+				else
+					s.Append(c);
 			}
 			return s.ToString();
 		}

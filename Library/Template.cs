@@ -145,12 +145,12 @@ namespace Library
 			Stack outer = new Stack();
 			bool on = true, test = true;
 			int last = 0;
-			foreach (Match m in Regex.Matches(text, @"\$#(if|else|endif)\b(?: +([$\w]+))? ?"))
+			foreach (Match m in Regex.Matches(text, @"\$#(if +([$\w]+)|else|endif) ?"))
 			{
 				if (on)
 					s.Append(text, last, m.Index - last);
 				last = m.Index + m.Length;
-				switch (m.Groups[1].Value)
+				switch (m.Groups[2].Success ? "if" : m.Groups[1].Value)
 				{
 				case "if":
 					outer.Push(new bool[] { on, test });
