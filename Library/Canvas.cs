@@ -113,7 +113,8 @@ namespace Library
 				{
 					PrinterSettings.StringCollection list = PrinterSettings.InstalledPrinters;
 					string[] names = new string[list.Count];
-					list.CopyTo(names, 0);
+					for (int i = 0; i < names.Length; i++)
+						names[i] = list[i];
 					return names;
 				}
 				catch
@@ -158,10 +159,18 @@ namespace Library
 		/// <summary>True when the printer cannot print.</summary>
 		public bool Status()
 		{
-			PrinterSettings s = new PrinterSettings();
-			if (printer.Length > 0)
-				s.PrinterName = printer;
-			return !s.IsValid;
+			// Mono throws for a printer CUPS does not know: that one cannot print either.
+			try
+			{
+				PrinterSettings s = new PrinterSettings();
+				if (printer.Length > 0)
+					s.PrinterName = printer;
+				return !s.IsValid;
+			}
+			catch
+			{
+				return true;
+			}
 		}
 
 		/// <summary>Adds a copy of every page of another canvas.</summary>
@@ -212,6 +221,11 @@ namespace Library
 					w = Math.Max(w, p.Size.Width);
 				return w;
 			}
+		}
+
+		internal bool Pending
+		{
+			get { return paragraph.Count > 0; }
 		}
 
 		/// <summary>Goes on to the next page, made now at the size of Paper.</summary>

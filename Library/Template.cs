@@ -383,6 +383,9 @@ namespace Library
 				}
 			}
 			Flush(c, run, st, font_names, colors);
+			// The last paragraph may end without \par.
+			if (c.Pending)
+				c.NewParagraph();
 			// A break at the very end leaves an empty last page.
 			if (breaking)
 				c.NewPage();

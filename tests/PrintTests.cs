@@ -22,14 +22,16 @@ public class PrintTests
 		return profile;
 	}
 
-	// A married couple of 60 and 58 with a 300,000 plan, social security, a home, and one
-	// 100,000 conversion into an annuity today; the person and conversion keys the form writes.
+	// A married couple of 60 and 58 with a 300,000 plan, 100,000 of savings, social security, a
+	// home, and one 100,000 conversion into an annuity today; the person and conversion keys the form writes.
 	static Packet[] Case()
 	{
 		Packet person = new Packet();
 		person["ClientName"] = "Walter Brook";
 		person["ClientNameFirst"] = "Walter";
 		person["ClientNameLast"] = "Brook";
+		person["AgentNameFirst"] = "Ada";
+		person["AgentNameLast"] = "Fairweather";
 		person["ClientAge"] = 60;
 		person["ClientLifeExpAge"] = 90;
 		person["ClientStateCode"] = "NM";
@@ -41,6 +43,8 @@ public class PrintTests
 		din["DateOfProposal"] = DateTime.Today;
 		din["HasSpouse"] = true;
 		din["SpouseName"] = "Vera Brook";
+		din["SpouseNameFirst"] = "Vera";
+		din["SpouseNameLast"] = "Brook";
 		din["SpouseAge"] = 58;
 		din["SpouseSex"] = 1;
 		din["TaxStatus"] = 1;
@@ -50,25 +54,28 @@ public class PrintTests
 		din["HasPlan"] = true;
 		din["PlanValue"] = 300000m;
 		din["PlanRate"] = 5m;
+		din["HasSaving"] = true;
+		din["SavingValue"] = 100000m;
+		din["SavingRate"] = 3m;
 		din["HomeValue"] = 400000m;
 		din["HomeRate"] = 3m;
 		ProdProfile profile = Profile();
-		profile.Root = "Product(COB10)";
 		Packet c = new Packet();
 		c["Description"] = "Roth annuity";
 		c["Amount"] = 100000m;
 		c["Date"] = DateTime.Today;
 		c["ProductIndex"] = "COB10";
-		c["NameCompany"] = profile.GetString(".Company().Name");
-		c["NameProduct"] = profile.GetString(".Name");
-		c["ProductClass"] = profile.GetString(".Class");
+		c["NameCompany"] = profile.GetString("Product(COB10).Company().Name");
+		c["NameProduct"] = profile.GetString("Product(COB10).Name");
+		c["ProductClass"] = profile.GetString("Product(COB10).Class");
+		c["PremiumBonus"] = TextForm.GetDecimal(profile.GetString("Product(COB10).BonusPremium"));
 		c["TaxPay"] = 0;
 		c["Income"] = 0;
 		din["Conversion", 0] = c;
-		profile.Root = string.Empty;
 		din["Profile"] = profile;
 		Packet dout = new Packet();
 		BaseCalcLoad.Invoke(RPath, "RothCalc", person, din, dout, "Values");
+		Assert.Equal(string.Empty, dout.GetString("ErrorText"));
 		return new Packet[] { person, din, dout };
 	}
 
