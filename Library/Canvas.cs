@@ -77,8 +77,8 @@ namespace Library
 		public PrintController Controller { get; set; }
 
 		// Set by Template.ToCanvas: the size of the pages made from now on, the side margins, the
-		// paragraph's indents, spacing and keeping its lines on one page, the tab stops ({position from the left margin,
-		// 0 left / 1 centre / 2 right}) and the text colour.
+		// paragraph's indents and spacing, whether its lines keep to one page, the tab stops
+		// ({position from the left margin, 0 left / 1 centre / 2 right}) and the text colour.
 		internal Size Paper { get; set; }
 		internal int MarginLeft { get; set; }
 		internal int MarginRight { get; set; }
@@ -556,14 +556,6 @@ namespace Library
 				Render(p, g, scale);
 			}
 			return b;
-		}
-
-		/// <summary>Fills the preview with every page, drawn at DrawResolution.</summary>
-		public void ToPreview(CtrlPreview preview)
-		{
-			preview.Reset();
-			for (int i = 0; i < pages.Count; i++)
-				preview[i] = Draw(i + 1);
 		}
 
 		/// <summary>Prints every page on the canvas's printer, as a job of that name.</summary>
