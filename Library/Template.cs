@@ -71,7 +71,7 @@ namespace Library
 		{
 			ResLoad load = new ResLoad();
 			int at;
-			while ((at = text.IndexOf("$#ref(")) >= 0)
+			while ((at = text.IndexOf("$#ref(", StringComparison.Ordinal)) >= 0)
 			{
 				int end = text.IndexOf(')', at);
 				string file = Path.GetTempFileName();
