@@ -558,6 +558,14 @@ namespace Library
 			return b;
 		}
 
+		/// <summary>Fills the preview with every page, drawn at DrawResolution.</summary>
+		public void ToPreview(CtrlPreview preview)
+		{
+			preview.Reset();
+			for (int i = 0; i < pages.Count; i++)
+				preview[i] = Draw(i + 1);
+		}
+
 		/// <summary>Prints every page on the canvas's printer, as a job of that name.</summary>
 		public void Print(string name)
 		{
