@@ -3,8 +3,9 @@ using System;
 namespace Library
 {
 	/// <summary>
-	/// Base of a presentation module: the presentation calls DoModule with its data bank and
-	/// an action ("Setup", "End").
+	/// Base of a presentation module, named in a .NETPresent and loaded by FormShow from
+	/// RPath + name + ".dll" (class name.name). The show calls DoModule with its data bank and
+	/// "Setup" before its first page, and with "End" when its output is made after OK.
 	/// </summary>
 	public abstract class External
 	{
