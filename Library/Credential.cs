@@ -398,6 +398,7 @@ namespace Library
 
 		private FormChoice(string head, string body, string error, string code, string[] choices)
 		{
+			Name = "FormChoice";
 			Text = head;
 			FormBorderStyle = FormBorderStyle.FixedDialog;
 			MaximizeBox = false;
