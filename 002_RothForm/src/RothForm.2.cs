@@ -123,6 +123,8 @@ namespace RothForm {
       this.ServiceTimeout = 15000;
       this.ServiceGate = "SSL";
       this.ServiceKey = "SSL";
+      if (ini.Exists("ServiceURL"))
+        this.ServiceURL = ini.GetString("ServiceURL");
       if (ini.Exists("ServiceTimeout"))
         this.ServiceTimeout = ini.GetInt32("ServiceTimeout");
       if (ini.Exists("ServiceGate"))
