@@ -9,7 +9,7 @@ namespace Library
 	/// </summary>
 	public static class FontSize
 	{
-		private static readonly float[] factors = { 0.8f, 0.9f, 1.0f, 1.2f, 1.4f };
+		private static readonly float[] factors = { 0.9f, 0.95f, 1.0f, 1.2f, 1.4f };
 		private const int medium = 2;
 
 		/// <summary>

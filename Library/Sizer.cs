@@ -6,8 +6,8 @@ using System.Windows.Forms;
 namespace Library
 {
 	/// <summary>
-	/// Scales a form's layout and fonts by a factor, from the bounds and fonts it had when the
-	/// sizer was made.
+	/// Scales a form's layout and fonts by a factor, from the bounds and fonts it had when it
+	/// loaded.
 	/// </summary>
 	public class Sizer
 	{
@@ -20,21 +20,21 @@ namespace Library
 
 		private Form form;
 		private Hashtable designs;
+		private ArrayList removed;
 		private Size client;
 		private Size minimum;
 		private float factor;
 
 		/// <summary>
-		/// Takes the snapshot; changes nothing.
+		/// Changes nothing: the layout is taken at the first Update, as the framework's own
+		/// scaling and the form's code left it when the form loads.
 		/// </summary>
 		public Sizer(Form the_form)
 		{
 			form = the_form;
-			designs = new Hashtable();
-			client = form.ClientSize;
-			minimum = form.MinimumSize;
+			designs = null;
+			removed = new ArrayList();
 			factor = 1.0f;
-			Capture(form);
 		}
 
 		/// <summary>
@@ -42,11 +42,7 @@ namespace Library
 		/// </summary>
 		public void Remove(Control control)
 		{
-			Design design = (Design)designs[control];
-			if (design != null)
-			{
-				design.Fixed = true;
-			}
+			removed.Add(control);
 		}
 
 		/// <summary>
@@ -54,14 +50,14 @@ namespace Library
 		/// </summary>
 		public void Reset(Control control)
 		{
-			Design design = (Design)designs[control];
-			if (design == null)
+			if (designs != null)
 			{
-				design = new Design();
+				Design design = new Design();
 				design.Font = control.Font;
+				design.Bounds = Unscale(control.Bounds);
+				design.Fixed = removed.Contains(control);
 				designs[control] = design;
 			}
-			design.Bounds = Unscale(control.Bounds);
 		}
 
 		/// <summary>
@@ -70,20 +66,17 @@ namespace Library
 		/// </summary>
 		public void Update(float grow)
 		{
-			// Back to the size the sizer gave the form: a control now off its place was moved by code
-			Size extra = form.ClientSize - Scale(client, factor);
-			form.ClientSize = Scale(client, factor);
-			foreach (DictionaryEntry entry in designs)
+			if (designs == null)
 			{
-				Control control = (Control)entry.Key;
-				Design design = (Design)entry.Value;
-				if (!design.Fixed && control.Bounds != Scale(design.Bounds, factor))
-				{
-					design.Bounds = Unscale(control.Bounds);
-				}
+				designs = new Hashtable();
+				client = form.ClientSize;
+				minimum = form.MinimumSize;
+				Capture(form);
 			}
+			Size extra = form.ClientSize - Scale(client, factor);
 			factor = grow;
 			form.SuspendLayout();
+			FormMin(factor);
 			form.ClientSize = Scale(client, factor);
 			foreach (DictionaryEntry entry in designs)
 			{
@@ -111,7 +104,7 @@ namespace Library
 		/// </summary>
 		public void FormMin(float grow)
 		{
-			if (!minimum.IsEmpty)
+			if (designs != null && !minimum.IsEmpty)
 			{
 				form.MinimumSize = Scale(minimum, grow);
 			}
@@ -122,7 +115,10 @@ namespace Library
 		/// </summary>
 		public void FormSize(float grow)
 		{
-			form.ClientSize = Scale(client, grow);
+			if (designs != null)
+			{
+				form.ClientSize = Scale(client, grow);
+			}
 		}
 
 		private void Capture(Control parent)
@@ -132,6 +128,7 @@ namespace Library
 				Design design = new Design();
 				design.Bounds = control.Bounds;
 				design.Font = control.Font;
+				design.Fixed = removed.Contains(control);
 				designs[control] = design;
 				Capture(control);
 			}
