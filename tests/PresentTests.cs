@@ -102,5 +102,108 @@ namespace Tests
 				Assert.DoesNotMatch(@"\$[A-Za-z]", page);
 			Assert.Throws<Exception>(() => new TaxBracket.TaxBracket().DoModule(bank, "setup"));
 		}
+
+		[Fact]
+		public void J35_PresentationTab_StartsTheTaxBracketShow()
+		{
+			Packet person = new Packet();
+			person["AgentNameLast"] = "Agent";
+			person["ClientNameFirst"] = "Ben";
+			person["ClientNameLast"] = "Cole";
+			person["ClientAge"] = 60;
+			person["ClientLifeExpAge"] = 85;
+			Packet din = new Packet();
+			din["HasClientSalary"] = true;
+			for (int a = 60; a < 65; a++)
+				din["ClientSalaryIncome", a] = 70000m;
+			din["HasPlan"] = true;
+			din["PlanValue"] = 300000m;
+			din["PlanRate"] = 5m;
+			using (FormRig r = new FormRig(BaseFormMode.PlugIn, null, null, person, din))
+			{
+				r.Page("PagePresent");
+				RadioButton radio = r.Get<RadioButton>("RadioPresent0");
+				Assert.True(radio.Visible);
+				Assert.Equal("Tax Bracket Review", radio.Text);
+				Assert.False(r.Get<RadioButton>("RadioPresent1").Visible);
+				List<string> pages = null;
+				r.Expect<FormShow>(d => { pages = Walk(d); d.DialogResult = DialogResult.OK; });
+				r.Click("PushPresentStart");
+				Assert.Empty(r.Messages);
+				string tax = TextForm.SetDollar(r.Data("DataOut").GetPacket("Before").GetDecimal("Tax", 60), 0);
+				Assert.Contains("Prepared for Ben Cole by Agent.\nFiling status: Single", pages[0]);
+				Assert.Contains("Federal income tax: " + tax, pages[0]);
+				Assert.Contains("[image]", pages[2]);
+				// The show's bank is not kept with the case.
+				Assert.False(r.Data("DataOut").TestValue("Tax2010"));
+			}
+		}
+
+		[Fact]
+		public void J19_Estimate_FillsTheDeathAgeForClientAndSpouse()
+		{
+			using (FormRig r = new FormRig())
+			{
+				r.Type("TextClientNameFirst", "Al");
+				r.Type("TextClientNameLast", "Lee");
+				r.Type("TextClientAge", "65");
+				r.Get<RadioButton>("RadioClientSexMale").Checked = true;
+				List<string> pages = null;
+				r.Expect<FormShow>(d => { pages = Walk(d); d.DialogResult = DialogResult.OK; });
+				r.Click("PushClientEstimate");
+				// US period life table 2014: 18.0 more years for a man of 65, 23.0 for a woman of 62.
+				Assert.Equal("83", r.Text("TextClientDeath"));
+				Assert.Contains("Al Lee", pages[0]);
+				Assert.Contains("a man of age 65 can expect to live 18.0 more years, that is to about age 83.", pages[0]);
+
+				r.Check("CheckHasSpouse", true);
+				r.Get<ComboBox>("DropTaxStatus").SelectedIndex = 1;
+				r.Type("TextSpouseNameFirst", "Bea");
+				r.Type("TextSpouseAge", "62");
+				r.Get<RadioButton>("RadioSpouseSexFemale").Checked = true;
+				r.Expect<FormShow>(d => d.DialogResult = DialogResult.OK);
+				r.Click("PushSpouseEstimate");
+				Assert.Equal("85", r.Text("TextSpouseDeath"));
+				// Cancel leaves the box as it is.
+				r.Type("TextSpouseDeath", "90");
+				r.Expect<FormShow>(d => d.DialogResult = DialogResult.Cancel);
+				r.Click("PushSpouseEstimate");
+				Assert.Equal("90", r.Text("TextSpouseDeath"));
+
+				// The answers are kept with the case, without the keys the form sent.
+				Assert.Null(r.Pull());
+				Packet client = r.Data("DataPerson").GetPacket("ClientLifeExpQuiz");
+				Assert.Equal(83, client.GetInt32("LifeExpCalcAge"));
+				Assert.False(client.TestValue("ClientAge"));
+				Assert.Equal(85, r.Data("DataIn").GetPacket("SpouseLifeExpQuiz").GetInt32("LifeExpCalcAge"));
+				Assert.Empty(r.Messages);
+			}
+		}
+
+		[Fact]
+		public void J14_Tutorial_OnceAfterTheFirstStartAndFromTheHelpMenu()
+		{
+			using (FormRig r = new FormRig())
+			{
+				r.Set("OnlineTutor", Path.Combine("Help", "Tutor_Roth.NETPresent"));
+				List<string> first = null;
+				List<string> again = null;
+				r.Get<InitFile>("Init").TokenSet("AutoTutorial", true);
+				r.Expect<FormShow>(d => { first = Walk(d); d.DialogResult = DialogResult.OK; });
+				r.Handler("RothForm_Activated");
+				r.Handler("RothForm_Activated");
+				Assert.False(r.Get<InitFile>("Init").Exists("AutoTutorial"));
+				r.Expect<FormShow>(d => { again = Walk(d); d.DialogResult = DialogResult.Cancel; });
+				r.Get<MenuItem>("MainHelpTutorial").PerformClick();
+				Application.DoEvents();
+
+				Assert.Equal(new string[] { "Welcome", "Advisor", "Client", "Family", "Income", "Before", "Roth", "Preview and Presentation" },
+					first.ConvertAll(p => p.Split('\n')[0]).ToArray());
+				foreach (string page in first)
+					Assert.True(page.Split('\n').Length >= 3);
+				Assert.Equal(first, again);
+				Assert.Empty(r.Messages);
+			}
+		}
 	}
 }
