@@ -613,6 +613,7 @@ namespace RothForm {
       this.PushHelp.Size = new System.Drawing.Size(64, 24);
       this.PushHelp.TabIndex = 14;
       this.PushHelp.Text = "Help";
+      this.PushHelp.Click += new System.EventHandler(this.PushHelp_Click);
       // 
       // TextDescription
       // 
@@ -989,6 +990,12 @@ namespace RothForm {
 
     private void DropYear_SelectedIndexChanged(object sender, System.EventArgs e) {
       ResolveDate();
+    }
+
+    private void PushHelp_Click(object sender, System.EventArgs e) {
+      if(ShowHelpFile != null) {
+        ShowHelpFile("Conversion");
+      }
     }
 
     private void PushPaySpecial_Click(object sender, System.EventArgs e) {

@@ -473,7 +473,7 @@ namespace RothForm
         TabMain.TabPages.Remove( PageGraph );
 
         // Format Help Menu
-        OnlineHelp = "Help\\Help_Roth.html";
+        OnlineHelp = Path.Combine( "Help", "Help_Roth.html" );
         OnlineTutor = "Help\\Tutor_Roth.NETPresent";
         // The tutorial menu entries appear only when the tutorial file exists.
         if( File.Exists( RPath + OnlineTutor ) == false )
