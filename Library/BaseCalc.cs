@@ -52,7 +52,7 @@ namespace Library
 		/// <summary>The same call run by the remote service.</summary>
 		public static void Service(Form owner, ProxySetup proxy, string url, int timeout, string gate, string key, string lib, Packet DataPerson, Packet DataIn, Packet DataOut, string Action)
 		{
-			throw new NotImplementedException("issue 12");
+			ServiceModule.Calc(owner, proxy, url, timeout, gate, key, lib, DataPerson, DataIn, DataOut, Action);
 		}
 	}
 }

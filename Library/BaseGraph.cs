@@ -46,7 +46,7 @@ public static class BaseGraphLoad
 	public static void Service(Form owner, ProxySetup proxy, string url, int timeout, string gate, string key, string lib,
 		Packet DataPerson, Packet DataIn, Packet DataOut, Packet DataOption, Graph TheGraph)
 	{
-		throw new NotImplementedException("issue 12");
+		ServiceModule.Draw(owner, proxy, url, timeout, gate, key, lib, DataPerson, DataIn, DataOut, DataOption, TheGraph);
 	}
 }
 }
