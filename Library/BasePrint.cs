@@ -51,7 +51,7 @@ namespace Library
 		public static void Service(Form owner, ProxySetup proxy, string url, int timeout, string gate, string key, string lib, string format,
 			Packet DataPerson, Packet DataIn, Packet DataOut, Packet DataOption, Canvas C)
 		{
-			throw new NotImplementedException("issue 12");
+			ServiceModule.Print(owner, proxy, url, timeout, gate, key, lib, format, DataPerson, DataIn, DataOut, DataOption, C);
 		}
 	}
 }

@@ -57,6 +57,35 @@ namespace Library
 			}
 		}
 
+		internal static void Print(Form owner, ProxySetup proxy, string url, int timeout, string gate, string key, string lib, string format,
+			Packet DataPerson, Packet DataIn, Packet DataOut, Packet DataOption, Canvas C)
+		{
+			NameValueCollection fields = Fields("Print", gate, key, lib, DataPerson, DataIn, DataOut, DataOption);
+			fields["Format"] = format;
+			fields["Resolution"] = C.DrawResolution.ToString(CultureInfo.InvariantCulture);
+			string answer = Call(owner, proxy, url, timeout, fields);
+			if (answer == null)
+			{
+				return;
+			}
+			Packet pages = new Packet();
+			pages.MarkupIn(answer, "Pages");
+			// Each page one image over the whole page, as the service drew it
+			string file = Path.GetTempFileName();
+			for (int i = 0; i < pages.SizeArray("Page"); i++)
+			{
+				File.WriteAllBytes(file, (byte[])pages["Page", i]);
+				int w = pages.GetInt32("Width", i);
+				int h = pages.GetInt32("Height", i);
+				C.Paper = new Size(w, h);
+				C.PageNumber = i + 1;
+				C.CursorY = C.MarginTop;
+				C.PutText("{Image,0,0," + w + "," + h + "," + Regex.Replace(file, @"[\\,{}]", @"\$0") + ",false}");
+				C.NewParagraph();
+			}
+			File.Delete(file);
+		}
+
 		private static NameValueCollection Fields(string action, string gate, string key, string lib, Packet person, Packet data_in, Packet data_out, Packet option)
 		{
 			NameValueCollection fields = new NameValueCollection();
