@@ -1,8 +1,10 @@
 using System;
 using System.Collections;
+using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 using Library;
+using Microsoft.Win32;
 
 namespace RothForm
 {
@@ -34,26 +36,43 @@ namespace RothForm
 				new Canvas(), new ArrayList(), new InitFile(), null, null);
 			if (result == DialogResult.Ignore)
 			{
-				string gate = form.Info.GetString("ServiceGate");
-				string build = form.Info.GetString("UpdateBuild");
-				try
-				{
-					string fresh = AppUpdate.Invoke(splash, new ProxySetup(), form.Info.GetString("ServiceURL"), form.Info.GetInt32("ServiceTimeout"),
-						gate, form.Info.GetString("ServiceKey"), build, form.RPath, String.Empty);
-					CredRecord rec = new CredRecord();
-					if (rec.MarkupIn(fresh))
-					{
-						Credential.RegistryPut(gate, build, rec);
-					}
-					AppUpdate.LastSet(gate, build, DateTime.Now.Ticks);
-				}
-				catch (Exception e)
-				{
-					new AppUpdateErr(String.Empty, String.Empty, String.Empty).Message(splash, e.Message);
-				}
+				InternetUpdate(splash, form);
 			}
 			form.Dispose();
 			splash.Dispose();
+		}
+
+		/// <summary>
+		/// The update the user asked for, for the copy the stored registration names; a failure
+		/// shows the service's message and its fixes.
+		/// </summary>
+		public static void InternetUpdate(Form parent, RothForm form)
+		{
+			string gate = form.Info.GetString("ServiceGate");
+			string build = form.Info.GetString("UpdateBuild");
+			CredRecord rec = new CredRecord();
+			using (RegistryKey reg = Registry.CurrentUser.OpenSubKey("Software\\" + gate + "\\" + build))
+			{
+				rec.MarkupIn(reg == null ? String.Empty : (string)reg.GetValue("Credential", String.Empty));
+			}
+			try
+			{
+				string fresh = AppUpdate.Invoke(parent, new ProxySetup(), form.Info.GetString("ServiceURL"), form.Info.GetInt32("ServiceTimeout"),
+					gate, form.Info.GetString("ServiceKey"), build, form.RPath, rec.guid);
+				if (rec.MarkupIn(fresh))
+				{
+					Credential.RegistryPut(gate, build, rec);
+				}
+				AppUpdate.LastSet(gate, build, DateTime.Now.Ticks);
+			}
+			catch (Exception e)
+			{
+				if (new AppUpdateErr(String.Empty, String.Empty, rec.code).Message(parent, e.Message) == AppUpdateErrFix.Rechange)
+				{
+					Credential.Unregister(gate, build);
+					Process.Start(Application.ExecutablePath);
+				}
+			}
 		}
 	}
 }
