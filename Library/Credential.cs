@@ -175,7 +175,7 @@ namespace Library
 				{
 					body.Append('&');
 				}
-				body.Append(Uri.EscapeDataString(name)).Append('=').Append(Uri.EscapeDataString(fields[name] == null ? String.Empty : fields[name]));
+				body.Append(WebUtility.UrlEncode(name)).Append('=').Append(WebUtility.UrlEncode(fields[name] == null ? String.Empty : fields[name]));
 			}
 			byte[] bytes = Encoding.UTF8.GetBytes(body.ToString());
 			HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);

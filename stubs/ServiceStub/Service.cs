@@ -5,14 +5,19 @@
 // them; answers are <Answer Status="...">content or message</Answer>.
 // - Register, Validate (licence): always refused, with the service's message.
 // - Update: refused, as no copy is registered with this service.
-// - Calc, Graph, Print (modules): not yet.
+// - Calc, Graph, Print (modules): the named module runs here, through the same Library loaders
+//   and from the folder of this program (bin/), and the answer holds its result.
 using System;
 using System.Collections.Specialized;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Net;
+using System.Reflection;
 using System.Security;
 using System.Text;
 using System.Web;
+using Library;
 
 namespace ServiceStub
 {
@@ -51,9 +56,69 @@ namespace ServiceStub
 				case "Calc":
 				case "Graph":
 				case "Print":
-					return Reply("NotYet", "Modules do not run on the service yet.");
+					try
+					{
+						return "<Answer Status=\"OK\">" + Module(fields) + "</Answer>";
+					}
+					catch (Exception e)
+					{
+						return Reply("Error", e.Message);
+					}
 			}
 			return Reply("Refused", "Unknown action \"" + fields["Action"] + "\".");
+		}
+
+		// The module's result in the markup ServiceModule reads back
+		private static string Module(NameValueCollection fields)
+		{
+			string rpath = new AssemblyInfo().RPath;
+			string lib = fields["Module"];
+			Packet person = Read(fields["Person"], "Person");
+			Packet data_in = Read(fields["In"], "In");
+			Packet data_out = Read(fields["Out"], "Out");
+			Packet option = Read(fields["Option"], "Option");
+			switch (fields["Action"])
+			{
+				case "Calc":
+					BaseCalcLoad.Invoke(rpath, lib, person, data_in, data_out, fields["Do"]);
+					return data_out.MarkupOut("Out");
+				case "Graph":
+					Graph graph = new Graph();
+					BaseGraphLoad.Invoke(rpath, lib, person, data_in, data_out, option, graph);
+					return ServiceModule.GraphOut(graph);
+			}
+			PropertyInfo format = typeof(ImageFormat).GetProperty(fields["Format"], BindingFlags.Public | BindingFlags.Static | BindingFlags.IgnoreCase);
+			if (format == null)
+			{
+				throw new Exception("No page format \"" + fields["Format"] + "\".");
+			}
+			Canvas canvas = new Canvas();
+			BasePrintLoad.Invoke(rpath, lib, person, data_in, data_out, option, canvas);
+			canvas.DrawResolution = Int32.Parse(fields["Resolution"]);
+			Packet pages = new Packet();
+			for (int i = 0; i < canvas.PageTotal; i++)
+			{
+				MemoryStream page = new MemoryStream();
+				using (Image image = canvas.Draw(i + 1))
+				{
+					image.Save(page, (ImageFormat)format.GetValue(null));
+				}
+				pages["Page", i] = page.ToArray();
+				pages["Width", i] = canvas.GetPageSize(i + 1).Width;
+				pages["Height", i] = canvas.GetPageSize(i + 1).Height;
+			}
+			return pages.MarkupOut("Pages");
+		}
+
+		// A packet from its markup; a packet not sent is empty
+		private static Packet Read(string xml, string root)
+		{
+			Packet p = new Packet();
+			if (xml != null)
+			{
+				p.MarkupIn(xml, root);
+			}
+			return p;
 		}
 
 		private static string Reply(string status, string message)
