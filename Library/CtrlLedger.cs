@@ -344,7 +344,7 @@ namespace Library
 			int data_last = row_count - footnote_size;
 			for (int row = data_first; row <= data_last; row++)
 			{
-				if (y >= area.Height - foot_h) break;
+				if (y + RowHeight(row) > area.Height - foot_h) break;
 				rows.Add(row);
 				tops.Add(y);
 				y += RowHeight(row);

@@ -65,7 +65,6 @@ namespace RothForm
 			GridView.Name = "GridView";
 			GridView.TabIndex = 0;
 			GridView.CellValidating += new DataGridViewCellValidatingEventHandler(GridView_CellValidating);
-			GridView.CellEndEdit += new DataGridViewCellEventHandler(GridView_CellEndEdit);
 			PanelButtons.Dock = DockStyle.Bottom;
 			PanelButtons.Height = 40;
 			PanelButtons.Controls.Add(PushOK);
@@ -208,17 +207,28 @@ namespace RothForm
 			}
 		}
 
-		private void GridView_CellEndEdit(object sender, DataGridViewCellEventArgs e)
+		/// <summary>
+		/// Takes every amount from the grid; false, with the cell selected, on one that is not a
+		/// number.
+		/// </summary>
+		private bool Pull()
 		{
-			if (e.ColumnIndex < 1) return;
-			DataGridViewCell cell = GridView.Rows[e.RowIndex].Cells[e.ColumnIndex];
-			decimal v;
-			if (Parse(Convert.ToString(cell.Value), out v))
+			for (int row = 0; row < GridView.Rows.Count; row++)
 			{
-				int col = e.ColumnIndex - 1;
-				this[col, AgeFirst + e.RowIndex] = v;
-				cell.Value = Format(this[col, AgeFirst + e.RowIndex], ((Column)columns[col]).Decimals);
+				for (int i = 0; i < columns.Count; i++)
+				{
+					DataGridViewCell cell = GridView.Rows[row].Cells[i + 1];
+					decimal v;
+					if (!Parse(Convert.ToString(cell.Value), out v))
+					{
+						GridView.CurrentCell = cell;
+						MessageBox.Show(this, "Enter an amount", "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+						return false;
+					}
+					this[i, AgeFirst + row] = v;
+				}
 			}
+			return true;
 		}
 
 		private void FormView_Load(object sender, EventArgs e)
@@ -236,6 +246,11 @@ namespace RothForm
 			{
 				// A cell still being typed in is taken as entered.
 				if (GridView.IsCurrentCellInEditMode && !GridView.EndEdit())
+				{
+					e.Cancel = true;
+					return;
+				}
+				if (!Pull())
 				{
 					e.Cancel = true;
 					return;
