@@ -305,7 +305,7 @@ namespace Tests
 		}
 	}
 
-	[Collection("Window")]
+	[Collection("Forms")]
 	public class FormJobsTests
 	{
 		static readonly DateTime Today = DateTime.Today;
