@@ -6,7 +6,7 @@ namespace Library
 {
 	/// <summary>
 	/// Shows a graph at the size of the window. The title and the legend can be dragged to a new
-	/// place: the graph is changed in place and OK keeps it; Cancel puts them back.
+	/// place: the graph's layout is changed in place and OK keeps it; Cancel puts it back.
 	/// </summary>
 	public class FormGraphView : Form
 	{
@@ -18,7 +18,7 @@ namespace Library
 
 		private string IName = "FormGraphView.Init";
 		private Graph the_graph;
-		private float title_x, title_y, legend_x, legend_y;
+		private string layout_in;
 		private int drag = 0;	// 0 none, 1 title, 2 legend
 
 		public InitFile Init;
@@ -85,10 +85,7 @@ namespace Library
 			set
 			{
 				the_graph = value;
-				title_x = value.TitleX;
-				title_y = value.TitleY;
-				legend_x = value.LegendX;
-				legend_y = value.LegendY;
+				layout_in = value.Layout;
 			}
 		}
 
@@ -152,10 +149,7 @@ namespace Library
 		{
 			if (DialogResult != DialogResult.OK && the_graph != null)
 			{
-				the_graph.TitleX = title_x;
-				the_graph.TitleY = title_y;
-				the_graph.LegendX = legend_x;
-				the_graph.LegendY = legend_y;
+				the_graph.Layout = layout_in;
 			}
 			Init.FormSave(this);
 			Init.FileSave(IName);

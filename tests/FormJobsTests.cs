@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
@@ -25,7 +26,7 @@ namespace Tests
 		readonly Dictionary<Form, DateTime> handled = new Dictionary<Form, DateTime>();
 		readonly Timer tick = new Timer();
 
-		public FormRig(BaseFormMode mode = BaseFormMode.PlugIn, CallbackCredFormAction host = null)
+		public FormRig(BaseFormMode mode = BaseFormMode.PlugIn, CallbackCredFormAction host = null, Packet person = null, Packet data_in = null)
 		{
 			F = new global::RothForm.RothForm();
 			F.DoAction = host;
@@ -71,10 +72,10 @@ namespace Tests
 				Call("LoadProfile", profile, pfile, Activator.CreateInstance(meter, F, 1.0f));
 			}
 			Call("pool_list.Build", profile);
-			Show(mode);
+			Show(mode, person, data_in);
 		}
 
-		void Show(BaseFormMode mode)
+		void Show(BaseFormMode mode, Packet person, Packet data_in)
 		{
 			if (mode == BaseFormMode.Updater)
 			{
@@ -83,10 +84,10 @@ namespace Tests
 			}
 			else
 			{
-				// What StoreNew does when no defaults are stored.
-				Packet person = new Packet();
+				// What StoreNew does when no defaults are stored, or StoreLoad with a stored case.
+				if (person == null) person = new Packet();
 				person.Tag = "Person";
-				Packet data_in = new Packet();
+				if (data_in == null) data_in = new Packet();
 				data_in.Tag = "In";
 				Call("StoreArrayIn", new ArrayList(new object[] { person, data_in }));
 			}
@@ -287,6 +288,24 @@ namespace Tests
 		public Packet Data(string name)
 		{
 			return Get<Packet>(name);
+		}
+
+		/// <summary>
+		/// Brings a tab to the front, as a click on it does.
+		/// </summary>
+		public void Page(string page)
+		{
+			Get<TabControl>("TabMain").SelectedTab = Get<TabPage>(page);
+			Application.DoEvents();
+		}
+
+		/// <summary>
+		/// A left mouse button going down or up on a control.
+		/// </summary>
+		public static void Mouse(Control c, bool down, int x, int y)
+		{
+			MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);
+			typeof(Control).GetMethod(down ? "OnMouseDown" : "OnMouseUp", Any).Invoke(c, new object[] { e });
 		}
 
 		public static T Find<T>(Control root, string name) where T : Control
@@ -633,6 +652,149 @@ namespace Tests
 					Assert.Equal(3, r.Data("DataIn").GetInt32("HomeMortMode"));
 					Assert.Equal(1000m, r.Data("DataIn").GetDecimal("HomeMortPayment"));
 				}
+			}
+		}
+			/// <summary>
+		/// A stored case: a single man of 60 (to 85) in NM with Social Security from 66, a
+		/// 300,000 plan at 5%, savings at 3%, a 400,000 home and, when amount > 0, one conversion
+		/// into ALD5 dated today, its tax paid from the other assets.
+		/// </summary>
+		static FormRig Stored(decimal saving, decimal amount)
+		{
+			Packet person = new Packet();
+			person["AgentNameLast"] = "Agent";
+			person["ClientNameFirst"] = "Ben";
+			person["ClientNameLast"] = "Cole";
+			person["ClientAge"] = 60;
+			person["ClientLifeExpAge"] = 85;
+			person["ClientStateCode"] = "NM";
+			Packet din = new Packet();
+			din["HasClientSecurity"] = true;
+			for (int a = 66; a < 100; a++) din["ClientSecurityIncome", a] = 24000m;
+			din["HasPlan"] = true;
+			din["PlanValue"] = 300000m;
+			din["PlanRate"] = 5m;
+			din["HasSaving"] = true;
+			din["SavingValue"] = saving;
+			din["SavingRate"] = 3m;
+			din["HomeValue"] = 400000m;
+			din["HomeRate"] = 3m;
+			if (amount > 0)
+			{
+				Packet c = new Packet();
+				c["Description"] = "Roth annuity";
+				c["Amount"] = amount;
+				c["Date"] = Today;
+				c["ProductIndex"] = "ALD5";
+				c["NameProduct"] = "ALD5";
+				din["Conversion", 0] = c;
+			}
+			return new FormRig(BaseFormMode.PlugIn, null, person, din);
+		}
+
+		[Fact]
+		public void J27_FindWithdrawals_FromTheDesiredIncome()
+		{
+			using (FormRig r = Stored(100000m, 0m))
+			{
+				r.Expect<global::RothForm.FormView>(v =>
+				{
+					Assert.Equal("Find Withdrawals", v.Text);
+					Dictionary<int, string> want = new Dictionary<int, string>();
+					for (int a = 60; a < 100; a++) want[a] = "30,000";
+					FormRig.EditView(v, 60, want);
+				});
+				r.Expect<global::RothForm.FormFindWith>(d => FormRig.Find<Button>(d, "PushOK").PerformClick());
+				r.Click("PushPlanFind");
+				Packet find = r.Data("FindOut").GetPacket("Find");
+				Assert.Null(r.Pull());
+				Packet d_in = r.Data("DataIn");
+				Assert.Equal(30000m, d_in.GetDecimal("DesiredIncome", 70));
+				Assert.False(d_in.GetBoolean("PlanReinvest"));
+				decimal total = 0;
+				for (int a = 60; a < 100; a++)
+				{
+					decimal need = find.GetDecimal("Shortage", a);
+					decimal want = (need > 0) ? Math.Round(need + find.GetDecimal("Minimum", a), 0) : 0m;
+					Assert.Equal(want, d_in.GetDecimal("PlanWithdrawal", a));
+					total += want;
+				}
+				Assert.True(total > 0);
+			}
+		}
+
+		[Fact]
+		public void J29_RothTab_CalculatesAndShowsBeforeAndAfter()
+		{
+			using (FormRig r = Stored(100000m, 50000m))
+			{
+				Assert.Equal("Roth annuity", r.Get<CtrlLedger>("GridConvert")[1, 2]);
+				r.Page("PageRoth");
+				Assert.Empty(r.Messages);
+				Packet o = r.Data("DataOut");
+				Assert.Equal(TextForm.SetDollar(o.GetPacket("Before").GetDecimal("TotalGross"), 0), r.Text("TextBeforeGross"));
+				Assert.Equal(TextForm.SetDollar(o.GetPacket("After").GetDecimal("TotalBalance"), 0), r.Text("TextAfterBalance"));
+				Assert.Equal(TextForm.SetDollar(o.GetDecimal("TotalCost"), 0), r.Text("TextTotalCost"));
+				Assert.True(o.GetDecimal("TotalCost") > 0);
+				Assert.NotEqual(r.Text("TextBeforeDue"), r.Text("TextAfterDue"));
+				Assert.True(r.Get<RadioButton>("RadioGraphIncome").Checked);
+				Assert.NotNull(r.Get<PictureBox>("PictureBefore").Image);
+				Assert.NotNull(r.Get<PictureBox>("PictureAfter").Image);
+			}
+		}
+
+		[Fact]
+		public void J29_UnfundableTax_OffersALowerAmount()
+		{
+			using (FormRig r = Stored(1000m, 250000m))
+			{
+				r.Expect<global::RothForm.FormCalcError>(d =>
+				{
+					FormRig.Find<CheckBox>(d, "CheckReduce").Checked = true;
+					FormRig.Find<Button>(d, "PushOK").PerformClick();
+				});
+				// The error then opens the conversion for editing.
+				r.Expect<global::RothForm.FormConversion>(d => d.DialogResult = DialogResult.Cancel);
+				r.Page("PageRoth");
+				decimal answer = Math.Round(r.Data("DataOut").GetDecimal("ErrorAnswer") - 0.499m, 0);
+				Assert.Equal(300, r.Data("DataOut").GetInt32("ErrorCode"));
+				Packet c = (Packet)r.Get<ArrayList>("list_convert")[0];
+				Assert.Equal(answer, c.GetDecimal("Amount"));
+				Assert.True(answer < 250000m && answer > 0);
+				Assert.Empty(r.Messages);
+			}
+		}
+
+		[Fact]
+		public void J30_ComparisonGraphs_SwitchSlideAndKeepTheLayout()
+		{
+			using (FormRig r = Stored(100000m, 50000m))
+			{
+				r.Page("PageRoth");
+				PictureBox before = r.Get<PictureBox>("PictureBefore");
+				Image income = before.Image;
+				r.Get<RadioButton>("RadioGraphBalance").Checked = true;
+				Assert.NotSame(income, before.Image);
+				Assert.False(r.Get<Panel>("PanelGraphTax").Visible);
+				r.Get<RadioButton>("RadioGraphTax").Checked = true;
+				Assert.True(r.Get<Panel>("PanelGraphTax").Visible);
+				TrackBar track = r.Get<TrackBar>("TrackGraphTax");
+				Assert.Equal(60, track.Minimum);
+				Assert.Equal(99, track.Maximum);
+				track.Value = 70;
+				Assert.Equal(70, r.Get<Packet>("DataOptGraph").GetInt32("Age", 0));
+				r.Expect<FormGraphView>(v =>
+				{
+					PictureBox p = FormRig.Find<PictureBox>(v, "PictureGraph");
+					Graph g = r.Get<Graph>("GraphTaxBefore");
+					FormRig.Mouse(p, true, (int)(g.TitleX * p.Width), (int)(g.TitleY * p.Height));
+					FormRig.Mouse(p, false, p.Width / 4, p.Height / 4);
+					FormRig.Find<Button>(v, "PushOK").PerformClick();
+				});
+				FormRig.Mouse(before, true, 5, 5);
+				string layout = r.Get<InitFile>("Init").GetString("LayoutTaxBefore");
+				Assert.Contains("TitleX=0.25", layout);
+				Assert.Equal(layout, r.Get<Graph>("GraphTaxBefore").Layout);
 			}
 		}
 	}
