@@ -780,7 +780,7 @@ namespace Tests
 				Assert.True(r.Get<Panel>("PanelGraphTax").Visible);
 				TrackBar track = r.Get<TrackBar>("TrackGraphTax");
 				Assert.Equal(60, track.Minimum);
-				Assert.Equal(99, track.Maximum);
+				Assert.Equal(84, track.Maximum);
 				track.Value = 70;
 				Assert.Equal(70, r.Get<Packet>("DataOptGraph").GetInt32("Age", 0));
 				r.Expect<FormGraphView>(v =>

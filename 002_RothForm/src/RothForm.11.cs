@@ -173,6 +173,8 @@ namespace RothForm
             {
                 TrackGraphTax.Minimum = DataOut.GetInt32("AgeStart");
                 TrackGraphTax.Maximum = DataOut.GetInt32("AgeStop") - 1;
+                // Mono's TrackBar leaves Value outside a new range; the tax graphs read it.
+                TrackGraphTax.Value = Math.Max(TrackGraphTax.Minimum, Math.Min(TrackGraphTax.Maximum, TrackGraphTax.Value));
                 TrackGraphTax.Visible = true;
             }
             else
