@@ -26,7 +26,9 @@ namespace Tests
 		readonly Dictionary<Form, DateTime> handled = new Dictionary<Form, DateTime>();
 		readonly Timer tick = new Timer();
 
-		public FormRig(BaseFormMode mode = BaseFormMode.PlugIn, CallbackCredFormAction host = null, Packet person = null, Packet data_in = null)
+		/// <param name="person">, <paramref name="data_in"/>: the host's packets (with Updater) or a
+		/// stored case (with PlugIn, as StoreLoad brings it).</param>
+		public FormRig(BaseFormMode mode = BaseFormMode.PlugIn, CallbackCredFormAction host = null, Packet describe = null, Packet person = null, Packet data_in = null)
 		{
 			F = new global::RothForm.RothForm();
 			F.DoAction = host;
@@ -72,13 +74,11 @@ namespace Tests
 				Call("LoadProfile", profile, pfile, Activator.CreateInstance(meter, F, 1.0f));
 			}
 			Call("pool_list.Build", profile);
-			Show(mode, person, data_in);
-		}
-
-		void Show(BaseFormMode mode, Packet person, Packet data_in)
-		{
+			if (describe != null) Data("DataDescribe").Import(describe);
 			if (mode == BaseFormMode.Updater)
 			{
+				Data("DataPerson").Import(person);
+				Data("DataIn").Import(data_in);
 				Get<TabControl>("TabMain").SelectedTab = Get<TabPage>("PageDescription");
 				Call("PushAll");
 			}
@@ -437,21 +437,33 @@ namespace Tests
 		public void J20_Description_InUpdaterModeAsTheHostAsks(bool noDescription)
 		{
 			Packet describe = new Packet();
-			describe["Description"] = "first";
+			Packet person = new Packet();
+			person["AgentName"] = "Al Agent";
+			person["ClientName"] = "Ann Lee";
+			person["ClientAge"] = 62;
+			List<string> asked = new List<string>();
 			CallbackCredFormAction host = delegate (string command)
 			{
+				asked.Add(command);
 				if (command == "NoDescription") return noDescription;
 				return null;
 			};
-			FormRig r = new FormRig(BaseFormMode.Updater, host);
-			using (r)
+			using (FormRig r = new FormRig(BaseFormMode.Updater, host, describe, person, new Packet()))
 			{
 				TabControl tabs = r.Get<TabControl>("TabMain");
+				Assert.Contains("NoDescription", asked);
 				Assert.Equal(!noDescription, tabs.TabPages.Contains(r.Get<TabPage>("PageDescription")));
 				Assert.False(tabs.TabPages.Contains(r.Get<TabPage>("PageClient")));
 				if (noDescription) return;
+				// The host's OK: refused while the description is empty.
+				r.Click("PushOK");
+				r.F.Close();
+				Assert.Equal(new string[] { "Enter a description" }, r.Messages.ToArray());
+				Assert.True(r.F.Visible);
 				r.Type("TextDescription", "Roth for the Lees");
-				r.Call("PullDataDescribe", false);
+				r.Click("PushOK");
+				r.F.Close();
+				Assert.False(r.F.Visible);
 				Assert.Equal("Roth for the Lees", r.Data("DataDescribe").GetString("Description"));
 			}
 		}
@@ -689,7 +701,7 @@ namespace Tests
 				c["NameProduct"] = "ALD5";
 				din["Conversion", 0] = c;
 			}
-			return new FormRig(BaseFormMode.PlugIn, null, person, din);
+			return new FormRig(BaseFormMode.PlugIn, null, null, person, din);
 		}
 
 		[Fact]
