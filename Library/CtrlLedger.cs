@@ -81,6 +81,7 @@ namespace Library
 			public int AlignY;
 		}
 
+		private const int CellPad = 2;
 		private Hashtable cells = new Hashtable();
 		private Hashtable col_size = new Hashtable();
 		private Hashtable row_size = new Hashtable();
@@ -288,8 +289,8 @@ namespace Library
 
 		private Size Measure(Cell c)
 		{
-			Size s = TextRenderer.MeasureText(c.Text, c.TheFont);
-			return new Size(s.Width, s.Height);
+			Size s = TextRenderer.MeasureText(c.Text, c.TheFont, Size.Empty, TextFormatFlags.NoPrefix | TextFormatFlags.NoPadding);
+			return new Size(s.Width + 2 * CellPad, s.Height);
 		}
 
 		private int ColWidth(int col)
@@ -497,12 +498,13 @@ namespace Library
 
 		private void DrawCell(Graphics g, Cell c, Rectangle r, bool mark)
 		{
-			TextFormatFlags flags = TextFormatFlags.NoPrefix | TextFormatFlags.SingleLine | TextFormatFlags.EndEllipsis;
+			TextFormatFlags flags = TextFormatFlags.NoPrefix | TextFormatFlags.NoPadding | TextFormatFlags.SingleLine;
 			if (c.AlignX == 1) flags |= TextFormatFlags.HorizontalCenter;
 			else if (c.AlignX == 2) flags |= TextFormatFlags.Right;
 			if (c.AlignY == 1) flags |= TextFormatFlags.VerticalCenter;
 			else if (c.AlignY == 2) flags |= TextFormatFlags.Bottom;
 			Color color = mark ? SystemColors.HighlightText : (Enabled ? c.TheColor : SystemColors.GrayText);
+			r.Inflate(-CellPad, 0);
 			TextRenderer.DrawText(g, c.Text, c.TheFont, r, color, flags);
 		}
 
