@@ -26,8 +26,7 @@ namespace Tests
 		readonly Dictionary<Form, DateTime> handled = new Dictionary<Form, DateTime>();
 		readonly Timer tick = new Timer();
 
-		/// <param name="person">, <paramref name="data_in"/>: the host's packets (with Updater) or a
-		/// stored case (with PlugIn, as StoreLoad brings it).</param>
+		// person, data_in: the host's packets (Updater) or a stored case (PlugIn, as StoreLoad brings it).
 		public FormRig(BaseFormMode mode = BaseFormMode.PlugIn, CallbackCredFormAction host = null, Packet describe = null, Packet person = null, Packet data_in = null)
 		{
 			F = new global::RothForm.RothForm();
@@ -181,30 +180,21 @@ namespace Tests
 		public T Get<T>(string name)
 		{
 			object o = F;
-			foreach (string part in name.Split('.')) o = Field(o, part);
+			foreach (string part in name.Split('.')) o = FieldOf(o.GetType(), part).GetValue(o);
 			return (T)o;
-		}
-
-		static object Field(object o, string name)
-		{
-			for (Type t = o.GetType(); t != null; t = t.BaseType)
-			{
-				FieldInfo f = t.GetField(name, Any | BindingFlags.DeclaredOnly);
-				if (f != null) return f.GetValue(o);
-			}
-			throw new ArgumentException("no field " + name);
 		}
 
 		public void Set(string name, object value)
 		{
-			for (Type t = F.GetType(); t != null; t = t.BaseType)
+			FieldOf(F.GetType(), name).SetValue(F, value);
+		}
+
+		static FieldInfo FieldOf(Type t, string name)
+		{
+			for (; t != null; t = t.BaseType)
 			{
 				FieldInfo f = t.GetField(name, Any | BindingFlags.DeclaredOnly);
-				if (f != null)
-				{
-					f.SetValue(F, value);
-					return;
-				}
+				if (f != null) return f;
 			}
 			throw new ArgumentException("no field " + name);
 		}
