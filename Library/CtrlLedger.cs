@@ -100,7 +100,7 @@ namespace Library
 		public int CellAlignX = 0;
 		public int CellAlignY = 0;
 		public string FontName = "Microsoft Sans Serif";
-		public int FontSize = 12;
+		public int FontSize = 12;	// in pixels: rows the callers size at 120% of it fit the text
 		public bool FontBold = false;
 		public bool FontItalic = false;
 		public bool FontUnder = false;
@@ -284,7 +284,7 @@ namespace Library
 			if (FontBold) style |= FontStyle.Bold;
 			if (FontItalic) style |= FontStyle.Italic;
 			if (FontUnder) style |= FontStyle.Underline;
-			return new Font(FontName, Math.Max(1, FontSize), style, GraphicsUnit.Point);
+			return new Font(FontName, Math.Max(1, FontSize), style, GraphicsUnit.Pixel);
 		}
 
 		private Size Measure(Cell c)
@@ -488,7 +488,7 @@ namespace Library
 					bool mark = band && (AutoSelect != LedgerAutoSelect.Cell || col == selected_x);
 					if (mark) g.FillRectangle(SystemBrushes.Highlight, r);
 					Cell c = (Cell)cells[Key(col, row)];
-					if (c != null) DrawCell(g, c, r, mark);
+					if (c != null) DrawCell(g, area, c, r, mark);
 					left += w;
 				}
 			}
@@ -496,7 +496,7 @@ namespace Library
 			base.OnPaint(e);
 		}
 
-		private void DrawCell(Graphics g, Cell c, Rectangle r, bool mark)
+		private void DrawCell(Graphics g, Rectangle area, Cell c, Rectangle r, bool mark)
 		{
 			TextFormatFlags flags = TextFormatFlags.NoPrefix | TextFormatFlags.NoPadding | TextFormatFlags.SingleLine;
 			if (c.AlignX == 1) flags |= TextFormatFlags.HorizontalCenter;
@@ -504,8 +504,11 @@ namespace Library
 			if (c.AlignY == 1) flags |= TextFormatFlags.VerticalCenter;
 			else if (c.AlignY == 2) flags |= TextFormatFlags.Bottom;
 			Color color = mark ? SystemColors.HighlightText : (Enabled ? c.TheColor : SystemColors.GrayText);
+			// Text taller than its row may run into the rows beside it, never into the next column.
+			g.SetClip(Rectangle.Intersect(area, new Rectangle(r.X, r.Y - r.Height, r.Width, 3 * r.Height)));
 			r.Inflate(-CellPad, 0);
-			TextRenderer.DrawText(g, c.Text, c.TheFont, r, color, flags);
+			TextRenderer.DrawText(g, c.Text, c.TheFont, r, color, flags | TextFormatFlags.NoClipping);
+			g.SetClip(area);
 		}
 
 		protected override void OnMouseDown(MouseEventArgs e)
