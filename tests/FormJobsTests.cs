@@ -62,8 +62,8 @@ namespace Tests
 				F.Controls.Remove(Get<Control>("PanelPush"));
 			}
 			tabs.TabPages.Remove(Get<TabPage>("PageGraph"));
-			Set("OnlineHelp", "Help\\Help_Roth.html");
-			Set("OnlineTutor", "Help\\Tutor_Roth.NETPresent");
+			Set("OnlineHelp", System.IO.Path.Combine("Help", "Help_Roth.html"));
+			Set("OnlineTutor", System.IO.Path.Combine("Help", "Tutor_Roth.NETPresent"));
 			ProdProfile profile = Get<ProdProfile>("Profile");
 			profile.Reset();
 			string pfile = F.RPath + Get<string>("PName");
