@@ -185,7 +185,6 @@ namespace Tests
 		{
 			using (FormRig r = new FormRig())
 			{
-				r.Set("OnlineTutor", Path.Combine("Help", "Tutor_Roth.NETPresent"));
 				List<string> first = null;
 				List<string> again = null;
 				r.Get<InitFile>("Init").TokenSet("AutoTutorial", true);
