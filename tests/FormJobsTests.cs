@@ -29,6 +29,8 @@ namespace Tests
 		// person, data_in: the host's packets (Updater) or a stored case (PlugIn, as StoreLoad brings it).
 		public FormRig(BaseFormMode mode = BaseFormMode.PlugIn, CallbackCredFormAction host = null, Packet describe = null, Packet person = null, Packet data_in = null)
 		{
+			// Mono's file dialogs open on the desktop folder and stop with a message when the tests' home has none.
+			System.IO.Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
 			F = new global::RothForm.RothForm();
 			F.DoAction = host;
 			Set("Mode", mode);
