@@ -58,11 +58,11 @@ public class ProductTests
 		string pfile = RPath + "Generic.NETRes";
 		ResLoad rload = new ResLoad();
 		string dest = Path.GetTempFileName();
-		rload.Extract(pfile + "|_alderbay.xml", dest);
-		Assert.Equal(rload.LoadString(pfile + "|_ALDERBAY.XML"), File.ReadAllText(dest));
+		rload.Extract(pfile + "|_samplea.xml", dest);
+		Assert.Equal(rload.LoadString(pfile + "|_SAMPLEA.XML"), File.ReadAllText(dest));
 		File.Delete(dest);
 		Assert.ThrowsAny<Exception>(() => rload.LoadString(pfile + "|Nothing.XML"));
-		Assert.ThrowsAny<Exception>(() => rload.LoadString(RPath + "Nothing.NETRes|_AlderBay.XML"));
+		Assert.ThrowsAny<Exception>(() => rload.LoadString(RPath + "Nothing.NETRes|_SampleA.XML"));
 	}
 
 	[Fact]

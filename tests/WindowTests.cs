@@ -119,7 +119,7 @@ namespace Tests
 					TreeView view = (TreeView)Find<CtrlTree>(p, "TreePool").Controls[0];
 					companies = view.Nodes.Count;
 					foreach (TreeNode company in view.Nodes)
-						if (company.Text == "Cobalt Ridge Insurance") company.Nodes[0].Checked = false;
+						if (company.Text == "Sample Company B") company.Nodes[0].Checked = false;
 					Push(p, "PushOK");
 				});
 				r.Get<MenuItem>("MainProductsPool").PerformClick();
@@ -169,7 +169,7 @@ namespace Tests
 				Assert.Equal("First step", c.GetString("Description"));
 				Assert.Equal(100000m, c.GetDecimal("Amount"));
 				Assert.Equal("COB10", c.GetString("ProductIndex"));
-				Assert.Equal("Cobalt Ridge Insurance", c.GetString("NameCompany"));
+				Assert.Equal("Sample Company B", c.GetString("NameCompany"));
 				Assert.Equal(1, c.GetInt32("Income"));
 				Assert.Equal(12000m, c.GetDecimal("Withdrawal", 70));
 				Assert.True(r.Get<bool>("ValidValue"));
