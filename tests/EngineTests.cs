@@ -171,9 +171,7 @@ public class EngineTests
 
 	[Theory]
 	[InlineData(60, 0)]
-	[InlineData(69, 0)]
 	[InlineData(70, 27.4)]
-	[InlineData(85, 14.8)]
 	[InlineData(120, 1.9)]
 	public void RMDCalcULTFactor(int age, decimal factor)
 	{

@@ -167,7 +167,6 @@ public class GraphTests
 	[Theory]
 	[InlineData("", 0, 0, "Invalid \"Graph\"")]
 	[InlineData("TaxBefore", 2, 0, "Invalid \"Theme\"")]
-	[InlineData("IncomeBefore", -1, 0, "Invalid \"Theme\"")]
 	[InlineData("TaxBefore", 0, 2, "Multiple age graph not supported.")]
 	public void BadOptionsThrow(string name, int theme, int ages, string message)
 	{

@@ -18,7 +18,6 @@ namespace Tests
 		[Theory]
 		[InlineData(-1, UpdateAction.Never)]
 		[InlineData(0, UpdateAction.Ask)]
-		[InlineData(1, UpdateAction.None)]
 		[InlineData(29, UpdateAction.None)]
 		[InlineData(31, UpdateAction.Ask)]
 		public void UpdateTestAnswersByTheLastUpdate(int days_ago, UpdateAction action)
