@@ -1,7 +1,5 @@
 namespace Library
 {
-	using System;
-	using System.Reflection;
 	using System.Windows.Forms;
 
 	/// <summary>
@@ -42,10 +40,7 @@ namespace Library
 	{
 		public static void Invoke(string rpath, string lib, Packet DataPerson, Packet DataIn, Packet DataOut, string Action)
 		{
-			Assembly a = Assembly.LoadFrom(rpath + lib + ".dll");
-			BaseCalc calc = (BaseCalc)a.CreateInstance(lib + "." + lib);
-			if (calc == null)
-				throw new Exception("No class " + lib + "." + lib + " in " + rpath + lib + ".dll");
+			BaseCalc calc = (BaseCalc)Module.Load(rpath, lib);
 			calc.DoCalc(DataPerson, DataIn, DataOut, Action);
 		}
 

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 
 namespace Library
@@ -31,8 +30,7 @@ public static class BaseGraphLoad
 {
 	public static void Invoke(string rpath, string lib, Packet DataPerson, Packet DataIn, Packet DataOut, Packet DataOption, Graph TheGraph)
 	{
-		Assembly a = Assembly.LoadFrom(Path.Combine(rpath, lib + ".dll"));
-		BaseGraph g = (BaseGraph)a.CreateInstance(lib + "." + lib);
+		BaseGraph g = (BaseGraph)Module.Create(Path.Combine(rpath, lib + ".dll"), lib);
 		if(g == null)
 		{
 			throw new Exception("Cannot find \"" + lib + "." + lib + "\" in " + lib + ".dll");

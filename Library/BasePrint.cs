@@ -1,7 +1,5 @@
 namespace Library
 {
-	using System;
-	using System.Reflection;
 	using System.Windows.Forms;
 
 	/// <summary>
@@ -41,10 +39,7 @@ namespace Library
 	{
 		public static void Invoke(string rpath, string lib, Packet DataPerson, Packet DataIn, Packet DataOut, Packet DataOption, Canvas C)
 		{
-			Assembly a = Assembly.LoadFrom(rpath + lib + ".dll");
-			BasePrint print = (BasePrint)a.CreateInstance(lib + "." + lib);
-			if (print == null)
-				throw new Exception("No class " + lib + "." + lib + " in " + rpath + lib + ".dll");
+			BasePrint print = (BasePrint)Module.Load(rpath, lib);
 			print.DoPrint(DataPerson, DataIn, DataOut, DataOption, C);
 		}
 

@@ -1,6 +1,3 @@
-// The tests read the text of a page (Canvas.PageText).
-[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Tests")]
-
 namespace Library
 {
 	using System;

@@ -113,7 +113,7 @@ namespace Library
 			RegistrySet(gate, build, "Credential", rec.MarkupOut());
 		}
 
-		internal static string RegistryGet(string gate, string build, string name)
+		public static string RegistryGet(string gate, string build, string name)
 		{
 			using (RegistryKey reg = Registry.CurrentUser.OpenSubKey(KeyName(gate, build)))
 			{

@@ -30,8 +30,6 @@ namespace Library
 	public class LedgerAlignX
 	{
 		public const int Left = 0;
-		public const int Center = 1;
-		public const int Right = 2;
 	}
 
 	/// <summary>
@@ -39,9 +37,7 @@ namespace Library
 	/// </summary>
 	public class LedgerAlignY
 	{
-		public const int Top = 0;
 		public const int Center = 1;
-		public const int Bottom = 2;
 	}
 
 	/// <summary>
@@ -60,8 +56,6 @@ namespace Library
 	public class AlignY
 	{
 		public const int TOP = 0;
-		public const int CENTER = 1;
-		public const int BOTTOM = 2;
 	}
 
 	/// <summary>

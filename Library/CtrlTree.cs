@@ -11,7 +11,6 @@ namespace Library
 	public class CtrlTreeNode
 	{
 		private ArrayList nodes = new ArrayList();
-		internal TreeNode View;
 
 		public string MyText;
 		public object Tag;
@@ -100,7 +99,6 @@ namespace Library
 			view.Dock = DockStyle.Fill;
 			view.CheckBoxes = true;
 			view.AfterCheck += new TreeViewEventHandler(view_AfterCheck);
-			view.AfterSelect += new TreeViewEventHandler(view_AfterSelect);
 			view.BeforeCheck += new TreeViewCancelEventHandler(view_BeforeCheck);
 			Controls.Add(view);
 		}
@@ -163,7 +161,6 @@ namespace Library
 			t.Tag = node;
 			t.Checked = node.IsChecked;
 			if (node.FontSize > 0) t.NodeFont = new Font(Font.FontFamily, node.FontSize, FontStyle.Regular, GraphicsUnit.Point);
-			node.View = t;
 			for (int i = 0; i < node.NodeCount; i++)
 			{
 				t.Nodes.Add(Build(node[i]));
@@ -183,11 +180,6 @@ namespace Library
 		{
 			CtrlTreeNode node = e.Node.Tag as CtrlTreeNode;
 			if (node != null) node.IsChecked = e.Node.Checked;
-		}
-
-		private void view_AfterSelect(object sender, TreeViewEventArgs e)
-		{
-			NodeSelected = e.Node.Tag as CtrlTreeNode;
 		}
 	}
 }

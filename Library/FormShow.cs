@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Drawing;
 using System.IO;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml;
@@ -200,11 +199,7 @@ namespace Library
 		/// </summary>
 		private External LoadModule(string name)
 		{
-			Assembly a = Assembly.LoadFrom(RPath + name + ".dll");
-			External module = (External)a.CreateInstance(name + "." + name);
-			if (module == null)
-				throw new Exception("No class " + name + "." + name + " in " + RPath + name + ".dll");
-			return module;
+			return (External)Module.Load(RPath, name);
 		}
 
 		private void ShowPage(int index)

@@ -166,7 +166,7 @@ namespace RothForm
 				row[0] = a.ToString();
 				for (int i = 0; i < columns.Count; i++)
 				{
-					row[i + 1] = Format(this[i, a], ((Column)columns[i]).Decimals);
+					row[i + 1] = TextForm.SetReal(this[i, a], ((Column)columns[i]).Decimals);
 				}
 				GridView.Rows.Add(row);
 			}
@@ -175,11 +175,6 @@ namespace RothForm
 			{
 				c.Width = Math.Max(c.Width, (int)(70 * GrowRate));
 			}
-		}
-
-		private static string Format(decimal v, int decimals)
-		{
-			return v.ToString("#,##0" + ((decimals > 0) ? "." + new string('0', decimals) : ""), CultureInfo.InvariantCulture);
 		}
 
 		/// <summary>

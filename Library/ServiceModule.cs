@@ -9,7 +9,6 @@ using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
 using System.Text;
-using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml;
 
@@ -80,7 +79,7 @@ namespace Library
 				C.Paper = new Size(w, h);
 				C.PageNumber = i + 1;
 				C.CursorY = C.MarginTop;
-				C.PutText("{Image,0,0," + w + "," + h + "," + Regex.Replace(file, @"[\\,{}]", @"\$0") + ",false}");
+				C.PutText("{Image,0,0," + w + "," + h + "," + CanvasEscape.Out(file) + ",false}");
 				C.NewParagraph();
 			}
 			File.Delete(file);

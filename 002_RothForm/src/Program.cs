@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 using Library;
-using Microsoft.Win32;
 
 namespace RothForm
 {
@@ -51,10 +50,7 @@ namespace RothForm
 			string gate = form.Info.GetString("ServiceGate");
 			string build = form.Info.GetString("UpdateBuild");
 			CredRecord rec = new CredRecord();
-			using (RegistryKey reg = Registry.CurrentUser.OpenSubKey("Software\\" + gate + "\\" + build))
-			{
-				rec.MarkupIn(reg == null ? String.Empty : (string)reg.GetValue("Credential", String.Empty));
-			}
+			rec.MarkupIn(Credential.RegistryGet(gate, build, "Credential"));
 			try
 			{
 				string fresh = AppUpdate.Invoke(parent, new ProxySetup(), form.Info.GetString("ServiceURL"), form.Info.GetInt32("ServiceTimeout"),

@@ -99,18 +99,7 @@ namespace Tax1040Calc
 			decimal deductions = standard ? Adjust(Standard[status], factor) : p.GetDecimal("DeductItemized");
 			decimal exemptions = p.GetInt32("Exemptions") * Adjust(Exemption, factor);
 			decimal taxable = Math.Max(0m, ordinary - deductions - exemptions);
-			decimal tax = 0m;
-			decimal low = 0m;
-			for (int i = 0; i < rate.Length; i++)
-			{
-				decimal amount = Math.Max(0m, Math.Min(taxable, top[i]) - low);
-				decimal tier_tax = Math.Round(amount * rate[i] * .01m, 2);
-				tax += tier_tax;
-				o["Tier" + (i + 1)] = amount;
-				o["Tier" + (i + 1) + "Pct"] = Math.Round(rate[i], 2);
-				o["Tier" + (i + 1) + "Tax"] = tier_tax;
-				low = top[i];
-			}
+			decimal tax = TaxOn(taxable, rate, top, o);
 			// The marginal rate is the one the next dollar of taxable income pays.
 			int reached = 0;
 			while (taxable >= top[reached])
@@ -119,7 +108,7 @@ namespace Tax1040Calc
 				tax += Math.Round(stock * StockRate * .01m, 2);
 			if (p.GetBoolean("isObama28") && !standard)
 			{
-				decimal saved = TaxOn(Math.Max(0m, ordinary - exemptions), rate, top) - TaxOn(taxable, rate, top);
+				decimal saved = TaxOn(Math.Max(0m, ordinary - exemptions), rate, top, null) - TaxOn(taxable, rate, top, null);
 				tax += Math.Max(0m, saved - Math.Round(deductions * LimitRate * .01m, 2));
 			}
 			if (p.GetBoolean("isHR3200"))
@@ -149,13 +138,25 @@ namespace Tax1040Calc
 			return Math.Round(amount * factor, 0);
 		}
 
-		private static decimal TaxOn(decimal taxable, decimal[] rate, decimal[] top)
+		/// <summary>
+		/// The tax on taxable income bracket by bracket; with o, each bracket's amount, rate and tax
+		/// are written to it as Tier1.., Tier1Pct.., Tier1Tax...
+		/// </summary>
+		private static decimal TaxOn(decimal taxable, decimal[] rate, decimal[] top, Packet o)
 		{
 			decimal tax = 0m;
 			decimal low = 0m;
 			for (int i = 0; i < rate.Length; i++)
 			{
-				tax += Math.Round(Math.Max(0m, Math.Min(taxable, top[i]) - low) * rate[i] * .01m, 2);
+				decimal amount = Math.Max(0m, Math.Min(taxable, top[i]) - low);
+				decimal tier_tax = Math.Round(amount * rate[i] * .01m, 2);
+				tax += tier_tax;
+				if (o != null)
+				{
+					o["Tier" + (i + 1)] = amount;
+					o["Tier" + (i + 1) + "Pct"] = Math.Round(rate[i], 2);
+					o["Tier" + (i + 1) + "Tax"] = tier_tax;
+				}
 				low = top[i];
 			}
 			return tax;
