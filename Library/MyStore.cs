@@ -110,17 +110,25 @@ namespace Library
 			return result;
 		}
 
-		// Copies every saved case into one zip file the user names.
-		public void Backup(Form parent, InitFile init, float grow)
+		// Asks for the backup zip file, starting from the last one used, and keeps the answer.
+		private static bool AskBackupFile(FileDialog dlg, string title, Form parent, InitFile init)
 		{
-			SaveFileDialog dlg = new SaveFileDialog();
-			dlg.Title = "Backup";
+			dlg.Title = title;
 			dlg.Filter = "Backup Files (*.ZIP)|*.ZIP";
 			dlg.FileName = init.GetString("StoreBackup");
 			dlg.RestoreDirectory = true;
-			if (dlg.ShowDialog(parent) == DialogResult.OK)
+			if (dlg.ShowDialog(parent) != DialogResult.OK)
+				return false;
+			init.TokenSet("StoreBackup", dlg.FileName);
+			return true;
+		}
+
+		// Copies every saved case into one zip file the user names.
+		public void Backup(Form parent, InitFile init, float grow)
+		{
+			FileDialog dlg = new SaveFileDialog();
+			if (AskBackupFile(dlg, "Backup", parent, init))
 			{
-				init.TokenSet("StoreBackup", dlg.FileName);
 				try
 				{
 					string[] files = CaseFiles();
@@ -148,14 +156,9 @@ namespace Library
 		// Copies the cases of a backup zip file into the store; a case of the same name is replaced.
 		public void Restore(Form parent, InitFile init, float grow)
 		{
-			OpenFileDialog dlg = new OpenFileDialog();
-			dlg.Title = "Restore";
-			dlg.Filter = "Backup Files (*.ZIP)|*.ZIP";
-			dlg.FileName = init.GetString("StoreBackup");
-			dlg.RestoreDirectory = true;
-			if (dlg.ShowDialog(parent) == DialogResult.OK)
+			FileDialog dlg = new OpenFileDialog();
+			if (AskBackupFile(dlg, "Restore", parent, init))
 			{
-				init.TokenSet("StoreBackup", dlg.FileName);
 				try
 				{
 					int count = 0;
