@@ -33,6 +33,11 @@ namespace Tests
 			System.IO.Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
 			F = new global::RothForm.RothForm();
 			F.DoAction = host;
+			// DoForm's work folder (init file, pool setup), made as DoForm makes it.
+			string work = WorkPath.FolderBuild(WorkPathType.Common, Get<string>("ServiceGate"), Get<string>("UpdateBuild"));
+			System.IO.Directory.CreateDirectory(work);
+			Set("IPath", work);
+			Set("IName", "RothForm.Init");
 			Set("Mode", mode);
 			Set("p_setup", new ProxySetup());
 			StateList states = new StateList();
