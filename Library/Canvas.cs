@@ -582,10 +582,11 @@ namespace Library
 			};
 			doc.PrintPage += delegate(object sender, PrintPageEventArgs e)
 			{
-				// Units of 1/100 inch, from the paper's corner rather than the printable area's.
-				e.Graphics.PageUnit = GraphicsUnit.Display;
-				e.Graphics.TranslateTransform(-e.PageSettings.HardMarginX, -e.PageSettings.HardMarginY);
-				Render((Page)pages[n], e.Graphics, 100f / 1440f);
+				// Units of a point, from the paper's corner rather than the printable area's (the hard
+				// margins come in 1/100 inch).
+				e.Graphics.PageUnit = GraphicsUnit.Point;
+				e.Graphics.TranslateTransform(-e.PageSettings.HardMarginX * 0.72f, -e.PageSettings.HardMarginY * 0.72f);
+				Render((Page)pages[n], e.Graphics, 1f / 20f);
 				n++;
 				e.HasMorePages = n < pages.Count;
 			};
