@@ -389,6 +389,10 @@ namespace Library
 			// A break at the very end leaves an empty last page.
 			if (breaking)
 				c.NewPage();
+			// The paragraph settings end with the template, as \pard ends them.
+			c.Justify = c.IndentLeft = c.IndentRight = c.IndentFirst = c.SpaceBefore = c.SpaceAfter = 0;
+			c.Keep = false;
+			c.Tabs = new ArrayList();
 		}
 
 		private static void Flush(Canvas c, StringBuilder run, State st, Hashtable font_names, ArrayList colors)
