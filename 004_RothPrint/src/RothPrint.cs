@@ -105,6 +105,7 @@ public class RothPrint : BasePrint {
 		llayout.SubToken("$CDOB",
 			DataPerson.GetDateTime("ClientDOB").ToString(
 				"MMMM d, yyyy"));
+		if(DataPerson.TestValue("ClientDOB")) llayout.SubToken("$HasCDOB",string.Empty);
 		llayout.SubToken("$CAge",
 			DataPerson.GetInt32("ClientAge").ToString());
 		llayout.SubToken("$CSex",
@@ -198,6 +199,7 @@ public class RothPrint : BasePrint {
 			llayout.SubToken("$SDOB",
 				DataIn.GetDateTime("SpouseDOB").ToString(
 					"MMMM d, yyyy"));
+			if(DataIn.TestValue("SpouseDOB")) llayout.SubToken("$HasSDOB",string.Empty);
 			llayout.SubToken("$SAge",
 				DataIn.GetInt32("SpouseAge").ToString());
 			llayout.SubToken("$SSex",
