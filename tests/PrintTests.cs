@@ -149,6 +149,16 @@ public class PrintTests
 		Assert.Equal(graphs, colour > 100);
 	}
 
+	// The case has no birth dates; with Report the last section the footers are laid with the
+	// paragraph settings the template ended with put back.
+	[Fact]
+	public void ReportLastWithoutBirthDates()
+	{
+		Canvas c = Print(Case(), "PageReport");
+		Assert.DoesNotContain("0001", Text(c));
+		Assert.Equal(0, c.IndentLeft);
+	}
+
 	[Fact]
 	public void NoPageIsAnError()
 	{
