@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Specialized;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -19,7 +20,9 @@ namespace Library
 		}
 
 		private Form form;
-		private Hashtable designs;
+		// Parents before their children: a parent's new bounds move its anchored children,
+		// which then take their own.
+		private OrderedDictionary designs;
 		private ArrayList removed;
 		private Size client;
 		private Size minimum;
@@ -27,11 +30,15 @@ namespace Library
 
 		/// <summary>
 		/// Changes nothing: the layout is taken at the first Update, as the framework's own
-		/// scaling and the form's code left it when the form loads.
+		/// scaling and the form's code left it when the form loads. The client area is taken
+		/// here, as designed: Mono gives a form without a control box its caption only when the
+		/// window is made, and takes the caption's height from the client area.
 		/// </summary>
 		public Sizer(Form the_form)
 		{
 			form = the_form;
+			client = form.ClientSize;
+			minimum = form.MinimumSize;
 			designs = null;
 			removed = new ArrayList();
 			factor = 1.0f;
@@ -68,9 +75,7 @@ namespace Library
 		{
 			if (designs == null)
 			{
-				designs = new Hashtable();
-				client = form.ClientSize;
-				minimum = form.MinimumSize;
+				designs = new OrderedDictionary();
 				Capture(form);
 			}
 			Size extra = form.ClientSize - Scale(client, factor);
@@ -139,9 +144,11 @@ namespace Library
 			return new Rectangle((int)Math.Round(r.X / factor), (int)Math.Round(r.Y / factor), (int)Math.Round(r.Width / factor), (int)Math.Round(r.Height / factor));
 		}
 
+		// Sizes are rounded up (past the factor's float noise): Mono draws no line of text that
+		// its control's scaled font does not fit in whole.
 		private static Rectangle Scale(Rectangle r, float grow)
 		{
-			return new Rectangle((int)Math.Round(r.X * grow), (int)Math.Round(r.Y * grow), (int)Math.Round(r.Width * grow), (int)Math.Round(r.Height * grow));
+			return new Rectangle((int)Math.Round(r.X * grow), (int)Math.Round(r.Y * grow), (int)Math.Ceiling(r.Width * grow - 0.001f), (int)Math.Ceiling(r.Height * grow - 0.001f));
 		}
 
 		private static Size Scale(Size s, float grow)

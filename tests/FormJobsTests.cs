@@ -752,6 +752,21 @@ namespace Tests
 			}
 		}
 
+		// At the smallest font size the graphs stay inside the tab and each total beside its label.
+		[Fact]
+		public void J29_RothTab_TotalsLaidOutBesideTheirLabels()
+		{
+			using (FormRig r = Stored(100000m, 50000m))
+			{
+				r.Call("FontSizeChange", 0);
+				r.Page("PageRoth");
+				Assert.True(r.Get<Panel>("PanelGraph").Right <= r.Get<TabPage>("PageRoth").ClientSize.Width);
+				foreach (string side in new string[] { "Before", "After" })
+					foreach (string total in new string[] { "Gross", "Due", "Invest", "Payment", "Net", "Balance" })
+						Assert.Equal(r.Get<Label>("Label" + side + total).Top, r.Get<Label>("Text" + side + total).Top);
+			}
+		}
+
 		[Fact]
 		public void J29_UnfundableTax_OffersALowerAmount()
 		{
@@ -759,6 +774,7 @@ namespace Tests
 			{
 				r.Expect<global::RothForm.FormCalcError>(d =>
 				{
+					Assert.True(FormRig.Find<Button>(d, "PushOK").Bottom <= d.ClientSize.Height);
 					FormRig.Find<CheckBox>(d, "CheckReduce").Checked = true;
 					FormRig.Find<Button>(d, "PushOK").PerformClick();
 				});

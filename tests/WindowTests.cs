@@ -365,6 +365,7 @@ namespace Tests
 				r.Expect<FormAbout>(a =>
 				{
 					logo = Find<Panel>(a, "PanelLogo");
+					Assert.True(logo.Bottom <= a.ClientSize.Height);
 					title = a.Text;
 					a.DialogResult = DialogResult.OK;
 				});

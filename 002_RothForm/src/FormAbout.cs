@@ -97,7 +97,9 @@ namespace RothForm
 						wlink.Size=link_size;
 						wlink.Location=link_loc;
 						wlink.BackColor=Color.Transparent;
-						wlink.TextAlign=ContentAlignment.MiddleCenter;
+						// Left: Mono's LinkLabel draws centred text but places its link area twice as
+						// far in, and shows only where the two meet.
+						wlink.TextAlign=ContentAlignment.MiddleLeft;
 						wlink.Text=args[0].Trim();
 						// The Tag is what LinkLabel_LinkClicked passes to Process.Start.
 						wlink.Tag=args[1].Trim();
@@ -182,6 +184,9 @@ namespace RothForm
 
 		private void FormAbout_Load(object sender, System.EventArgs e)
 		{
+			// Mono gives a form without a control box its caption only when the window is made,
+			// and takes the caption's height from the client area: the panel is fitted to it first.
+			PanelLogo.Size=ClientSize-new Size(2*PanelLogo.Left,2*PanelLogo.Top);
 			// Add decorations to size
 			Size frmsize=Size;
 			// The panel is anchored on all sides, so the form grows by the image-to-panel
