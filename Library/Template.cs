@@ -340,9 +340,7 @@ namespace Library
 					st.Bold = st.Italic = st.Under = false;
 					break;
 				case "pard":
-					c.Justify = c.IndentLeft = c.IndentRight = c.IndentFirst = c.SpaceBefore = c.SpaceAfter = 0;
-					c.Keep = false;
-					c.Tabs = new ArrayList();
+					Pard(c);
 					kind = 0;
 					break;
 				case "ql": case "qj": c.Justify = 0; break;
@@ -390,6 +388,12 @@ namespace Library
 			if (breaking)
 				c.NewPage();
 			// The paragraph settings end with the template, as \pard ends them.
+			Pard(c);
+		}
+
+		// The paragraph settings put back to their defaults.
+		private static void Pard(Canvas c)
+		{
 			c.Justify = c.IndentLeft = c.IndentRight = c.IndentFirst = c.SpaceBefore = c.SpaceAfter = 0;
 			c.Keep = false;
 			c.Tabs = new ArrayList();
