@@ -313,6 +313,8 @@ public class ProductTests
 		if (tax_pay == 2)
 			Assert.True(due > Roth(Case("ALD5", 100000m, 0, 0)).GetPacket("After").GetDecimal("AddDue", 60));
 		Assert.Equal(0m, before.GetPacket("Home").GetDecimal("TotalLoan", 60));
+		// The home's credit line has no rate: the draw is repaid, but accrues no interest.
+		Assert.Equal(0m, after.GetPacket("Home").GetDecimal("TotalInterest", 61));
 	}
 
 	// MatchIncome replaces the asked-for withdrawals by the yearly shortfall of the "After"
@@ -368,5 +370,16 @@ public class ProductTests
 		dout = Roth(din);
 		Assert.Equal(400, dout.GetInt32("ErrorCode"));
 		Assert.Equal(1, dout.GetInt32("ErrorItem"));
+
+		// A home draw two years on, beside a larger one at 70, is searched in its own year:
+		// 60,000 converted then leaves the 60,000 home enough for both.
+		din = Case("ALD5", 0m, 1, 0);
+		din["HomeValue"] = 60000m;
+		din["HomeRate"] = 0m;
+		din["HomeCreditRate"] = 10m;
+		din["PlanValue"] = 1000000m;
+		din["Conversion", 0] = Conversion("ALD5", 180000m, DateTime.Today.AddYears(10), 1, 0);
+		din["Conversion", 1] = Conversion("COB10", 60000m, DateTime.Today.AddYears(2), 1, 0);
+		Assert.Equal(0, Roth(din).GetInt32("ErrorCode"));
 	}
 }

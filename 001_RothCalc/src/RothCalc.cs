@@ -972,10 +972,10 @@ namespace RothCalc
 					{
 						// A draw in year a is added after that year's payments, and the payment is
 						// reset to pay the new balance over 10 years. At a zero rate, 5 percent a
-						// year is used for this.
+						// year is used for this payment; the loan itself still accrues no interest.
 						x_balance += add;
-						if (apr == 0.0m) apr = (decimal)Math.Pow(1.05, 1.0 / num) - 1m;
 						decimal rate = apr;
+						if (apr == 0.0m) rate = (decimal)Math.Pow(1.05, 1.0 / num) - 1m;
 						decimal years = 10 * num;
 						x_payment = -1m * (decimal)Library.Financial.PMT(0, (double)x_balance, (double)rate, (double)years, true);
 					}
@@ -1222,9 +1222,8 @@ namespace RothCalc
 					}
 					if (changes == true)
 					{
-						// This year index comes from x - a, not from x - age_start. It is passed
-						// to SetLoan, which ignores indexes past 20.
-						int y = (x - a) + 1;
+						// The trial draw goes in year a itself, the year whose draw is searched.
+						int y = (a - age_start) + 1;
 						int calls = 36;
 						int i;
 						decimal amount = (decimal)(Math.Pow(2, calls) / 1000.0);
