@@ -159,6 +159,17 @@ public class PrintTests
 		Assert.Equal(0, c.IndentLeft);
 	}
 
+	// A cash example with a zero amount: the Report prints its tax as 0% of the cash.
+	[Fact]
+	public void ReportWithZeroCashAmount()
+	{
+		Packet[] data = Case();
+		Packet before = data[2].GetPacket("Before");
+		before["CashAmount"] = 0m;
+		string text = Text(Print(data, "PageReport"));
+		Assert.Contains(TextForm.SetDollar(before.GetDecimal("CashFull"), 0) + " in taxes, " + TextForm.SetPercent(0m, 0) + " of the cash", text);
+	}
+
 	[Fact]
 	public void NoPageIsAnError()
 	{

@@ -377,9 +377,9 @@ public class RothPrint : BasePrint {
 			decimal xyAmount= xBefore.GetDecimal("CashAmount");
 			decimal xyTaxes= xBefore.GetDecimal("CashFull");
 			decimal xyTotal= xyAmount + xyTaxes;
-			// This divides by CashAmount, so a zero amount throws DivideByZeroException whenever
-			// CashAge is present.
-			decimal xyPercent= (xyTaxes / xyAmount)*100M;
+			// The taxes as a percent of CashAmount; a zero amount gives 0 percent.
+			decimal xyPercent= 0;
+			if(xyAmount!=0) xyPercent= (xyTaxes / xyAmount)*100M;
 			llayout.SubToken("$CashAge",
 				xyAge.ToString());
 			llayout.SubToken("$CashAmount",
@@ -1155,8 +1155,10 @@ public class RothPrint : BasePrint {
 		tfile.Add(tName);
 		// Each graph is rendered at 512x384 pixels and saved to its own temp file. The file is
 		// deleted only at the end of DoPrint.
-		the_graph.Draw(512,384).Save(tName,
+		Bitmap gImage= the_graph.Draw(512,384);
+		gImage.Save(tName,
 			System.Drawing.Imaging.ImageFormat.Bmp);
+		gImage.Dispose();
 		string gUnique= (string)the_graph.Tag;
 		layout.SubToken("$GraphFile"+gUnique,
 			CanvasEscape.Out(tName).Replace("\\","\\\\"));
