@@ -527,6 +527,18 @@ namespace Tests
 				r.Click("PushDelete");
 				Assert.Equal("Remove Zoe?", r.Messages[0]);
 				Assert.Equal("Total:  1", grid[1, 3]);
+				// Edit with no row picked opens nothing; a birthdate taken with Enter (no Leave) sets the age.
+				grid.SelectedY = -1;
+				r.Click("PushEdit");
+				grid.SelectedY = 0;
+				r.Expect<global::RothForm.FormDepend>(d =>
+				{
+					FormRig.Find<CheckBox>(d, "CheckDependDOB").Checked = true;
+					FormRig.Find<CtrlDate>(d, "DateDependDOB").Value = Today.AddYears(-20);
+					FormRig.Find<Button>(d, "PushOK").PerformClick();
+				});
+				r.Click("PushEdit");
+				Assert.Equal("20", grid[3, 2]);
 			}
 		}
 

@@ -66,7 +66,8 @@ namespace RothForm
 		public Library.Packet Data
 		{
 			// DOB is stored only while the birthdate box is checked, but Age is always stored from
-			// the age box. ResolveAge fills that box whenever a birthdate is in use.
+			// the age box. ResolveAge fills that box whenever a birthdate is in use, here too, since
+			// OK taken with Enter leaves the date box without its Leave.
 			get
 			{
 				Library.Packet pack = new Library.Packet();
@@ -85,6 +86,7 @@ namespace RothForm
 				pack["Name"] = name;
 				pack["NameReverse"] = reverse;
 				if (this.CheckDependDOB.Checked) pack["DOB"] = this.DateDependDOB.Value;
+				if (this.CheckDependDOB.Checked) this.ResolveAge();
 				pack["Age"] = Library.TextForm.GetInt32(this.TextDependAge.Text);
 
 				// Anything other than the male button, including neither button checked, is stored

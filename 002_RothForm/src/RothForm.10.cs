@@ -347,6 +347,7 @@ namespace RothForm {
             loc.X = (w - ss.Width) / 2;
             loc.Y = (int)(h * 0.925f);
             gr.DrawString (the_graph.Description, font, Brushes.White, loc.X, loc.Y);
+            font.Dispose ();
             gr.Dispose ();
          }
          the_control.Image = b;

@@ -44,6 +44,7 @@ namespace RothForm
 							NoOutput();
 							InitBefore();
 						}
+						Popup.Dispose();
 					}
 				}
 			}
@@ -81,6 +82,7 @@ namespace RothForm
 							NoOutput();
 							InitAfter();
 						}
+						Popup.Dispose();
 					}
 				}
 			}
@@ -139,6 +141,7 @@ namespace RothForm
 							// the next time.
 							Init.TokenSet("Layout"+name, TheGraph.Layout);
 						}
+						Popup.Dispose();
 					}
 				}
 			}
@@ -433,6 +436,7 @@ namespace RothForm
 				data_bank.Reset();
 				data_bank.Import(F.DataBank);
 			}
+			F.Dispose();
 			return go_show;
 		}
 

@@ -689,6 +689,8 @@ namespace RothForm
 		private void PushEdit_Click(object sender, System.EventArgs e)
 			{
 			int y_pick = GridDepend.SelectedY;
+			// A value of -1 means no row is selected.
+			if (y_pick == -1) return;
 			FormDepend form = new FormDepend(GetFontFactor(GetFontSize()));
 			form.ShowHelpFile += new CallbackShowHelpFile(ShowHelpFile);
 			form.Init.Parent = Init;

@@ -191,10 +191,16 @@ namespace RothForm
 		public void DoCalc(Packet data_person, Packet data_in, Packet data_out, string action)
 		{
 			// The profile is shared by all items. Root is pointed at this record so relative keys
-			// like "ObjCalc" resolve here, then cleared for the next user.
+			// like "ObjCalc" resolve here, then cleared for the next user, even when the call throws.
 			profile.Root = root;
-			ProdCalcLoad.Invoke(rpath, profile.GetString("ObjCalc"), profile, data_person, data_in, data_out, action);
-			profile.Root = "";
+			try
+			{
+				ProdCalcLoad.Invoke(rpath, profile.GetString("ObjCalc"), profile, data_person, data_in, data_out, action);
+			}
+			finally
+			{
+				profile.Root = "";
+			}
 		}
 	}
 
