@@ -131,10 +131,11 @@ namespace Tests
 				Assert.Equal(2, offered.Count);
 				Assert.DoesNotContain("COB10", new string[] { offered[0].ProductIndex, offered[1].ProductIndex });
 				// A product whose calculator fails is left out, and the unticked one after it stays out.
-				string calc = pool["ALD5"].profile.GetString(pool["ALD5"].root + ".ObjCalc");
-				pool["ALD5"].profile.SetData(pool["ALD5"].root + ".ObjCalc", "NoSuchCalc");
+				PoolItem ald = pool["ALD5"];
+				string calc = ald.profile.GetString(ald.root + ".ObjCalc");
+				ald.profile.SetData(ald.root + ".ObjCalc", "NoSuchCalc");
 				offered.Build(pool, r.Data("DataPerson"), DateTime.Today);
-				pool["ALD5"].profile.SetData(pool["ALD5"].root + ".ObjCalc", calc);
+				ald.profile.SetData(ald.root + ".ObjCalc", calc);
 				Assert.Equal(1, offered.Count);
 				Assert.Equal("MAPVA", offered[0].ProductIndex);
 

@@ -85,8 +85,11 @@ namespace RothForm
 				pack["NameLast"] = last;
 				pack["Name"] = name;
 				pack["NameReverse"] = reverse;
-				if (this.CheckDependDOB.Checked) pack["DOB"] = this.DateDependDOB.Value;
-				if (this.CheckDependDOB.Checked) this.ResolveAge();
+				if (this.CheckDependDOB.Checked)
+				{
+					pack["DOB"] = this.DateDependDOB.Value;
+					this.ResolveAge();
+				}
 				pack["Age"] = Library.TextForm.GetInt32(this.TextDependAge.Text);
 
 				// Anything other than the male button, including neither button checked, is stored
