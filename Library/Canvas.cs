@@ -619,7 +619,7 @@ namespace Library
 							g.DrawImage(XImage.FromStream(s), m.X / 20.0, m.Y / 20.0, m.W / 20.0, m.H / 20.0);
 						}
 						else
-							g.DrawString(m.Text, new XFont(FontFiles.Face(m.Font), m.Size, (XFontStyleEx)(int)m.Style),
+							g.DrawString(m.Text, new XFont(FontFiles.Face(m.Font), m.Size, (XFontStyleEx)m.Style),
 								new XSolidBrush(XColor.FromArgb(m.Color.ToArgb())), m.X / 20.0, m.Y / 20.0, XStringFormats.BaseLineLeft);
 					}
 				}
