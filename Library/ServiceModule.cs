@@ -12,7 +12,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 
-// The stand-in service answers with the same markup.
+// ServiceStub, the web service run on this machine, writes its Graph answers with GraphOut.
 [assembly: InternalsVisibleTo("ServiceStub")]
 
 namespace Library
