@@ -104,7 +104,7 @@ namespace Tests
 			}
 		}
 
-		// J1 and J2: the host's start up to the licence check. With no stored registration the
+		// The host's start up to the licence check. With no stored registration the
 		// registration form opens over the hidden splash; Cancel, or an activation the service
 		// refuses followed by Close in the error dialog, ends DoForm with Cancel and the main
 		// form is never shown.

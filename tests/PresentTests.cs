@@ -49,7 +49,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J40_TaxBracket_SetupOnARothCalcResult()
+		public void TaxBracket_SetupOnARothCalcResult()
 		{
 			// A single client of 60 with wages falling at 62 and ending at 65, social security from 66 and a 500,000 IRA.
 			Packet person = new Packet();
@@ -104,7 +104,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J35_PresentationTab_StartsTheTaxBracketShow()
+		public void PresentationTab_StartsTheTaxBracketShow()
 		{
 			Packet person = new Packet();
 			person["AgentNameLast"] = "Agent";
@@ -140,7 +140,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J19_Estimate_FillsTheDeathAgeForClientAndSpouse()
+		public void Estimate_FillsTheDeathAgeForClientAndSpouse()
 		{
 			using (FormRig r = new FormRig())
 			{
@@ -181,7 +181,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J14_Tutorial_OnceAfterTheFirstStartAndFromTheHelpMenu()
+		public void Tutorial_OnceAfterTheFirstStartAndFromTheHelpMenu()
 		{
 			using (FormRig r = new FormRig())
 			{

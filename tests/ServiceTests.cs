@@ -79,7 +79,7 @@ namespace Tests
 			Assert.True(x.ToArray().SequenceEqual(y.ToArray()));
 		}
 
-		// J27 and J29: Find withdrawals ("FindWith") and the values ("Values").
+		// Find withdrawals ("FindWith") and the values ("Values").
 		[Fact]
 		public void CalcOnTheServiceGivesTheLocalFigures()
 		{
@@ -111,7 +111,7 @@ namespace Tests
 			}
 		}
 
-		// J29: the income and balance graphs before and after.
+		// The income and balance graphs before and after.
 		[Fact]
 		public void GraphsOnTheServiceDrawAsTheLocalOnes()
 		{
@@ -138,7 +138,7 @@ namespace Tests
 			}
 		}
 
-		// J31: the proposal's pages for the preview.
+		// The proposal's pages for the preview.
 		[Fact]
 		public void PrintOnTheServiceGivesTheLocalPages()
 		{

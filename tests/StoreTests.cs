@@ -12,7 +12,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// The File menu's case jobs (J4-J10), driven from the window behind the licence check. The
+	/// The File menu's case files, driven from the window behind the licence check. The
 	/// store lives in the real common folder the form builds: what is there before a test is moved
 	/// aside and put back after it; only what the test made is deleted. (Mono's file dialogs keep
 	/// their settings in the home folder, which Tests.runsettings points at a folder of the tests.)
@@ -145,7 +145,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J4_New_StartsFromTheDefaultsOrTheBuiltInOnes()
+		public void New_StartsFromTheDefaultsOrTheBuiltInOnes()
 		{
 			using (FormRig r = Open(BaseFormMode.PlugIn))
 			{
@@ -169,7 +169,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J5_J6_CaseSavedAndOpenedComesBackFieldForField()
+		public void CaseSavedAndOpenedComesBackFieldForField()
 		{
 			using (FormRig r = Open(BaseFormMode.PlugIn))
 			{
@@ -200,7 +200,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J7_DefaultsKeepNoClientNameAndAreSavedOnCloseInBizPlugin()
+		public void DefaultsKeepNoClientNameAndAreSavedOnCloseInBizPlugin()
 		{
 			MyStore store;
 			using (FormRig r = Open(BaseFormMode.PlugIn))
@@ -224,7 +224,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J8_J9_BackupRestoredIntoAnEmptyStoreBringsEveryCaseBack()
+		public void BackupRestoredIntoAnEmptyStoreBringsEveryCaseBack()
 		{
 			using (FormRig r = Open(BaseFormMode.PlugIn))
 			{
@@ -250,7 +250,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J9_RestoreTakesOnlyCaseFilesAndKeepsThemInTheStore()
+		public void RestoreTakesOnlyCaseFilesAndKeepsThemInTheStore()
 		{
 			using (FormRig r = Open(BaseFormMode.PlugIn))
 			{
@@ -278,7 +278,7 @@ namespace Tests
 		[InlineData("Lee, Ann", "Lee, Ann")]
 		[InlineData("O'Neil/Smith: \"Jo\" <a|b>*?\\", "O'NeilSmith Jo ab")]
 		[InlineData("Tab\there", "Tabhere")]
-		public void J6_CaseFileNameIsFiltered(string name, string file)
+		public void CaseFileNameIsFiltered(string name, string file)
 		{
 			Assert.Equal(file, FileStore.Filter(name));
 		}
@@ -287,7 +287,7 @@ namespace Tests
 		[InlineData(DialogResult.Cancel, false, false)]
 		[InlineData(DialogResult.No, true, false)]
 		[InlineData(DialogResult.Yes, true, true)]
-		public void J10_CloseAsksToSaveChanges(DialogResult answer, bool closed, bool saved)
+		public void CloseAsksToSaveChanges(DialogResult answer, bool closed, bool saved)
 		{
 			using (FormRig r = Open(BaseFormMode.PlugIn))
 			{

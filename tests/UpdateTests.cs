@@ -8,7 +8,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Internet update and the first start (J3, J14's flag, J15 at start), behind the licence check.
+	/// Internet update and the first start, behind the licence check.
 	/// </summary>
 	[Collection("Forms")]
 	public class UpdateTests
@@ -29,7 +29,7 @@ namespace Tests
 			Assert.Equal(days_ago < 0 ? "" : "Next internet update: " + due.ToShortDateString(), next);
 		}
 
-		// J14: the first start of a build queues the tutorial, once per build.
+		// The first start of a build queues the tutorial, once per build.
 		[Fact]
 		public void StartUpRunsOncePerBuild()
 		{
@@ -49,7 +49,7 @@ namespace Tests
 			}
 		}
 
-		// J3: File > Internet Update asks; Yes closes the form with Ignore and the host runs the
+		// File > Internet Update asks; Yes closes the form with Ignore and the host runs the
 		// update, which the service refuses for a copy it has not registered: its message shows in
 		// the update error. The form's own update (at start, and the licence error's Connect) meets
 		// the same refusal. No update time is stored.
@@ -87,7 +87,7 @@ namespace Tests
 			}
 		}
 
-		// J15: a registration that ends within a month opens the About box, with its warning, on
+		// A registration that ends within a month opens the About box, with its warning, on
 		// the first activation only.
 		[Theory]
 		[InlineData(20, true)]

@@ -16,7 +16,7 @@ namespace Tests
 {
 	/// <summary>
 	/// The window's product pool, conversions, preview, print, PDF, About and Help, driven behind
-	/// the licence check through FormRig (FormJobsTests.cs). A dialog that opens dialogs of its own
+	/// the licence check through FormRig (FormInputTests.cs). A dialog that opens dialogs of its own
 	/// is driven from a BeginInvoke, so that the rig's timer can answer the inner ones.
 	/// </summary>
 	[Collection("Forms")]
@@ -107,7 +107,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J11_ProductPool_UntickedProductsLeaveTheSelectionAndTheChoiceIsKept()
+		public void ProductPool_UntickedProductsLeaveTheSelectionAndTheChoiceIsKept()
 		{
 			using (FormRig r = Case())
 			{
@@ -161,7 +161,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J28_Conversions_AddEditDoubleClickAndDelete()
+		public void Conversions_AddEditDoubleClickAndDelete()
 		{
 			using (FormRig r = Case())
 			{
@@ -226,7 +226,7 @@ namespace Tests
 		[InlineData("62", "Step", "750,001", "COB10", "The selected product requires an amount from $10,000 to $750,000")]
 		[InlineData("90", "Step", "100000", "", "There are no products available for this client.")]
 		[InlineData("62", "Step", "100000", "", "Select a product.")]
-		public void J28_ConversionDialogChecks(string age, string description, string amount, string product, string message)
+		public void ConversionDialogChecks(string age, string description, string amount, string product, string message)
 		{
 			using (FormRig r = Case(age))
 			{
@@ -260,7 +260,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J32_Preview_PagesOfTheCaseRedrawnOnResize()
+		public void Preview_PagesOfTheCaseRedrawnOnResize()
 		{
 			using (FormRig r = Proposal("Cover", "Report", "Ledger"))
 			{
@@ -291,7 +291,7 @@ namespace Tests
 		[Theory]
 		[InlineData(true, null)]
 		[InlineData(false, "The selected printer is offline, out of paper, or otherwise unavailable.\r\nPlease correct the problem or select a different printer.")]
-		public void J33_Print_ToTheChosenPrinter(bool installed, string message)
+		public void Print_ToTheChosenPrinter(bool installed, string message)
 		{
 			using (FormRig r = Proposal("Report"))
 			{
@@ -308,7 +308,7 @@ namespace Tests
 		[Theory]
 		[InlineData("PushPrint")]
 		[InlineData("PushPDF")]
-		public void J33_J34_EmptyOutputIsRefused(string button)
+		public void EmptyOutputIsRefused(string button)
 		{
 			using (FormRig r = Case())
 			{
@@ -336,7 +336,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J34_PDF_SavedWhereChosenAndThePathKept()
+		public void PDF_SavedWhereChosenAndThePathKept()
 		{
 			string folder = Path.Combine(Path.GetTempPath(), "RothPDF" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(folder);
@@ -364,7 +364,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J15_About_PictureLinksAndTitle()
+		public void About_PictureLinksAndTitle()
 		{
 			using (FormRig r = Case())
 			{
@@ -391,7 +391,7 @@ namespace Tests
 		[InlineData(10, true)]
 		[InlineData(-3, true)]
 		[InlineData(45, false)]
-		public void J15_About_ExpiryNoteWithinAMonth(int days, bool note)
+		public void About_ExpiryNoteWithinAMonth(int days, bool note)
 		{
 			string rname = RPath() + "RothForm.NETRes";
 			string off = DateTime.Today.AddDays(days).ToShortDateString();
@@ -420,7 +420,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J13_Help_PageOpenedAtTheDialogsAnchors()
+		public void Help_PageOpenedAtTheDialogsAnchors()
 		{
 			string folder = Path.Combine(Path.GetTempPath(), "RothHelp" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(folder);

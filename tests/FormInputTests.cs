@@ -322,7 +322,7 @@ namespace Tests
 	}
 
 	[Collection("Forms")]
-	public class FormJobsTests
+	public class FormInputTests
 	{
 		static readonly DateTime Today = DateTime.Today;
 
@@ -338,7 +338,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J12_FontSize_ScalesTheWindowAndIsKept()
+		public void FontSize_ScalesTheWindowAndIsKept()
 		{
 			using (FormRig r = Client(62))
 			{
@@ -353,7 +353,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J16_Advisor_AgentAndBrokerGoToThePerson()
+		public void Advisor_AgentAndBrokerGoToThePerson()
 		{
 			using (FormRig r = Client(62))
 			{
@@ -376,7 +376,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J17_Client_BirthdateGivesTheAgeAndTheAgeRange()
+		public void Client_BirthdateGivesTheAgeAndTheAgeRange()
 		{
 			using (FormRig r = Client(62))
 			{
@@ -399,7 +399,7 @@ namespace Tests
 		[InlineData("60", false)]
 		[InlineData("0", true)]
 		[InlineData("85", true)]
-		public void J17_DeathAgeBelowAgeIsRefused(string death, bool ok)
+		public void DeathAgeBelowAgeIsRefused(string death, bool ok)
 		{
 			using (FormRig r = Client(62))
 			{
@@ -415,7 +415,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J18_Notes_EditedInTheirDialogAndKeptAsUtf8()
+		public void Notes_EditedInTheirDialogAndKeptAsUtf8()
 		{
 			using (FormRig r = Client(62))
 			{
@@ -431,7 +431,7 @@ namespace Tests
 		[Theory]
 		[InlineData(false)]
 		[InlineData(true)]
-		public void J20_Description_InUpdaterModeAsTheHostAsks(bool noDescription)
+		public void Description_InUpdaterModeAsTheHostAsks(bool noDescription)
 		{
 			Packet describe = new Packet();
 			Packet person = new Packet();
@@ -466,7 +466,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J21_Spouse_NameAgeBirthdateAndChecks()
+		public void Spouse_NameAgeBirthdateAndChecks()
 		{
 			using (FormRig r = Client(62))
 			{
@@ -498,7 +498,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J22_Dependants_AddEditDeleteInTheGrid()
+		public void Dependants_AddEditDeleteInTheGrid()
 		{
 			using (FormRig r = Client(62))
 			{
@@ -543,7 +543,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J23_IncomeStream_EditedByAgeInFormView()
+		public void IncomeStream_EditedByAgeInFormView()
 		{
 			using (FormRig r = Client(62))
 			{
@@ -581,7 +581,7 @@ namespace Tests
 		[InlineData(true, 0, 3, "The filing status must be \"Married filing jointly\" or \"Married filing separately\"")]
 		[InlineData(true, 0, 2, null)]
 		[InlineData(false, 1, 3, null)]
-		public void J24_FilingStatusMustFitTheHousehold(bool spouse, int dependants, int status, string message)
+		public void FilingStatusMustFitTheHousehold(bool spouse, int dependants, int status, string message)
 		{
 			using (FormRig r = Client(62))
 			{
@@ -600,7 +600,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J24_TaxAssumptions_ClampedAndSent()
+		public void TaxAssumptions_ClampedAndSent()
 		{
 			using (FormRig r = Client(62))
 			{
@@ -618,7 +618,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J25_Accounts_ValuesAndSchedules()
+		public void Accounts_ValuesAndSchedules()
 		{
 			using (FormRig r = Client(55))
 			{
@@ -651,7 +651,7 @@ namespace Tests
 		[InlineData("1000", "270")]
 		[InlineData("100", "")]
 		[InlineData("0", "")]
-		public void J26_Mortgage_PaymentsRemaining(string payment, string count)
+		public void Mortgage_PaymentsRemaining(string payment, string count)
 		{
 			using (FormRig r = Client(62))
 			{
@@ -714,7 +714,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J27_FindWithdrawals_FromTheDesiredIncome()
+		public void FindWithdrawals_FromTheDesiredIncome()
 		{
 			using (FormRig r = Stored(100000m, 0m))
 			{
@@ -745,7 +745,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J29_RothTab_CalculatesAndShowsBeforeAndAfter()
+		public void RothTab_CalculatesAndShowsBeforeAndAfter()
 		{
 			using (FormRig r = Stored(100000m, 50000m))
 			{
@@ -766,7 +766,7 @@ namespace Tests
 
 		// At the smallest font size the graphs stay inside the tab and each total beside its label.
 		[Fact]
-		public void J29_RothTab_TotalsLaidOutBesideTheirLabels()
+		public void RothTab_TotalsLaidOutBesideTheirLabels()
 		{
 			using (FormRig r = Stored(100000m, 50000m))
 			{
@@ -780,7 +780,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J29_UnfundableTax_OffersALowerAmount()
+		public void UnfundableTax_OffersALowerAmount()
 		{
 			using (FormRig r = Stored(1000m, 250000m))
 			{
@@ -803,7 +803,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J30_ComparisonGraphs_SwitchSlideAndKeepTheLayout()
+		public void ComparisonGraphs_SwitchSlideAndKeepTheLayout()
 		{
 			using (FormRig r = Stored(100000m, 50000m))
 			{
