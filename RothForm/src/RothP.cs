@@ -152,26 +152,26 @@ namespace RothForm
 			int rider_age_min = 0;
 			int rider_age_max = 0;
 			string rider_name = "";
-			if (TheProof.TestArray("LIBR"))													// 3.2.1 OPTION RIDERS
+			if (TheProof.TestArray("LIBR"))
 			{
-				int YrLen = TheProof.SizeArray("LIBR");										// 3.2.1 OPTION RIDERS
+				int YrLen = TheProof.SizeArray("LIBR");
 				// Riders are scanned from last to first, and the first one whose AgeTo reaches
 				// YrAge wins. rider_idx is 1-based, and 0 means no rider matched.
-				for (int i=YrLen; i>0; i--)													// 3.2.1 OPTION RIDERS
+				for (int i=YrLen; i>0; i--)
 				{
-					Packet TheRider = TheProof.GetPacket("LIBR", i-1);						// 3.2.1 OPTION RIDERS
-					int libr_z0 = TheRider.GetInt32("AgeFrom");								// 3.2.1 OPTION RIDERS
-					int libr_z1 = TheRider.GetInt32("AgeTo");								// 3.2.1 OPTION RIDERS
-					if (YrAge <= libr_z1)													// 3.2.1 OPTION RIDERS
+					Packet TheRider = TheProof.GetPacket("LIBR", i-1);
+					int libr_z0 = TheRider.GetInt32("AgeFrom");
+					int libr_z1 = TheRider.GetInt32("AgeTo");
+					if (YrAge <= libr_z1)
 					{
-						rider_idx = i;														// 3.2.1 OPTION RIDERS
-						rider_age_min = libr_z0;											// 3.2.1 OPTION RIDERS
-						rider_age_max = libr_z1;											// 3.2.1 OPTION RIDERS
-						rider_name = TheRider.GetString("Name");							// 3.2.1 OPTION RIDERS
-						break;																// 3.2.1 OPTION RIDERS
-					}																		// 3.2.1 OPTION RIDERS
-				}																			// 3.2.1 OPTION RIDERS
-			}																				// 3.2.1 OPTION RIDERS
+						rider_idx = i;
+						rider_age_min = libr_z0;
+						rider_age_max = libr_z1;
+						rider_name = TheRider.GetString("Name");
+						break;
+					}
+				}
+			}
 			// The product qualifies only when it is state-approved and the age falls within
 			// AgeMin..AgeMax inclusive. Otherwise null is returned and the caller skips it.
 			if ((state_approval)&&(age>=age_min)&&(age<=age_max))
@@ -183,7 +183,7 @@ namespace RothForm
 									 prem_min, prem_max,
 									 g_rate, i_rate, bonus_rate, bonus_prem,
 									 year_period, year_guar, year_surr,
-									 rider_idx, rider_age_min, rider_age_max, rider_name);	// 3.2.1 OPTION RIDERS
+									 rider_idx, rider_age_min, rider_age_max, rider_name);
 			}
 			return PItem;
 		}
