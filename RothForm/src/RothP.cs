@@ -42,8 +42,7 @@ namespace RothForm
 			{
 				// Company and product index joined with "_". This is the key under which the
 				// item's selection is saved and restored in the settings file.
-				string the_key = CompanyIndex+"_"+ProductIndex;
-				return the_key;
+				return CompanyIndex+"_"+ProductIndex;
 			}
 		}
 
@@ -111,7 +110,7 @@ namespace RothForm
 
 			// Default birth date is today minus ClientAge whole years, so age 45 gives a birthday
 			// exactly 45 years back. A stored ClientDOB always replaces it.
-			DateTime dob = DateTime.Today.AddYears((int)(-DataPerson.GetInt32("ClientAge")));
+			DateTime dob = DateTime.Today.AddYears(-DataPerson.GetInt32("ClientAge"));
 			if (DataPerson.TestValue("ClientDOB"))
 			{dob = DataPerson.GetDateTime("ClientDOB");}
 			TheData["ClientDOB"] = dob;
@@ -127,7 +126,7 @@ namespace RothForm
 			TheInfo["AgeStop"] = 100;
 			TheInfo["PropStateCode"] = TheData["ClientStateCode"];
 			TheInfo["PropStateName"] = TheData["ClientStateName"];
-			TheInfo["Type"] = (int)1;
+			TheInfo["Type"] = 1;
 
 			// Reference age for rider choice is at least 60, otherwise five years past the current
 			// age. Age 50 gives 60, and age 62 gives 67.
@@ -371,7 +370,7 @@ namespace RothForm
 			int z1 = pool_list.Count;
 			for (int z0=0; z0<z1; z0++)
 			{
-				PoolItem ZPoolItem = (PoolItem)pool_list[z0];
+				PoolItem ZPoolItem = pool_list[z0];
 				if (ZPoolItem.Select)
 				{
 					try
