@@ -130,7 +130,7 @@ namespace RothForm
 
 			// Reference age for rider choice is at least 60, otherwise five years past the current
 			// age. Age 50 gives 60, and age 62 gives 67.
-			int YrAge = Math.Max(60, age+5);
+			int income_age = Math.Max(60, age+5);
 
 			DoCalc(TheData, TheInfo, TheProof, "GetInfo");
 
@@ -153,19 +153,19 @@ namespace RothForm
 			string rider_name = "";
 			if (TheProof.TestArray("LIBR"))
 			{
-				int YrLen = TheProof.SizeArray("LIBR");
+				int rider_count = TheProof.SizeArray("LIBR");
 				// Riders are scanned from last to first, and the first one whose AgeTo reaches
-				// YrAge wins. rider_idx is 1-based, and 0 means no rider matched.
-				for (int i=YrLen; i>0; i--)
+				// income_age wins. rider_idx is 1-based, and 0 means no rider matched.
+				for (int i=rider_count; i>0; i--)
 				{
 					Packet TheRider = TheProof.GetPacket("LIBR", i-1);
-					int libr_z0 = TheRider.GetInt32("AgeFrom");
-					int libr_z1 = TheRider.GetInt32("AgeTo");
-					if (YrAge <= libr_z1)
+					int age_from = TheRider.GetInt32("AgeFrom");
+					int age_to = TheRider.GetInt32("AgeTo");
+					if (income_age <= age_to)
 					{
 						rider_idx = i;
-						rider_age_min = libr_z0;
-						rider_age_max = libr_z1;
+						rider_age_min = age_from;
+						rider_age_max = age_to;
 						rider_name = TheRider.GetString("Name");
 						break;
 					}
@@ -224,22 +224,22 @@ namespace RothForm
 		/// Lookup by ProductIndex ignores case and returns the first match, or null when none
 		/// matches.
 		/// </summary>
-		public PoolItem this[string i]
+		public PoolItem this[string product_index]
 		{
 			get
 			{
-				PoolItem O = null;
-				int z1 = list.Count;
-				for (int z0=0; z0<z1; z0++)
+				PoolItem found = null;
+				int n = list.Count;
+				for (int i=0; i<n; i++)
 				{
-					PoolItem ITEM = (PoolItem)list[z0];
-					if (string.Compare(i, ITEM.ProductIndex, true) == 0)
+					PoolItem item = (PoolItem)list[i];
+					if (string.Compare(product_index, item.ProductIndex, true) == 0)
 					{
-						O = ITEM;
+						found = item;
 						break;
 					}
 				}
-				return O;
+				return found;
 			}
 		}
 
@@ -255,10 +255,10 @@ namespace RothForm
 		{
 			list.Clear();
 			string[] record = profile.ListRecord("");
-			int z1 = record.Length;
-			for (int z0=0; z0<z1; z0++)
+			int n = record.Length;
+			for (int i=0; i<n; i++)
 			{
-				list.Add(new PoolItem(rpath, profile, record[z0]));
+				list.Add(new PoolItem(rpath, profile, record[i]));
 			}
 		}
 	}
@@ -367,18 +367,18 @@ namespace RothForm
 		public void Build(PoolList pool_list, Packet DataPerson, DateTime dop)
 		{
 			list.Clear();
-			int z1 = pool_list.Count;
-			for (int z0=0; z0<z1; z0++)
+			int n = pool_list.Count;
+			for (int i=0; i<n; i++)
 			{
-				PoolItem ZPoolItem = pool_list[z0];
-				if (ZPoolItem.Select)
+				PoolItem pool_item = pool_list[i];
+				if (pool_item.Select)
 				{
 					try
 					{
-						ProdItem ZProdItem = ZPoolItem.GetInfo(DataPerson, dop);
-						if (ZProdItem != null)
+						ProdItem prod_item = pool_item.GetInfo(DataPerson, dop);
+						if (prod_item != null)
 						{
-							list.Add(ZProdItem);
+							list.Add(prod_item);
 						}
 					}
 					catch {}
