@@ -186,8 +186,7 @@ public class FormSelect : Form {
 		// This replaces the designer's Cell selection with one whole band.
 		GridList.AutoSelect = LedgerAutoSelect.OneBand;
 		// define headings
-		int footer_rows = 2;
-		GridList.HeadingSize = footer_rows;
+		GridList.HeadingSize = 2;
 		GridList.FontName = GridList.Font.Name;
 		// Heading text is 1.25 times the grid font, and heading rows are 120% of that. For
 		// example, a 12pt font gives 15 and a row of 18.
@@ -265,18 +264,17 @@ public class FormSelect : Form {
 			interest = TextForm.SetPercent(item.IRate,3);
 		}
 		GridList[4,i] = interest;
-		decimal product = 0;
-		string bandr = string.Empty;
-		string bandp = string.Empty;
+		string bonus_rate = string.Empty;
+		string bonus_prem = string.Empty;
 		// A bonus of zero or less leaves its cell blank.
-		if(item.BonusRate > product) {
-			bandr = TextForm.SetPercent(item.BonusRate,3);
+		if(item.BonusRate > 0) {
+			bonus_rate = TextForm.SetPercent(item.BonusRate,3);
 		}
-		if(item.BonusPrem > product) {
-			bandp = TextForm.SetPercent(item.BonusPrem,3);
+		if(item.BonusPrem > 0) {
+			bonus_prem = TextForm.SetPercent(item.BonusPrem,3);
 		}
-		GridList[5,i] = bandr;
-		GridList[6,i] = bandp;
+		GridList[5,i] = bonus_rate;
+		GridList[6,i] = bonus_prem;
 		GridList[7,i] = item.YearSurr.ToString() + " Years";
 		if(item.RiderIndex > 0) {
 			GridList[8,i] = "Yes";
