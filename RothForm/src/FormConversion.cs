@@ -239,8 +239,7 @@ namespace RothForm {
 
     private int rider_age {
       get { 
-        int the_age = Library.TextForm.GetInt32(TextIncRiderAge.Text);
-        return the_age;
+        return Library.TextForm.GetInt32(TextIncRiderAge.Text);
        }
       set {
         int the_age = value;
@@ -262,8 +261,7 @@ namespace RothForm {
         the_data["AllAvailable"] = CheckAllAvailable.Checked;
         // Amount is written only when a specific amount is requested.
         if(!CheckAllAvailable.Checked) {
-          decimal the_amount = Library.TextForm.GetDecimal(TextAmount.Text);
-          the_data["Amount"] = the_amount;
+          the_data["Amount"] = Library.TextForm.GetDecimal(TextAmount.Text);
         }
         the_data["Date"] = dop;
         if(TheItem != null) {
