@@ -73,10 +73,10 @@ namespace RothForm
 
 
 			//
-			// Add computer component links
+			// Add company links
 			//
-			int computer_component_count=comp_link.Count;
-			if(computer_component_count>0)
+			int link_count=comp_link.Count;
+			if(link_count>0)
 			{
 				Size link_size=new Size(160,16);
 				// Lower right corner
@@ -84,7 +84,7 @@ namespace RothForm
 				// Entries are placed from the last to the first, moving up one link height each
 				// time, so the first entry ends up on top. For a 400x300 image the last entry sits
 				// at (232, 276) and the one before it at (232, 260).
-				for(int i=computer_component_count;i>0;i--)
+				for(int i=link_count;i>0;i--)
 				{
 					string[] args=comp_link[i-1].ToString().Split(new char[]{','});
 					// Each entry must be "text,url" with exactly one comma, or the whole dialog
