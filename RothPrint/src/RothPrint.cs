@@ -25,7 +25,6 @@ public class RothPrint : BasePrint {
 	private int PagePre;
 	private int PagePost;
 
-	// --- Method: Constructor ---
 	public RothPrint() {
 		AssemblyInfo ni= new AssemblyInfo();
 		VNum= ni.Version.ToString();
@@ -35,7 +34,6 @@ public class RothPrint : BasePrint {
 		VNum= "2";
 		RName= "RothPrint.NETRes";
 		}
-	// --- Method: DoPrint ---
 	public override void DoPrint(
 		Packet DataPerson, Packet DataIn, Packet DataOut,
 		Packet DataOption, Canvas C) {
@@ -981,7 +979,6 @@ public class RothPrint : BasePrint {
 		for(x= 0; x < xx; x++)
 			System.IO.File.Delete((string)tlist[x]);
 		}
-	// --- Method: GetLocale ---
 	private string GetLocale(
 		string d_city,string d_state,string d_zip) {
 		//
@@ -995,7 +992,6 @@ public class RothPrint : BasePrint {
 			}
 		return aResult;
 		}
-	// --- Method: GetAddressLine ---
 	private string GetAddressLine(
 		string d_address,
 		string d_city,
@@ -1013,7 +1009,6 @@ public class RothPrint : BasePrint {
 			}
 		return aResult;
 		}
-	// --- Method: Conditional ---
 	private void Conditional(
 		Template layout, string tkey, string tdata) {
 		//
@@ -1022,7 +1017,6 @@ public class RothPrint : BasePrint {
 		if(tdata.Trim().Length == 0) return;
 		layout.SubToken(tkey,tdata);
 		}
-	// --- Method: LayoutImageName ---
 	private void LayoutImageName(
 		Template	layout,
 		string		prefix,
@@ -1041,7 +1035,6 @@ public class RothPrint : BasePrint {
 			CanvasEscape.Out(gTempFile).Replace("\\","\\\\"));
 		aImage.Dispose();
 		}
-	// --- Method: GetFrameArea ---
 	private Rectangle GetFrameArea(string t) {
 		//
 		// Build a rectangle from x,y,w,h
@@ -1062,7 +1055,6 @@ public class RothPrint : BasePrint {
 			} catch {}
 		return aFrame;
 		}
-	// --- Method: LayoutImage ---
 	private void LayoutImage(
 		Template	layout,
 		string		prefix,
@@ -1092,7 +1084,6 @@ public class RothPrint : BasePrint {
 			",false\\}");
 		aImage.Dispose();
 		}
-	// --- Method:ImageInFrame ---
 	private Rectangle ImageInFrame(Bitmap b, Rectangle r) {
 		// The image keeps its aspect ratio. A wider image fills the frame width and is centred
 		// vertically; for example, a 200x100 image in a 100x100 frame becomes 100x50 at Y+25.
@@ -1111,7 +1102,6 @@ public class RothPrint : BasePrint {
 		iY= r.Y + ((r.Height - iH) / 2);
 		return new Rectangle(iX,iY,iW,iH);
 		}
-	// --- Method: MakeTheGraph ---
 	private Graph MakeTheGraph(string n,
 		Packet d_person,Packet d_in,Packet d_out,Packet d_opt_print) {
 		//
@@ -1120,7 +1110,6 @@ public class RothPrint : BasePrint {
 		//
 		return MakeTheGraph(n,d_person,d_in,d_out,d_opt_print,null);
 		}
-	// --- Method: MakeTheGraph
 	private Graph MakeTheGraph(string n,
 		Packet d_person,Packet d_in,Packet d_out,Packet d_opt_print,
 		Packet p) {
@@ -1144,7 +1133,6 @@ public class RothPrint : BasePrint {
 			d_person,d_in,d_out,t,aGraph);
 		return aGraph;
 		}
-	// --- Method: DrawTheGraph ---
 	private void DrawTheGraph(Graph the_graph,
 		Template layout,ArrayList tfile) {
 		//
@@ -1165,7 +1153,6 @@ public class RothPrint : BasePrint {
 		layout.SubToken("$GraphText"+gUnique,
 			the_graph.Description);
 		}
-	// --- Method: FocusValue ---
 	private string FocusValue(string t, bool f, Color c) {
 		string aResult= string.Empty;
 		// The bold and colour are switched back to black after the value, so that the following
@@ -1182,7 +1169,6 @@ public class RothPrint : BasePrint {
 			}
 		return aResult;
 		}
-	// --- Method: DetailIncome ---
 	private void DetailIncome(
 		Template layout,
 		string table,
@@ -1261,7 +1247,6 @@ public class RothPrint : BasePrint {
 			}
 		layout.DoTable(table);
 		}
-	// --- Method: DetailAsset ---
 	private void DetailAsset(
 		Template layout,
 		string table,
@@ -1406,7 +1391,6 @@ public class RothPrint : BasePrint {
 			}
 		layout.DoTable(table);
 		}
-	// --- Method: DetailHome ---
 	private void DetailHome(
 		Template layout,
 		string table,
@@ -1528,7 +1512,6 @@ public class RothPrint : BasePrint {
 			}
 		layout.DoTable(table);
 		}
-	// --- Method: DetailRoth ---
 	private void DetailRoth(
 		Template layout,
 		string table,
@@ -1590,7 +1573,6 @@ Xline +="~~";
 		// index 0 with base "DetailRoth" fills "DetailRoth1".
 		layout.DoTable(table+(index+1).ToString());
 		}
-	// --- Method: FormDollar ---
 	private string FormDollar(decimal n) {
 		string Xdollar= string.Empty;
 		// A zero value prints as an empty cell instead of 0.
