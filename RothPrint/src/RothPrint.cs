@@ -26,10 +26,10 @@ public class RothPrint : BasePrint {
 	private int PagePost;
 
 	public RothPrint() {
-		AssemblyInfo ni= new AssemblyInfo();
-		VNum= ni.Version.ToString();
-		Comment= ni.Description;
-		RPath= ni.RPath;
+		AssemblyInfo info= new AssemblyInfo();
+		VNum= info.Version.ToString();
+		Comment= info.Description;
+		RPath= info.RPath;
 	
 		VNum= "2";
 		RName= "RothPrint.NETRes";
@@ -38,8 +38,8 @@ public class RothPrint : BasePrint {
 		Packet DataPerson, Packet DataIn, Packet DataOut,
 		Packet DataOption, Canvas C) {
 		//
-		string[] xx_sex= { "Male", "Female" };
-		string[] xx_stat= { "Single",
+		string[] text_sex= { "Male", "Female" };
+		string[] text_status= { "Single",
 			"Married filing jointly",
 			"Married filing separately",
 			"Head of household" };
@@ -107,7 +107,7 @@ public class RothPrint : BasePrint {
 		llayout.SubToken("$CAge",
 			DataPerson.GetInt32("ClientAge").ToString());
 		llayout.SubToken("$CSex",
-			xx_sex[DataPerson.GetInt32("ClientSex")]);
+			text_sex[DataPerson.GetInt32("ClientSex")]);
 		x= DataPerson.GetInt32("ClientLifeExpAge");
 		// A life expectancy of zero is shown as age 100.
 		if(x==0) x= 100;
@@ -174,14 +174,13 @@ public class RothPrint : BasePrint {
 			DataPerson.GetString("BrokerPhone"));
 		// The advisor name falls back from the broker name to the agency and then to the agent's
 		// name, using the first that is not blank.
-		string aBroker= string.Empty;
-		aBroker= DataPerson.GetString("BrokerName").Trim();
-		if(aBroker.Length==0) {
-			aBroker= DataPerson.GetString("AgentAgency").Trim();
-			if(aBroker.Length==0)
-				aBroker= DataPerson.GetString("AgentName").Trim();
+		string aAdvisor= DataPerson.GetString("BrokerName").Trim();
+		if(aAdvisor.Length==0) {
+			aAdvisor= DataPerson.GetString("AgentAgency").Trim();
+			if(aAdvisor.Length==0)
+				aAdvisor= DataPerson.GetString("AgentName").Trim();
 			}
-		llayout.SubToken("$Advisor",aBroker);
+		llayout.SubToken("$Advisor",aAdvisor);
 
 		// Substitute spouse tokens
 		if(DataIn.GetBoolean("HasSpouse")) {
@@ -201,7 +200,7 @@ public class RothPrint : BasePrint {
 			llayout.SubToken("$SAge",
 				DataIn.GetInt32("SpouseAge").ToString());
 			llayout.SubToken("$SSex",
-				xx_sex[DataIn.GetInt32("SpouseSex")]);
+				text_sex[DataIn.GetInt32("SpouseSex")]);
 			x= DataIn.GetInt32("SpouseLifeExpAge");
 			if(x==0) x= 100;
 			llayout.SubToken("$SAgeDeath",x.ToString());
@@ -415,7 +414,7 @@ public class RothPrint : BasePrint {
 			decimal xxAdjusted=
 				xBefore.GetDecimal("Adjusted",xyAge);
 			llayout.SubToken("$CashStatus",
-				xx_stat[xxStatus]);
+				text_status[xxStatus]);
 			llayout.SubToken("$CashExempt",
 				xxExempt.ToString());
 			llayout.SubToken("$CashDeduction",
@@ -550,9 +549,9 @@ public class RothPrint : BasePrint {
 			bool fBalance= false;
 
 			// Comparison tables: Surrender effect
-			bool gSurrender= false;
+			bool fLiquid= false;
 			Color hLiquid= Color.FromArgb(64,160,64);
-			Color hSurrender=Color.FromArgb(128,128,255);
+			Color hBalance=Color.FromArgb(128,128,255);
 			decimal bData2= 0;
 			decimal bData1= 0;
 			for(x=xAgeStart; x<xAgeStop; x++) {
@@ -571,9 +570,9 @@ public class RothPrint : BasePrint {
 				// Focus switch
 				bool fFocus= false;
 				bool bFocus= false;
-				if(gSurrender==false) {
+				if(fLiquid==false) {
 					if(bData2 > bData1) {
-						gSurrender= true;
+						fLiquid= true;
 						fFocus= true;
 						}
 					}
@@ -597,7 +596,7 @@ public class RothPrint : BasePrint {
 				eLine= eLine+"~"
 					+FocusValue(
 						TextForm.SetReal(d1b,0),
-						bFocus,hSurrender);
+						bFocus,hBalance);
 				eLine= eLine+"~"
 					+FocusValue(
 						TextForm.SetReal(bData2,0),
@@ -607,7 +606,7 @@ public class RothPrint : BasePrint {
 				eLine= eLine+"~"
 					+FocusValue(
 						TextForm.SetReal(d2b,0),
-						bFocus,hSurrender);
+						bFocus,hBalance);
 
 				// Breaks
 				if(xx > 0) {
@@ -650,13 +649,13 @@ public class RothPrint : BasePrint {
 						"NameCompany");
 					aLine= aLine+"~"+data_c_in.GetString(
 						"NameProduct");
-					string progClass= data_c_in.GetString(
+					string prodClass= data_c_in.GetString(
 						"ProductClass");
 					string aClass=
 						"Hypothetical Investment";
 					// Unknown classes print as "Hypothetical Investment". Only ANNUITY and EIA set
 					// aAnnuity; VA does not.
-					switch(progClass.ToUpper()) {
+					switch(prodClass.ToUpper()) {
 					case "ANNUITY":
 						aClass=
 							"Traditional Annuity";
@@ -685,7 +684,7 @@ public class RothPrint : BasePrint {
 					aLine= aLine+"~"+adate.Year.ToString();
 					decimal xGross= 0;
 					decimal xTotal= 0;
-					string xAge= string.Empty;
+					string aYears= string.Empty;
 					// Each year with a positive NewGross adds its tax due, and the calendar year
 					// is appended, joined with " and ". The year is today's year plus the offset
 					// from AgeStart.
@@ -700,31 +699,31 @@ public class RothPrint : BasePrint {
 							"NewDue",t);
 							xGross= xGross + g;
 							xTotal= xTotal + d;
-							if(xAge.Length > 0) {
-							xAge=xAge+" and ";
+							if(aYears.Length > 0) {
+							aYears=aYears+" and ";
 							}
-						xAge= xAge+(xYear+tt-1);
+						aYears= aYears+(xYear+tt-1);
 							}
 						}
 					aLine= aLine+"~"
 						+TextForm.SetDollar(
 						xTotal,0);
-					aLine= aLine+"~"+xAge;
+					aLine= aLine+"~"+aYears;
 					// Pay taxes
-					string y= string.Empty;
+					string aTaxPay= string.Empty;
 					switch(data_c_in.GetInt32(
 						"TaxPay")) {
 					case 0:
-						y= "Paid using current assets";
+						aTaxPay= "Paid using current assets";
 						break;
 					case 1:
-						y= "Paid using an equity line of credit";
+						aTaxPay= "Paid using an equity line of credit";
 						break;
 					case 2:
-					y= "Paid using a distribution";
+					aTaxPay= "Paid using a distribution";
 						break;
 					}
-					aLine= aLine+"~"+y;
+					aLine= aLine+"~"+aTaxPay;
 					// Bonus?
 					if(data_c_in.GetDecimal(
 						"PremiumBonus") > 0) {
@@ -775,7 +774,7 @@ public class RothPrint : BasePrint {
 					xBefore,xAgeStart,xAgeStop);
 				}
 			DetailTax(llayout,"DetailBeforeTax",xBefore,
-				xAgeStart,xAgeStop,xx_stat);
+				xAgeStart,xAgeStop,text_status);
 			// Assets: Conversion
 			if(xAfter.TestArray("Conversion")) {
 				xx= xAfter.SizeArray("Conversion");
@@ -812,7 +811,7 @@ public class RothPrint : BasePrint {
 							+adate.Year.ToString();
 						// Build graphs
 						string xyLine= string.Empty;
-						int gg= 3600;
+						int gTop= 3600;
 						for(int t= xAgeStart;
 							t < xAgeStop; t++) {
 							if(Xc_out.GetDecimal(
@@ -852,23 +851,23 @@ public class RothPrint : BasePrint {
 								llayout,tlist);
 							// Each year that has a conversion gross adds a row of two images: the
 							// before graph at horizontal offset 8280 and the after graph 3600
-							// further right. The vertical offset gg starts at 3600 and moves down
+							// further right. The vertical offset gTop starts at 3600 and moves down
 							// 2880 per year, so the second such year sits at 6480.
 							int h= 8280;
 							xyLine= xyLine
 							+" \\{Image,"+h.ToString()
-							+","+gg
+							+","+gTop
 							+",3240,2340,$GraphFile"
 							+(string)gTaxB.Tag
 							+",false\\}";
 							h += 3600;
 							xyLine=xyLine
 							+" \\{Image,"+h.ToString()
-							+","+gg
+							+","+gTop
 							+",3240,2340,$GraphFile"
 							+(string)gTaxA.Tag
 							+",false\\}";
-							gg += 2880;
+							gTop += 2880;
 							}
 						}
 					// End line, go
@@ -906,7 +905,7 @@ public class RothPrint : BasePrint {
 					xAgeStart,xAgeStop);
 				}
 			DetailTax(llayout,"DetailAfterTax",xAfter,
-				xAgeStart,xAgeStop,xx_stat);
+				xAgeStart,xAgeStop,text_status);
 			} // endif("PageDetail")
 
 		// If empty print, then ERROR: complete it
@@ -1115,7 +1114,7 @@ public class RothPrint : BasePrint {
 		Packet p) {
 		//
 		// This overload takes the layout from the current print options,
-		// using a name base of "Layout"+gname
+		// using a name base of "Layout"+n
 		//
 		Graph aGraph= new Graph();
 		aGraph.Tag= n;
