@@ -1101,27 +1101,27 @@ public class RothPrint : BasePrint {
 		iY= r.Y + ((r.Height - iH) / 2);
 		return new Rectangle(iX,iY,iW,iH);
 		}
-	private Graph MakeTheGraph(string n,
+	private Graph MakeTheGraph(string gname,
 		Packet d_person,Packet d_in,Packet d_out,Packet d_opt_print) {
 		//
 		// Frequently, graphs are situation-dependent. We set up the
 		// basic graphs here.
 		//
-		return MakeTheGraph(n,d_person,d_in,d_out,d_opt_print,null);
+		return MakeTheGraph(gname,d_person,d_in,d_out,d_opt_print,null);
 		}
-	private Graph MakeTheGraph(string n,
+	private Graph MakeTheGraph(string gname,
 		Packet d_person,Packet d_in,Packet d_out,Packet d_opt_print,
 		Packet p) {
 		//
 		// This overload takes the layout from the current print options,
-		// using a name base of "Layout"+n
+		// using a name base of "Layout"+gname
 		//
 		Graph aGraph= new Graph();
-		aGraph.Tag= n;
+		aGraph.Tag= gname;
 		Packet t= new Packet();
-		t["Graph"]= n;
-		if(d_opt_print.TestValue("Layout"+n)) {
-			t["Layout"]= d_opt_print.GetString("Layout"+n);
+		t["Graph"]= gname;
+		if(d_opt_print.TestValue("Layout"+gname)) {
+			t["Layout"]= d_opt_print.GetString("Layout"+gname);
 			}
 		t["Theme"]= (int)1;
 		// Entries from p are imported after the defaults, so they can override Graph, Layout and
