@@ -625,8 +625,7 @@ public class RothPrint : BasePrint {
 
 			// Build conversion tables
 			bool aAnnuity= false;
-			DateTime xDate= System.DateTime.Today;
-			int xYear= xDate.Year;
+			int xYear= System.DateTime.Today.Year;
 			// The conversion packets in DataIn and in xAfter are paired by index, so both arrays
 			// must have the same order and a length of at least xx.
 			if(xAfter.TestArray("Conversion")) {
@@ -1123,7 +1122,7 @@ public class RothPrint : BasePrint {
 		if(d_opt_print.TestValue("Layout"+gname)) {
 			t["Layout"]= d_opt_print.GetString("Layout"+gname);
 			}
-		t["Theme"]= (int)1;
+		t["Theme"]= 1;
 		// Entries from p are imported after the defaults, so they can override Graph, Layout and
 		// Theme.
 		if(p!=null) t.Import(p);
