@@ -48,7 +48,7 @@ public class RothGraph : BaseGraph
 		TheGraph.LegendX = 0.15F;
 		TheGraph.LegendY = 0.135F;
 
-		int Theme = ((int)0);
+		int Theme = 0;
 
 		string NameOfGraph = DataOption.GetString("Graph").Trim();
 		// The graph name is required. A blank or whitespace-only name throws.
@@ -91,8 +91,7 @@ public class RothGraph : BaseGraph
 		AgeStart = DataOut.GetInt32("AgeStart");
 		AgeStop = DataOut.GetInt32("AgeStop");
 		string descrip = "";
-		DateTime date = DataIn.GetDateTime("DateOfProposal");
-		int year = date.Year;
+		int year = DataIn.GetDateTime("DateOfProposal").Year;
 
 		string upper_case = NameOfGraph.ToUpper();
 		// A name not in the table skips every case, which leaves the graph with no series, a null
@@ -298,8 +297,7 @@ public class RothGraph : BaseGraph
 					TheGraph.ColumnAdd(AgeAt, YearAt.ToString());
 					foreach(decimal amount in column)
 					{
-						string str = TextForm.SetDollar(amount, 0);
-						TheGraph.RowAdd((double)amount, str);
+						TheGraph.RowAdd((double)amount, TextForm.SetDollar(amount, 0));
 					}
 					descrip = ("" +
 						descrip +
@@ -324,8 +322,7 @@ public class RothGraph : BaseGraph
 					TheGraph.ColumnAdd(AgeAt, YearAt.ToString());
 					foreach(decimal amount in column)
 					{
-						string str = TextForm.SetDollar(amount, 0);
-						TheGraph.RowAdd((double)amount, str);
+						TheGraph.RowAdd((double)amount, TextForm.SetDollar(amount, 0));
 					}
 					descrip = ("" +
 						descrip +
@@ -349,8 +346,7 @@ public class RothGraph : BaseGraph
 					TheGraph.ColumnAdd(AgeAt, YearAt.ToString());
 					foreach(decimal amount in column)
 					{
-						string str = TextForm.SetDollar(amount, 0);
-						TheGraph.RowAdd((double)amount, str);
+						TheGraph.RowAdd((double)amount, TextForm.SetDollar(amount, 0));
 					}
 					descrip = ("" +
 						descrip +
@@ -373,8 +369,7 @@ public class RothGraph : BaseGraph
 					TheGraph.ColumnAdd(AgeAt, YearAt.ToString());
 					foreach(decimal amount in column)
 					{
-						string str = TextForm.SetDollar(amount, 0);
-						TheGraph.RowAdd((double)amount, str);
+						TheGraph.RowAdd((double)amount, TextForm.SetDollar(amount, 0));
 					}
 					descrip = ("" +
 						descrip +
