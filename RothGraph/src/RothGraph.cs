@@ -430,7 +430,7 @@ public class RothGraph : BaseGraph
 			foreach(XmlNode node in root.ChildNodes)
 			{
 				// Tier names are matched without regard to case. Tiers without a Rate are skipped
-				// here and in PullTaxLegend alike, so legend entry i and column band i refer to
+				// here and in MakeTaxColumn alike, so legend entry i and column band i refer to
 				// the same tier.
 				if(node.NodeType == XmlNodeType.Element && String.Compare(node.Name, "Tier", true) == 0)
 				{
