@@ -48,7 +48,7 @@ public class RothGraph : BaseGraph
 		TheGraph.LegendX = 0.15F;
 		TheGraph.LegendY = 0.135F;
 
-		int Theme = ((int)0);
+		int Theme = 0;
 
 		string NameOfGraph = DataOption.GetString("Graph").Trim();
 		// The graph name is required. A blank or whitespace-only name throws.
@@ -91,8 +91,7 @@ public class RothGraph : BaseGraph
 		AgeStart = DataOut.GetInt32("AgeStart");
 		AgeStop = DataOut.GetInt32("AgeStop");
 		string descrip = "";
-		DateTime date = DataIn.GetDateTime("DateOfProposal");
-		int year = date.Year;
+		int year = DataIn.GetDateTime("DateOfProposal").Year;
 
 		string upper_case = NameOfGraph.ToUpper();
 		// A name not in the table skips every case, which leaves the graph with no series, a null
@@ -298,8 +297,7 @@ public class RothGraph : BaseGraph
 					TheGraph.ColumnAdd(AgeAt, YearAt.ToString());
 					foreach(decimal amount in column)
 					{
-						string str = TextForm.SetDollar(amount, 0);
-						TheGraph.RowAdd((double)amount, str);
+						TheGraph.RowAdd((double)amount, TextForm.SetDollar(amount, 0));
 					}
 					descrip = ("" +
 						descrip +
@@ -324,8 +322,7 @@ public class RothGraph : BaseGraph
 					TheGraph.ColumnAdd(AgeAt, YearAt.ToString());
 					foreach(decimal amount in column)
 					{
-						string str = TextForm.SetDollar(amount, 0);
-						TheGraph.RowAdd((double)amount, str);
+						TheGraph.RowAdd((double)amount, TextForm.SetDollar(amount, 0));
 					}
 					descrip = ("" +
 						descrip +
@@ -349,8 +346,7 @@ public class RothGraph : BaseGraph
 					TheGraph.ColumnAdd(AgeAt, YearAt.ToString());
 					foreach(decimal amount in column)
 					{
-						string str = TextForm.SetDollar(amount, 0);
-						TheGraph.RowAdd((double)amount, str);
+						TheGraph.RowAdd((double)amount, TextForm.SetDollar(amount, 0));
 					}
 					descrip = ("" +
 						descrip +
@@ -373,8 +369,7 @@ public class RothGraph : BaseGraph
 					TheGraph.ColumnAdd(AgeAt, YearAt.ToString());
 					foreach(decimal amount in column)
 					{
-						string str = TextForm.SetDollar(amount, 0);
-						TheGraph.RowAdd((double)amount, str);
+						TheGraph.RowAdd((double)amount, TextForm.SetDollar(amount, 0));
 					}
 					descrip = ("" +
 						descrip +
@@ -435,7 +430,7 @@ public class RothGraph : BaseGraph
 			foreach(XmlNode node in root.ChildNodes)
 			{
 				// Tier names are matched without regard to case. Tiers without a Rate are skipped
-				// here and in PullTaxLegend alike, so legend entry i and column band i refer to
+				// here and in MakeTaxColumn alike, so legend entry i and column band i refer to
 				// the same tier.
 				if(node.NodeType == XmlNodeType.Element && String.Compare(node.Name, "Tier", true) == 0)
 				{

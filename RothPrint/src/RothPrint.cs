@@ -25,23 +25,21 @@ public class RothPrint : BasePrint {
 	private int PagePre;
 	private int PagePost;
 
-	// --- Method: Constructor ---
 	public RothPrint() {
-		AssemblyInfo ni= new AssemblyInfo();
-		VNum= ni.Version.ToString();
-		Comment= ni.Description;
-		RPath= ni.RPath;
+		AssemblyInfo info= new AssemblyInfo();
+		VNum= info.Version.ToString();
+		Comment= info.Description;
+		RPath= info.RPath;
 	
 		VNum= "2";
 		RName= "RothPrint.NETRes";
 		}
-	// --- Method: DoPrint ---
 	public override void DoPrint(
 		Packet DataPerson, Packet DataIn, Packet DataOut,
 		Packet DataOption, Canvas C) {
 		//
-		string[] xx_sex= { "Male", "Female" };
-		string[] xx_stat= { "Single",
+		string[] text_sex= { "Male", "Female" };
+		string[] text_status= { "Single",
 			"Married filing jointly",
 			"Married filing separately",
 			"Head of household" };
@@ -109,7 +107,7 @@ public class RothPrint : BasePrint {
 		llayout.SubToken("$CAge",
 			DataPerson.GetInt32("ClientAge").ToString());
 		llayout.SubToken("$CSex",
-			xx_sex[DataPerson.GetInt32("ClientSex")]);
+			text_sex[DataPerson.GetInt32("ClientSex")]);
 		x= DataPerson.GetInt32("ClientLifeExpAge");
 		// A life expectancy of zero is shown as age 100.
 		if(x==0) x= 100;
@@ -176,14 +174,13 @@ public class RothPrint : BasePrint {
 			DataPerson.GetString("BrokerPhone"));
 		// The advisor name falls back from the broker name to the agency and then to the agent's
 		// name, using the first that is not blank.
-		string aBroker= string.Empty;
-		aBroker= DataPerson.GetString("BrokerName").Trim();
-		if(aBroker.Length==0) {
-			aBroker= DataPerson.GetString("AgentAgency").Trim();
-			if(aBroker.Length==0)
-				aBroker= DataPerson.GetString("AgentName").Trim();
+		string aAdvisor= DataPerson.GetString("BrokerName").Trim();
+		if(aAdvisor.Length==0) {
+			aAdvisor= DataPerson.GetString("AgentAgency").Trim();
+			if(aAdvisor.Length==0)
+				aAdvisor= DataPerson.GetString("AgentName").Trim();
 			}
-		llayout.SubToken("$Advisor",aBroker);
+		llayout.SubToken("$Advisor",aAdvisor);
 
 		// Substitute spouse tokens
 		if(DataIn.GetBoolean("HasSpouse")) {
@@ -203,7 +200,7 @@ public class RothPrint : BasePrint {
 			llayout.SubToken("$SAge",
 				DataIn.GetInt32("SpouseAge").ToString());
 			llayout.SubToken("$SSex",
-				xx_sex[DataIn.GetInt32("SpouseSex")]);
+				text_sex[DataIn.GetInt32("SpouseSex")]);
 			x= DataIn.GetInt32("SpouseLifeExpAge");
 			if(x==0) x= 100;
 			llayout.SubToken("$SAgeDeath",x.ToString());
@@ -417,7 +414,7 @@ public class RothPrint : BasePrint {
 			decimal xxAdjusted=
 				xBefore.GetDecimal("Adjusted",xyAge);
 			llayout.SubToken("$CashStatus",
-				xx_stat[xxStatus]);
+				text_status[xxStatus]);
 			llayout.SubToken("$CashExempt",
 				xxExempt.ToString());
 			llayout.SubToken("$CashDeduction",
@@ -552,9 +549,9 @@ public class RothPrint : BasePrint {
 			bool fBalance= false;
 
 			// Comparison tables: Surrender effect
-			bool gSurrender= false;
+			bool fLiquid= false;
 			Color hLiquid= Color.FromArgb(64,160,64);
-			Color hSurrender=Color.FromArgb(128,128,255);
+			Color hBalance=Color.FromArgb(128,128,255);
 			decimal bData2= 0;
 			decimal bData1= 0;
 			for(x=xAgeStart; x<xAgeStop; x++) {
@@ -573,9 +570,9 @@ public class RothPrint : BasePrint {
 				// Focus switch
 				bool fFocus= false;
 				bool bFocus= false;
-				if(gSurrender==false) {
+				if(fLiquid==false) {
 					if(bData2 > bData1) {
-						gSurrender= true;
+						fLiquid= true;
 						fFocus= true;
 						}
 					}
@@ -599,7 +596,7 @@ public class RothPrint : BasePrint {
 				eLine= eLine+"~"
 					+FocusValue(
 						TextForm.SetReal(d1b,0),
-						bFocus,hSurrender);
+						bFocus,hBalance);
 				eLine= eLine+"~"
 					+FocusValue(
 						TextForm.SetReal(bData2,0),
@@ -609,7 +606,7 @@ public class RothPrint : BasePrint {
 				eLine= eLine+"~"
 					+FocusValue(
 						TextForm.SetReal(d2b,0),
-						bFocus,hSurrender);
+						bFocus,hBalance);
 
 				// Breaks
 				if(xx > 0) {
@@ -628,8 +625,7 @@ public class RothPrint : BasePrint {
 
 			// Build conversion tables
 			bool aAnnuity= false;
-			DateTime xDate= System.DateTime.Today;
-			int xYear= xDate.Year;
+			int xYear= System.DateTime.Today.Year;
 			// The conversion packets in DataIn and in xAfter are paired by index, so both arrays
 			// must have the same order and a length of at least xx.
 			if(xAfter.TestArray("Conversion")) {
@@ -652,13 +648,13 @@ public class RothPrint : BasePrint {
 						"NameCompany");
 					aLine= aLine+"~"+data_c_in.GetString(
 						"NameProduct");
-					string progClass= data_c_in.GetString(
+					string prodClass= data_c_in.GetString(
 						"ProductClass");
 					string aClass=
 						"Hypothetical Investment";
 					// Unknown classes print as "Hypothetical Investment". Only ANNUITY and EIA set
 					// aAnnuity; VA does not.
-					switch(progClass.ToUpper()) {
+					switch(prodClass.ToUpper()) {
 					case "ANNUITY":
 						aClass=
 							"Traditional Annuity";
@@ -687,7 +683,7 @@ public class RothPrint : BasePrint {
 					aLine= aLine+"~"+adate.Year.ToString();
 					decimal xGross= 0;
 					decimal xTotal= 0;
-					string xAge= string.Empty;
+					string aYears= string.Empty;
 					// Each year with a positive NewGross adds its tax due, and the calendar year
 					// is appended, joined with " and ". The year is today's year plus the offset
 					// from AgeStart.
@@ -702,31 +698,31 @@ public class RothPrint : BasePrint {
 							"NewDue",t);
 							xGross= xGross + g;
 							xTotal= xTotal + d;
-							if(xAge.Length > 0) {
-							xAge=xAge+" and ";
+							if(aYears.Length > 0) {
+							aYears=aYears+" and ";
 							}
-						xAge= xAge+(xYear+tt-1);
+						aYears= aYears+(xYear+tt-1);
 							}
 						}
 					aLine= aLine+"~"
 						+TextForm.SetDollar(
 						xTotal,0);
-					aLine= aLine+"~"+xAge;
+					aLine= aLine+"~"+aYears;
 					// Pay taxes
-					string y= string.Empty;
+					string aTaxPay= string.Empty;
 					switch(data_c_in.GetInt32(
 						"TaxPay")) {
 					case 0:
-						y= "Paid using current assets";
+						aTaxPay= "Paid using current assets";
 						break;
 					case 1:
-						y= "Paid using an equity line of credit";
+						aTaxPay= "Paid using an equity line of credit";
 						break;
 					case 2:
-					y= "Paid using a distribution";
+					aTaxPay= "Paid using a distribution";
 						break;
 					}
-					aLine= aLine+"~"+y;
+					aLine= aLine+"~"+aTaxPay;
 					// Bonus?
 					if(data_c_in.GetDecimal(
 						"PremiumBonus") > 0) {
@@ -777,7 +773,7 @@ public class RothPrint : BasePrint {
 					xBefore,xAgeStart,xAgeStop);
 				}
 			DetailTax(llayout,"DetailBeforeTax",xBefore,
-				xAgeStart,xAgeStop,xx_stat);
+				xAgeStart,xAgeStop,text_status);
 			// Assets: Conversion
 			if(xAfter.TestArray("Conversion")) {
 				xx= xAfter.SizeArray("Conversion");
@@ -814,7 +810,7 @@ public class RothPrint : BasePrint {
 							+adate.Year.ToString();
 						// Build graphs
 						string xyLine= string.Empty;
-						int gg= 3600;
+						int gTop= 3600;
 						for(int t= xAgeStart;
 							t < xAgeStop; t++) {
 							if(Xc_out.GetDecimal(
@@ -854,23 +850,23 @@ public class RothPrint : BasePrint {
 								llayout,tlist);
 							// Each year that has a conversion gross adds a row of two images: the
 							// before graph at horizontal offset 8280 and the after graph 3600
-							// further right. The vertical offset gg starts at 3600 and moves down
+							// further right. The vertical offset gTop starts at 3600 and moves down
 							// 2880 per year, so the second such year sits at 6480.
 							int h= 8280;
 							xyLine= xyLine
 							+" \\{Image,"+h.ToString()
-							+","+gg
+							+","+gTop
 							+",3240,2340,$GraphFile"
 							+(string)gTaxB.Tag
 							+",false\\}";
 							h += 3600;
 							xyLine=xyLine
 							+" \\{Image,"+h.ToString()
-							+","+gg
+							+","+gTop
 							+",3240,2340,$GraphFile"
 							+(string)gTaxA.Tag
 							+",false\\}";
-							gg += 2880;
+							gTop += 2880;
 							}
 						}
 					// End line, go
@@ -908,7 +904,7 @@ public class RothPrint : BasePrint {
 					xAgeStart,xAgeStop);
 				}
 			DetailTax(llayout,"DetailAfterTax",xAfter,
-				xAgeStart,xAgeStop,xx_stat);
+				xAgeStart,xAgeStop,text_status);
 			} // endif("PageDetail")
 
 		// If empty print, then ERROR: complete it
@@ -981,7 +977,6 @@ public class RothPrint : BasePrint {
 		for(x= 0; x < xx; x++)
 			System.IO.File.Delete((string)tlist[x]);
 		}
-	// --- Method: GetLocale ---
 	private string GetLocale(
 		string d_city,string d_state,string d_zip) {
 		//
@@ -995,7 +990,6 @@ public class RothPrint : BasePrint {
 			}
 		return aResult;
 		}
-	// --- Method: GetAddressLine ---
 	private string GetAddressLine(
 		string d_address,
 		string d_city,
@@ -1013,7 +1007,6 @@ public class RothPrint : BasePrint {
 			}
 		return aResult;
 		}
-	// --- Method: Conditional ---
 	private void Conditional(
 		Template layout, string tkey, string tdata) {
 		//
@@ -1022,7 +1015,6 @@ public class RothPrint : BasePrint {
 		if(tdata.Trim().Length == 0) return;
 		layout.SubToken(tkey,tdata);
 		}
-	// --- Method: LayoutImageName ---
 	private void LayoutImageName(
 		Template	layout,
 		string		prefix,
@@ -1041,7 +1033,6 @@ public class RothPrint : BasePrint {
 			CanvasEscape.Out(gTempFile).Replace("\\","\\\\"));
 		aImage.Dispose();
 		}
-	// --- Method: GetFrameArea ---
 	private Rectangle GetFrameArea(string t) {
 		//
 		// Build a rectangle from x,y,w,h
@@ -1062,7 +1053,6 @@ public class RothPrint : BasePrint {
 			} catch {}
 		return aFrame;
 		}
-	// --- Method: LayoutImage ---
 	private void LayoutImage(
 		Template	layout,
 		string		prefix,
@@ -1092,7 +1082,6 @@ public class RothPrint : BasePrint {
 			",false\\}");
 		aImage.Dispose();
 		}
-	// --- Method:ImageInFrame ---
 	private Rectangle ImageInFrame(Bitmap b, Rectangle r) {
 		// The image keeps its aspect ratio. A wider image fills the frame width and is centred
 		// vertically; for example, a 200x100 image in a 100x100 frame becomes 100x50 at Y+25.
@@ -1111,17 +1100,15 @@ public class RothPrint : BasePrint {
 		iY= r.Y + ((r.Height - iH) / 2);
 		return new Rectangle(iX,iY,iW,iH);
 		}
-	// --- Method: MakeTheGraph ---
-	private Graph MakeTheGraph(string n,
+	private Graph MakeTheGraph(string gname,
 		Packet d_person,Packet d_in,Packet d_out,Packet d_opt_print) {
 		//
 		// Frequently, graphs are situation-dependent. We set up the
 		// basic graphs here.
 		//
-		return MakeTheGraph(n,d_person,d_in,d_out,d_opt_print,null);
+		return MakeTheGraph(gname,d_person,d_in,d_out,d_opt_print,null);
 		}
-	// --- Method: MakeTheGraph
-	private Graph MakeTheGraph(string n,
+	private Graph MakeTheGraph(string gname,
 		Packet d_person,Packet d_in,Packet d_out,Packet d_opt_print,
 		Packet p) {
 		//
@@ -1129,13 +1116,13 @@ public class RothPrint : BasePrint {
 		// using a name base of "Layout"+gname
 		//
 		Graph aGraph= new Graph();
-		aGraph.Tag= n;
+		aGraph.Tag= gname;
 		Packet t= new Packet();
-		t["Graph"]= n;
-		if(d_opt_print.TestValue("Layout"+n)) {
-			t["Layout"]= d_opt_print.GetString("Layout"+n);
+		t["Graph"]= gname;
+		if(d_opt_print.TestValue("Layout"+gname)) {
+			t["Layout"]= d_opt_print.GetString("Layout"+gname);
 			}
-		t["Theme"]= (int)1;
+		t["Theme"]= 1;
 		// Entries from p are imported after the defaults, so they can override Graph, Layout and
 		// Theme.
 		if(p!=null) t.Import(p);
@@ -1144,7 +1131,6 @@ public class RothPrint : BasePrint {
 			d_person,d_in,d_out,t,aGraph);
 		return aGraph;
 		}
-	// --- Method: DrawTheGraph ---
 	private void DrawTheGraph(Graph the_graph,
 		Template layout,ArrayList tfile) {
 		//
@@ -1165,7 +1151,6 @@ public class RothPrint : BasePrint {
 		layout.SubToken("$GraphText"+gUnique,
 			the_graph.Description);
 		}
-	// --- Method: FocusValue ---
 	private string FocusValue(string t, bool f, Color c) {
 		string aResult= string.Empty;
 		// The bold and colour are switched back to black after the value, so that the following
@@ -1182,7 +1167,6 @@ public class RothPrint : BasePrint {
 			}
 		return aResult;
 		}
-	// --- Method: DetailIncome ---
 	private void DetailIncome(
 		Template layout,
 		string table,
@@ -1261,7 +1245,6 @@ public class RothPrint : BasePrint {
 			}
 		layout.DoTable(table);
 		}
-	// --- Method: DetailAsset ---
 	private void DetailAsset(
 		Template layout,
 		string table,
@@ -1406,7 +1389,6 @@ public class RothPrint : BasePrint {
 			}
 		layout.DoTable(table);
 		}
-	// --- Method: DetailHome ---
 	private void DetailHome(
 		Template layout,
 		string table,
@@ -1528,7 +1510,6 @@ public class RothPrint : BasePrint {
 			}
 		layout.DoTable(table);
 		}
-	// --- Method: DetailRoth ---
 	private void DetailRoth(
 		Template layout,
 		string table,
@@ -1590,7 +1571,6 @@ Xline +="~~";
 		// index 0 with base "DetailRoth" fills "DetailRoth1".
 		layout.DoTable(table+(index+1).ToString());
 		}
-	// --- Method: FormDollar ---
 	private string FormDollar(decimal n) {
 		string Xdollar= string.Empty;
 		// A zero value prints as an empty cell instead of 0.
