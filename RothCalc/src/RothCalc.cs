@@ -34,25 +34,22 @@ namespace RothCalc
 				{
 				case "FINDWITH":
 					{
-						MyFind me = new MyFind();
-						me.Read(RPath, DataPerson, DataIn);
-						Packet data_find = me.Write();
-						int age_start = me.age_start;
-						int age_stop = me.age_stop;
-						DataOut["Find"] = data_find;
-						DataOut["AgeStart"] = age_start;
-						DataOut["AgeStop"] = age_stop;
+						MyFind finder = new MyFind();
+						finder.Read(RPath, DataPerson, DataIn);
+						DataOut["Find"] = finder.Write();
+						DataOut["AgeStart"] = finder.age_start;
+						DataOut["AgeStop"] = finder.age_stop;
 						break;
 					}
 				case "VALUES":
 					{
 						ProdProfile the_profile = (ProdProfile)DataIn["Profile"];
-						MyLedger ledger1 = new MyLedger();
-						ledger1.Read(RPath, the_profile, DataPerson, DataIn);
-						ledger1.DoTax(RPath);
-						Packet data_before = ledger1.Write();
-						int age_start = ledger1.age_start;
-						int age_stop = ledger1.age_stop;
+						MyLedger before = new MyLedger();
+						before.Read(RPath, the_profile, DataPerson, DataIn);
+						before.DoTax(RPath);
+						Packet data_before = before.Write();
+						int age_start = before.age_start;
+						int age_stop = before.age_stop;
 						// The cash example is placed at age 60, or five years after the start age
 						// if that is later, and is skipped when that age falls past the end of the
 						// projection.
@@ -60,10 +57,10 @@ namespace RothCalc
 						if (age_cash < age_stop)
 						{
 							decimal cash = 100000m;
-							my_param p_left = ledger1.DoTaxAtAge(RPath, age_cash);
-							my_param p_right = ledger1.DoTaxAtAge(RPath, age_cash, cash);
-							decimal cash_tax = p_right.due - p_left.due;
-							decimal cash_rate = p_right.rate;
+							my_param p_without = before.DoTaxAtAge(RPath, age_cash);
+							my_param p_with = before.DoTaxAtAge(RPath, age_cash, cash);
+							decimal cash_tax = p_with.due - p_without.due;
+							decimal cash_rate = p_with.rate;
 							// Gross-up so that paying the added tax out of the same withdrawal
 							// still leaves the full cash. With a tax of 25,000 at a 25 percent
 							// bracket, 25,000 / (1 - 0.25) = 33,333.33 of extra withdrawal is
@@ -71,7 +68,7 @@ namespace RothCalc
 							decimal cash_full = cash_tax / ((decimal)1 - cash_rate * (decimal).01);
 							// Tax is computed again on the cash plus its gross-up, so CashDue
 							// reflects the larger withdrawal rather than the first estimate.
-							my_param p_full = ledger1.DoTaxAtAge(RPath, age_cash, cash + cash_full);
+							my_param p_full = before.DoTaxAtAge(RPath, age_cash, cash + cash_full);
 							decimal cash_due = p_full.due;
 							string cash_table = p_full.table.xml;
 							data_before["CashAge"] = age_cash;
@@ -87,12 +84,12 @@ namespace RothCalc
 						DataOut["AgeStop"] = age_stop;
 						// The after-conversion ledger starts as a deep copy of the before ledger,
 						// so conversion changes never reach the "Before" figures already written.
-						MyLedger ledger2 = new MyLedger(ledger1);
+						MyLedger after = new MyLedger(before);
 						try
 						{
-							ledger2.DoConvert(RPath);
-							ledger2.MatchIncome(ledger1, RPath);
-							Packet data_after = ledger2.Write();
+							after.DoConvert(RPath);
+							after.MatchIncome(before, RPath);
+							Packet data_after = after.Write();
 							DataOut["After"] = data_after;
 							decimal cost = data_after.GetDecimal("TotalAddDue");
 							decimal delta_unused = data_after.GetDecimal("TotalUnused") - data_before.GetDecimal("TotalUnused");
@@ -2410,10 +2407,10 @@ namespace RothCalc
 						// The added tax is the difference between tax with and without this year's
 						// extra gross. Earlier conversions already sit in add_gross, so each
 						// conversion is charged only its own increment.
-						my_param p_start = DoTaxAtAge(rpath, a);
-						my_param p_stop = DoTaxAtAge(rpath, a, roth_item.new_gross[a]);
-						roth_item.new_due[a] = p_stop.due - p_start.due;
-						roth_item.new_rate[a] = p_stop.rate;
+						my_param p_without = DoTaxAtAge(rpath, a);
+						my_param p_with = DoTaxAtAge(rpath, a, roth_item.new_gross[a]);
+						roth_item.new_due[a] = p_with.due - p_without.due;
+						roth_item.new_rate[a] = p_with.rate;
 					}
 				}
 				for (int a = age_start; a < age_stop; a++)
