@@ -65,7 +65,7 @@ namespace RothCalc
 							// still leaves the full cash. With a tax of 25,000 at a 25 percent
 							// bracket, 25,000 / (1 - 0.25) = 33,333.33 of extra withdrawal is
 							// needed.
-							decimal cash_full = cash_tax / ((decimal)1 - cash_rate * (decimal).01);
+							decimal cash_full = cash_tax / (1m - cash_rate * .01m);
 							// Tax is computed again on the cash plus its gross-up, so CashDue
 							// reflects the larger withdrawal rather than the first estimate.
 							my_param p_full = before.DoTaxAtAge(RPath, age_cash, cash + cash_full);
@@ -660,7 +660,7 @@ namespace RothCalc
 				// and the minimum; then credit interest on what is left. Reordering these steps
 				// changes every later balance.
 				decimal x_balance = VALUE;
-				decimal x_rate = RATE * (decimal).01;
+				decimal x_rate = RATE * .01m;
 				for (int a = a_start; a < a_stop; a++)
 				{
 					decimal x_gross = x_balance;
@@ -800,7 +800,7 @@ namespace RothCalc
 						// the move, so the last move is about 0.001.
 						decimal amount = (decimal)(Math.Pow(2, calls) / 1000.0);
 						decimal sum = 0;
-						amount *= (decimal).5;
+						amount *= .5m;
 						sum += amount;
 						for (i = 1; i < calls; i++)
 						{
@@ -822,7 +822,7 @@ namespace RothCalc
 								// too large.
 								method = HasUnfunded(a_start, a_stop) ? -1 : 1;
 							}
-							amount *= (decimal).5;
+							amount *= .5m;
 							sum += amount * method;
 						}
 						// The trial amount is removed and the asset rebuilt, so the search itself
@@ -832,7 +832,7 @@ namespace RothCalc
 						// Taking 0.0049 off before rounding to cents keeps the result from
 						// rounding up past the last guess that passed. For example, 1,234.567
 						// becomes 1,234.5621, which rounds to 1,234.56.
-						available[a] = Math.Round(sum - (decimal).0049, 2);
+						available[a] = Math.Round(sum - .0049m, 2);
 					}
 				}
 			}
@@ -949,7 +949,7 @@ namespace RothCalc
 				}
 				// The annual rate is turned into an equal per-period compound rate. At 6 percent
 				// monthly, 1.06^(1/12) - 1 is about 0.4868 percent per month.
-				decimal apr = (decimal)Math.Pow(1.0 + (double)(RATE * (decimal).01), 1.0 / num) - 1m;
+				decimal apr = (decimal)Math.Pow(1.0 + (double)(RATE * .01m), 1.0 / num) - 1m;
 				for (int a = 0; a < 30; a++)
 				{
 					decimal sum_i = 0, sum_p = 0;
@@ -1165,7 +1165,7 @@ namespace RothCalc
 			public void DoCalc()
 			{
 				decimal x_balance = VALUE;
-				decimal x_rate = RATE * (decimal).01;
+				decimal x_rate = RATE * .01m;
 				for (int a = age_start; a < age_stop; a++)
 				{
 					int y = (a - age_start) + 1;
@@ -1225,7 +1225,7 @@ namespace RothCalc
 						int i;
 						decimal amount = (decimal)(Math.Pow(2, calls) / 1000.0);
 						decimal sum = 0;
-						amount *= (decimal).5;
+						amount *= .5m;
 						sum += amount;
 						for (i = 1; i < calls; i++)
 						{
@@ -1242,7 +1242,7 @@ namespace RothCalc
 								DoCalc();
 								method = HasUnfunded() ? -1 : 1;
 							}
-							amount *= (decimal).5;
+							amount *= .5m;
 							sum += amount * method;
 						}
 						SetLoan(y, 0);
@@ -1250,7 +1250,7 @@ namespace RothCalc
 						// The same rounding as the asset search: 0.0049 is subtracted, then
 						// rounded to cents, so the figure does not exceed the last guess that
 						// passed.
-						available[a] = Math.Round(sum - (decimal).0049, 2);
+						available[a] = Math.Round(sum - .0049m, 2);
 					}
 				}
 			}
@@ -2204,7 +2204,7 @@ namespace RothCalc
 							data_in_8["DeductStandard"] = true;
 							data_in_8["DeductItemized"] = 0;
 						}
-						data_in_8["InflationAdj"] = TAX_INFLATION * (decimal).01;
+						data_in_8["InflationAdj"] = TAX_INFLATION * .01m;
 						data_in_8["BumpRate"] = TAX_BUMP_RATE;
 						data_in_8["BumpYear"] = TAX_BUMP_YEAR;
 						data_in_8["isObama28"] = TAX_LIMIT;
@@ -2471,10 +2471,10 @@ namespace RothCalc
 						case 2:
 							// When the tax is paid from the plan, the withdrawal is itself taxed,
 							// so it is grossed up by the bracket rate.
-							roth_item.new_due[a] = roth_item.new_due[a] / ((decimal)1 - roth_item.new_rate[a] * (decimal).01);
+							roth_item.new_due[a] = roth_item.new_due[a] / (1m - roth_item.new_rate[a] * .01m);
 							// Before age 60 the amount is divided again by 0.9. A 10,000 tax at a
 							// 25 percent bracket becomes 13,333.33 and then 14,814.81.
-							if (a < 60) roth_item.new_due[a] = roth_item.new_due[a] / (decimal).9;
+							if (a < 60) roth_item.new_due[a] = roth_item.new_due[a] / .9m;
 							plan.MaxAvailable(age_start, age_stop, a);
 							if (plan.available[a] < roth_item.new_due[a])
 							{
@@ -2509,7 +2509,7 @@ namespace RothCalc
 				int i;
 				decimal amount = (decimal)(Math.Pow(2, calls) / 1000.0);
 				decimal sum = 0;
-				amount *= (decimal).5;
+				amount *= .5m;
 				sum += amount;
 				for (i = 1; i < calls; i++)
 				{
@@ -2526,10 +2526,10 @@ namespace RothCalc
 						// the assets after the search. The caller throws right after.
 						method = s.Length > 0 ? -1 : 1;
 					}
-					amount *= (decimal).5;
+					amount *= .5m;
 					sum += amount * method;
 				}
-				return Math.Round(sum - (decimal).0049, 2);
+				return Math.Round(sum - .0049m, 2);
 			}
 
 			public void MatchIncome(MyLedger before, string rpath)
