@@ -1889,39 +1889,39 @@ namespace RothCalc
 				TAX_SURCHARGE = data_in.GetBoolean("TaxProposedSurcharge");
 				MATCH_INCOME = data_in.GetBoolean("MatchIncome");
 				client.is_valid = true;
-				int a, b, c;
-				a = data_person.GetInt32("ClientAge");
-				b = 100;
-				c = data_person.GetInt32("ClientLifeExpAge");
+				int client_age, client_stop, client_death;
+				client_age = data_person.GetInt32("ClientAge");
+				client_stop = 100;
+				client_death = data_person.GetInt32("ClientLifeExpAge");
 				// A life expectancy of 0 means age 100.
-				if (c == 0) c = b;
-				int d, e, f;
-				d = c - a;
-				client.Read(data_in, "Client", a, b, c);
-				age_start = a;
-				age_stop = Math.Min(100, a + d);
-				age_death = c;
+				if (client_death == 0) client_death = client_stop;
+				int client_years, spouse_age, spouse_stop;
+				client_years = client_death - client_age;
+				client.Read(data_in, "Client", client_age, client_stop, client_death);
+				age_start = client_age;
+				age_stop = Math.Min(100, client_age + client_years);
+				age_death = client_death;
 				age_delta = 0;
 				if (data_in.GetBoolean("HasSpouse") == true)
 				{
 					spouse.is_valid = true;
-					e = data_in.GetInt32("SpouseAge");
-					f = 100;
-					int g = data_in.GetInt32("SpouseLifeExpAge");
-					if (g == 0) g = f;
-					int h = g - e;
-					spouse.Read(data_in, "Spouse", e, f, g);
+					spouse_age = data_in.GetInt32("SpouseAge");
+					spouse_stop = 100;
+					int spouse_death = data_in.GetInt32("SpouseLifeExpAge");
+					if (spouse_death == 0) spouse_death = spouse_stop;
+					int spouse_years = spouse_death - spouse_age;
+					spouse.Read(data_in, "Spouse", spouse_age, spouse_stop, spouse_death);
 					// The projection runs until the later of the two life expectancies, capped at
 					// age 100, on the client's age scale.
-					age_stop = Math.Min(100, a + Math.Max(d, h));
-					age_delta = a - e;
-					int s = Math.Min(100, a + Math.Min(d, h));
+					age_stop = Math.Min(100, client_age + Math.Max(client_years, spouse_years));
+					age_delta = client_age - spouse_age;
+					int first_death = Math.Min(100, client_age + Math.Min(client_years, spouse_years));
 					// In years after the first death, the survivor keeps the larger of the two
 					// social security amounts and the other's amount is set to zero.
-					for (int x = s; x < age_stop; x++)
+					for (int x = first_death; x < age_stop; x++)
 					{
 						int y = (x - age_start) + 1;
-						if (d < h)
+						if (client_years < spouse_years)
 						{
 							spouse.SetSecurity(y, Math.Max(client.GetSecurity(y), spouse.GetSecurity(y)));
 							client.SetSecurity(y, 0);
@@ -2674,29 +2674,29 @@ namespace RothCalc
 			public void Read(string rpath, Packet data_person, Packet data_in)
 			{
 				client.is_valid = true;
-				int a, b, c;
-				a = data_person.GetInt32("ClientAge");
-				b = 100;
-				c = data_person.GetInt32("ClientLifeExpAge");
-				if (c == 0) c = b;
-				int d, e;
-				d = c - a;
-				client.Read(data_in, "Client", a, b, c);
-				age_start = a;
-				age_stop = Math.Min(100, a + d);
-				age_death = c;
+				int client_age, client_stop, client_death;
+				client_age = data_person.GetInt32("ClientAge");
+				client_stop = 100;
+				client_death = data_person.GetInt32("ClientLifeExpAge");
+				if (client_death == 0) client_death = client_stop;
+				int client_years, spouse_age;
+				client_years = client_death - client_age;
+				client.Read(data_in, "Client", client_age, client_stop, client_death);
+				age_start = client_age;
+				age_stop = Math.Min(100, client_age + client_years);
+				age_death = client_death;
 				age_delta = 0;
 				if (data_in.GetBoolean("HasSpouse") == true)
 				{
 					spouse.is_valid = true;
-					e = data_in.GetInt32("SpouseAge");
-					int f = 100;
-					int g = data_in.GetInt32("SpouseLifeExpAge");
-					if (g == 0) g = f;
-					int h = g - e;
-					spouse.Read(data_in, "Spouse", e, f, g);
-					age_stop = Math.Min(100, a + Math.Max(d, h));
-					age_delta = a - e;
+					spouse_age = data_in.GetInt32("SpouseAge");
+					int spouse_stop = 100;
+					int spouse_death = data_in.GetInt32("SpouseLifeExpAge");
+					if (spouse_death == 0) spouse_death = spouse_stop;
+					int spouse_years = spouse_death - spouse_age;
+					spouse.Read(data_in, "Spouse", spouse_age, spouse_stop, spouse_death);
+					age_stop = Math.Min(100, client_age + Math.Max(client_years, spouse_years));
+					age_delta = client_age - spouse_age;
 				}
 				saving.Read(data_in, rpath, "Saving", age_start, age_stop, age_death, age_delta);
 				deposit.Read(data_in, rpath, "Deposit", age_start, age_stop, age_death, age_delta);
