@@ -2186,46 +2186,46 @@ namespace RothCalc
 					// Adjusted income from SSCalc, floored at zero, drives the 1040 step.
 					t.adjusted = Math.Max(0, data_out_ss.GetDecimal("MAGI"));
 					{
-						Packet data_in_8 = new Packet();
-						Packet data_out_8 = new Packet();
-						data_in_8.Reset();
-						data_in_8["TaxYear"] = DateTime.Today.Year + y - 1;
-						data_in_8["FilingStatus"] = t.status;
-						data_in_8["AdjustedGross"] = t.adjusted;
-						data_in_8["Exemptions"] = t.exempt;
-						data_in_8["Exemptions16"] = t.exempt16;
+						Packet data_in_1040 = new Packet();
+						Packet data_out_1040 = new Packet();
+						data_in_1040.Reset();
+						data_in_1040["TaxYear"] = DateTime.Today.Year + y - 1;
+						data_in_1040["FilingStatus"] = t.status;
+						data_in_1040["AdjustedGross"] = t.adjusted;
+						data_in_1040["Exemptions"] = t.exempt;
+						data_in_1040["Exemptions16"] = t.exempt16;
 						if (CAN_DEDUCT == true)
 						{
-							data_in_8["DeductStandard"] = false;
-							data_in_8["DeductItemized"] = TAX_DEDUCT + home.GetInterest(y); ;
+							data_in_1040["DeductStandard"] = false;
+							data_in_1040["DeductItemized"] = TAX_DEDUCT + home.GetInterest(y); ;
 						}
 						else
 						{
-							data_in_8["DeductStandard"] = true;
-							data_in_8["DeductItemized"] = 0;
+							data_in_1040["DeductStandard"] = true;
+							data_in_1040["DeductItemized"] = 0;
 						}
-						data_in_8["InflationAdj"] = TAX_INFLATION * .01m;
-						data_in_8["BumpRate"] = TAX_BUMP_RATE;
-						data_in_8["BumpYear"] = TAX_BUMP_YEAR;
-						data_in_8["isObama28"] = TAX_LIMIT;
-						data_in_8["isHR3200"] = TAX_SURCHARGE;
-						data_in_8["isStock20"] = true;
-						data_in_8["StockIncome"] = stock.withdrawal[a];
-						data_in_8["AnnuityIncome"] = annuity.withdrawal[a] + client.GetAnnuity(y) + spouse.GetAnnuity(y);
-						data_in_8["OtherIncome"] = client.GetOther(y) + spouse.GetOther(y);
-						data_in_8["SavingInterest"] = saving.interest[a] + deposit.interest[a];
-						Tax1040Calc.Tax1040Calc calc_8 = new Tax1040Calc.Tax1040Calc();
-						calc_8.DoCalc(DataPerson, data_in_8, data_out_8, "QuickTax");
-						t.deduction = data_out_8.GetDecimal("Deductions");
-						t.exemption = data_out_8.GetDecimal("Exemptions");
-						t.taxable = data_out_8.GetDecimal("TaxableIncome");
-						t.tax = data_out_8.GetDecimal("TaxGross");
-						t.rate = data_out_8.GetDecimal("TaxBracket");
-						t.credit = data_out_8.GetDecimal("ChildCredit");
-						t.due = data_out_8.GetDecimal("Tax");
+						data_in_1040["InflationAdj"] = TAX_INFLATION * .01m;
+						data_in_1040["BumpRate"] = TAX_BUMP_RATE;
+						data_in_1040["BumpYear"] = TAX_BUMP_YEAR;
+						data_in_1040["isObama28"] = TAX_LIMIT;
+						data_in_1040["isHR3200"] = TAX_SURCHARGE;
+						data_in_1040["isStock20"] = true;
+						data_in_1040["StockIncome"] = stock.withdrawal[a];
+						data_in_1040["AnnuityIncome"] = annuity.withdrawal[a] + client.GetAnnuity(y) + spouse.GetAnnuity(y);
+						data_in_1040["OtherIncome"] = client.GetOther(y) + spouse.GetOther(y);
+						data_in_1040["SavingInterest"] = saving.interest[a] + deposit.interest[a];
+						Tax1040Calc.Tax1040Calc calc_1040 = new Tax1040Calc.Tax1040Calc();
+						calc_1040.DoCalc(DataPerson, data_in_1040, data_out_1040, "QuickTax");
+						t.deduction = data_out_1040.GetDecimal("Deductions");
+						t.exemption = data_out_1040.GetDecimal("Exemptions");
+						t.taxable = data_out_1040.GetDecimal("TaxableIncome");
+						t.tax = data_out_1040.GetDecimal("TaxGross");
+						t.rate = data_out_1040.GetDecimal("TaxBracket");
+						t.credit = data_out_1040.GetDecimal("ChildCredit");
+						t.due = data_out_1040.GetDecimal("Tax");
 						t.net = t.gross - t.due;
 						t.unused = t.net - t.invest - t.payment;
-						t.table.Read(data_out_8);
+						t.table.Read(data_out_1040);
 						{
 							// When the plan's end-of-year balance is positive, it is added as
 							// extra IRA income and taxed again. The extra tax and the after-tax
@@ -2238,9 +2238,9 @@ namespace RothCalc
 								// must be read before this point.
 								data_in_ss["IRA_Income"] = data_in_ss.GetDecimal("IRA_Income") + rmd_gross;
 								calc_ss.DoCalc(DataPerson, data_in_ss, data_out_ss, "Values");
-								data_in_8["AdjustedGross"] = Math.Max(0, data_out_ss.GetDecimal("MAGI"));
-								calc_8.DoCalc(DataPerson, data_in_8, data_out_8, "QuickTax");
-								decimal rmd_due = data_out_8.GetDecimal("Tax") - t.due;
+								data_in_1040["AdjustedGross"] = Math.Max(0, data_out_ss.GetDecimal("MAGI"));
+								calc_1040.DoCalc(DataPerson, data_in_1040, data_out_1040, "QuickTax");
+								decimal rmd_due = data_out_1040.GetDecimal("Tax") - t.due;
 								decimal rmd_net = rmd_gross - rmd_due;
 								plan.due[a] = rmd_due;
 								plan.balance[a] = rmd_net;
