@@ -804,12 +804,12 @@ namespace RothCalc
 						sum += amount;
 						for (i = 1; i < calls; i++)
 						{
-							int method = 0;
+							int direction = 0;
 							// A guess above the available amount is never tried. It only steers
 							// the search downward.
 							if (sum > last)
 							{
-								method = -1;
+								direction = -1;
 							}
 							else
 							{
@@ -820,10 +820,10 @@ namespace RothCalc
 								DoCalc(a_start, a_stop);
 								// A guess that leaves any year with an unfunded shortage counts as
 								// too large.
-								method = HasUnfunded(a_start, a_stop) ? -1 : 1;
+								direction = HasUnfunded(a_start, a_stop) ? -1 : 1;
 							}
 							amount *= .5m;
-							sum += amount * method;
+							sum += amount * direction;
 						}
 						// The trial amount is removed and the asset rebuilt, so the search itself
 						// leaves no withdrawal behind.
@@ -1171,13 +1171,13 @@ namespace RothCalc
 					int y = (a - age_start) + 1;
 					decimal x_increase = x_balance * x_rate;
 					x_balance += x_increase;
-					decimal x_debt = mortgage.GetLoan(y) + credit.GetLoan(y);
-					decimal d_debt = mortgage.GetBalance(y) + credit.GetBalance(y);
-					decimal x_delta = x_balance - d_debt;
+					decimal x_draw = mortgage.GetLoan(y) + credit.GetLoan(y);
+					decimal x_debt = mortgage.GetBalance(y) + credit.GetBalance(y);
+					decimal x_delta = x_balance - x_debt;
 					decimal x_shortage = 0;
 					// A shortage exists only in years with a draw, and it is capped at that year's
 					// draw when debt exceeds home value.
-					if (x_debt > 0 && x_delta < 0) x_shortage = Math.Min(x_debt, -x_delta);
+					if (x_draw > 0 && x_delta < 0) x_shortage = Math.Min(x_draw, -x_delta);
 					decimal x_available = Math.Max(0, x_delta);
 					increase[a] = x_increase;
 					balance[a] = x_balance;
@@ -1210,8 +1210,8 @@ namespace RothCalc
 					for (x = age_start; x < age_stop; x++)
 					{
 						int y = (x - age_start) + 1;
-						decimal x_debt = mortgage.GetLoan(y) + credit.GetLoan(y);
-						if (x_debt > 0 && x > a)
+						decimal x_draw = mortgage.GetLoan(y) + credit.GetLoan(y);
+						if (x_draw > 0 && x > a)
 						{
 							changes = true;
 							break;
@@ -1229,10 +1229,10 @@ namespace RothCalc
 						sum += amount;
 						for (i = 1; i < calls; i++)
 						{
-							int method = 0;
+							int direction = 0;
 							if (sum > last)
 							{
-								method = -1;
+								direction = -1;
 							}
 							else
 							{
@@ -1240,10 +1240,10 @@ namespace RothCalc
 								// rebuilt so unfunded reflects the new debt.
 								SetLoan(y, sum);
 								DoCalc();
-								method = HasUnfunded() ? -1 : 1;
+								direction = HasUnfunded() ? -1 : 1;
 							}
 							amount *= .5m;
-							sum += amount * method;
+							sum += amount * direction;
 						}
 						SetLoan(y, 0);
 						DoCalc();
@@ -2119,7 +2119,7 @@ namespace RothCalc
 				return DoTaxAtAge(rpath, a, 0);
 			}
 			
-			public my_param DoTaxAtAge(string rpath, int a, decimal add_gross_)
+			public my_param DoTaxAtAge(string rpath, int a, decimal extra_gross)
 			{
 				my_param t = new my_param();
 				int y = (a - age_start) + 1;
@@ -2164,7 +2164,7 @@ namespace RothCalc
 				t.exempt16 = dep_16;
 				// Home loan draws count as cash received for gross, but they are not sent to the
 				// tax calls below.
-				t.gross = t.income + t.withdrawal + home.GetLoan(y) + add_gross[a] + add_gross_;
+				t.gross = t.income + t.withdrawal + home.GetLoan(y) + add_gross[a] + extra_gross;
 				{
 					Packet data_in_ss = new Packet();
 					Packet data_out_ss = new Packet();
@@ -2179,7 +2179,7 @@ namespace RothCalc
 					data_in_ss["IRA_Income"] =
 						annuity.withdrawal[a] + plan.withdrawal[a] +
 						client.GetAnnuity(y) + client.GetOther(y) + spouse.GetAnnuity(y) + spouse.GetOther(y) +
-						add_gross[a] + add_gross_;
+						add_gross[a] + extra_gross;
 					data_in_ss["PensionIncome"] = client.GetBenefit(y) + spouse.GetBenefit(y);
 					SSCalc.SSCalc calc_ss = new SSCalc.SSCalc();
 					calc_ss.DoCalc(DataPerson, data_in_ss, data_out_ss, "Values");
@@ -2513,10 +2513,10 @@ namespace RothCalc
 				sum += amount;
 				for (i = 1; i < calls; i++)
 				{
-					int method = 0;
+					int direction = 0;
 					if (sum > conversion_max)
 					{
-						method = -1;
+						direction = -1;
 					}
 					else
 					{
@@ -2524,10 +2524,10 @@ namespace RothCalc
 						string s = ConvertTry(rpath, cost_basis, conversion_base, roth_item);
 						// Each trial runs a full ConvertTry, so its trial withdrawals remain in
 						// the assets after the search. The caller throws right after.
-						method = s.Length > 0 ? -1 : 1;
+						direction = s.Length > 0 ? -1 : 1;
 					}
 					amount *= .5m;
-					sum += amount * method;
+					sum += amount * direction;
 				}
 				return Math.Round(sum - .0049m, 2);
 			}
@@ -2537,7 +2537,7 @@ namespace RothCalc
 				if (MATCH_INCOME == true)
 				{
 					int convert_cnt = roth_list.Count;
-					int yes_it_did = 0;
+					int recalculated = 0;
 					for (int n = 0; n < convert_cnt; n++)
 					{
 						MyRoth roth_item = (MyRoth)roth_list[n];
@@ -2550,10 +2550,10 @@ namespace RothCalc
 								roth_item.WITHDRAWAL[a] = 0;
 							}
 							roth_item.DoCalc(rpath, Profile, DataPerson, age_start, age_stop, age_death);
-							yes_it_did = 1;
+							recalculated = 1;
 						}
 					}
-					if (yes_it_did == 1)
+					if (recalculated == 1)
 					{
 						// The Roth asset is rebuilt from the before copy plus every conversion, so
 						// values are not added twice.
