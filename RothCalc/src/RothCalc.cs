@@ -2173,7 +2173,7 @@ namespace RothCalc
 					// Plan deposits reduce the wages sent to the benefit-taxation step.
 					data_in_ss["Wages"] = client.GetSalary(y) + spouse.GetSalary(y) - plan.deposit[a];
 					data_in_ss["ClientSSBenefit"] = client.GetSecurity(y);
-					data_in_ss["SpouseSSBenefit"] = spouse.GetSecurity(y); ;
+					data_in_ss["SpouseSSBenefit"] = spouse.GetSecurity(y);
 					data_in_ss["TaxableInterest"] = saving.interest[a] + deposit.interest[a];
 					data_in_ss["StockIncome"] = stock.withdrawal[a];
 					data_in_ss["IRA_Income"] =
@@ -2197,7 +2197,7 @@ namespace RothCalc
 						if (CAN_DEDUCT == true)
 						{
 							data_in_1040["DeductStandard"] = false;
-							data_in_1040["DeductItemized"] = TAX_DEDUCT + home.GetInterest(y); ;
+							data_in_1040["DeductItemized"] = TAX_DEDUCT + home.GetInterest(y);
 						}
 						else
 						{
@@ -2230,7 +2230,7 @@ namespace RothCalc
 							// When the plan's end-of-year balance is positive, it is added as
 							// extra IRA income and taxed again. The extra tax and the after-tax
 							// remainder are written into plan.due and plan.balance for this year,
-							// and lines 2125 and 2126 add them into surrender and balance.
+							// and the surrender and balance sums below add them in.
 							decimal rmd_gross = plan.gross[a];
 							if (rmd_gross > 0)
 							{
@@ -2384,7 +2384,7 @@ namespace RothCalc
 				plan.ReinvestRMD(age_start, age_stop, stock);
 
 				// Only the part of the conversion above the remaining cost basis is taxable. Basis
-				// is used up across conversions in list order, as line 2197 lowers it after each
+				// is used up across conversions in list order, as DoConvert lowers it after each
 				// one.
 				decimal plan_gross = Math.Max(0, roth_item.amount - cost_basis);
 				// TAX_YEAR is forced to 0 here, so the whole taxable amount always falls in the
