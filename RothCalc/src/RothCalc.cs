@@ -1577,12 +1577,11 @@ namespace RothCalc
 			{
 				get
 				{
-					string a =
+					return
 						"<Tier Amount=\"" + amount.ToString() +
 						"\" Rate=\"" + rate.ToString() +
 						"\" Tax=\"" + tax.ToString() +
 						"\" />";
-					return a;
 				}
 			}
 		}
@@ -1963,9 +1962,8 @@ namespace RothCalc
 					for (int i = 0; i < n; i++)
 					{
 						Packet p = data_in.GetPacket("Conversion", i);
-						DateTime last_day = DateTime.Today;
 						// Conversions dated before today are skipped.
-						if (p.GetDateTime("Date") >= last_day)
+						if (p.GetDateTime("Date") >= DateTime.Today)
 						{
 							MyRoth roth = new MyRoth();
 							roth.Read(p, rpath, Profile, DataPerson, age_start, age_stop, age_death);
@@ -2293,10 +2291,8 @@ namespace RothCalc
 					}
 					if (t.amount > allowed)
 					{
-						decimal amount = t.amount;
-						decimal max_amount = allowed;
-						string s_amount = TextForm.SetDollar(amount, 0);
-						string s_available = TextForm.SetDollar(max_amount, 0);
+						string s_amount = TextForm.SetDollar(t.amount, 0);
+						string s_available = TextForm.SetDollar(allowed, 0);
 						throw new Conversion(200, n, 0,
 							"Insufficient retirement account funds to convert " + s_amount + " (" + s_available + " available)");
 					}
@@ -2428,10 +2424,8 @@ namespace RothCalc
 							// shortfall leaves no partial withdrawals for this year.
 							if ((saving.available[a] + deposit.available[a] + stock.available[a]) < roth_item.new_due[a])
 							{
-								decimal amount = roth_item.new_due[a];
-								decimal existing = ((saving.available[a] + deposit.available[a]) + stock.available[a]);
-								string s_amount = TextForm.SetDollar(amount, 0);
-								string s_existing = TextForm.SetDollar(existing, 0);
+								string s_amount = TextForm.SetDollar(roth_item.new_due[a], 0);
+								string s_existing = TextForm.SetDollar(saving.available[a] + deposit.available[a] + stock.available[a], 0);
 								string s_year = (DateTime.Today.Year + y - 1).ToString();
 								result = "Insufficient assets to cover additional tax liability of " + s_amount + " in year " + s_year + " (" + s_existing + " available)";
 							}
@@ -2455,10 +2449,8 @@ namespace RothCalc
 							home.MaxAvailable(a);
 							if (home.available[a] < roth_item.new_due[a])
 							{
-								decimal amount = roth_item.new_due[a];
-								decimal existing = home.available[a];
-								string s_amount = TextForm.SetDollar(amount, 0);
-								string s_existing = TextForm.SetDollar(existing, 0);
+								string s_amount = TextForm.SetDollar(roth_item.new_due[a], 0);
+								string s_existing = TextForm.SetDollar(home.available[a], 0);
 								string s_year = (DateTime.Today.Year + y - 1).ToString();
 								result = "Insufficient home equity to cover additional tax liability of " + s_amount + " in year " + s_year + " (" + s_existing + " available)";
 							}
@@ -2478,10 +2470,8 @@ namespace RothCalc
 							plan.MaxAvailable(age_start, age_stop, a);
 							if (plan.available[a] < roth_item.new_due[a])
 							{
-								decimal amount = roth_item.new_due[a];
-								decimal existing = plan.available[a];
-								string s_amount = TextForm.SetDollar(amount, 0);
-								string s_existing = TextForm.SetDollar(existing, 0);
+								string s_amount = TextForm.SetDollar(roth_item.new_due[a], 0);
+								string s_existing = TextForm.SetDollar(plan.available[a], 0);
 								string s_year = (DateTime.Today.Year + y - 1).ToString();
 								result = "Insufficient retirement account funds to cover additional tax liability of " + s_amount + " in year " + s_year + " (" + s_existing + " available)";
 							}
