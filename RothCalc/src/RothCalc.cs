@@ -462,7 +462,7 @@ namespace RothCalc
 			public decimal[] factor;
 			public decimal[] conversion;
 			public decimal[] strategy;
-			public decimal[] strategy_;
+			public decimal[] strategy_trial;
 			public decimal[] reinvest;
 			public decimal[] vest;
 			public decimal[] deposit;
@@ -489,7 +489,7 @@ namespace RothCalc
 				factor = new decimal[100];
 				conversion = new decimal[100];
 				strategy = new decimal[100];
-				strategy_ = new decimal[100];
+				strategy_trial = new decimal[100];
 				reinvest = new decimal[100];
 				vest = new decimal[100];
 				deposit = new decimal[100];
@@ -523,7 +523,7 @@ namespace RothCalc
 				factor = new decimal[100];
 				conversion = new decimal[100];
 				strategy = new decimal[100];
-				strategy_ = new decimal[100];
+				strategy_trial = new decimal[100];
 				reinvest = new decimal[100];
 				vest = new decimal[100];
 				deposit = new decimal[100];
@@ -540,7 +540,7 @@ namespace RothCalc
 					factor[a] = t.factor[a];
 					conversion[a] = t.conversion[a];
 					strategy[a] = t.strategy[a];
-					strategy_[a] = t.strategy_[a];
+					strategy_trial[a] = t.strategy_trial[a];
 					reinvest[a] = t.reinvest[a];
 					vest[a] = t.vest[a];
 					deposit[a] = t.deposit[a];
@@ -634,7 +634,7 @@ namespace RothCalc
 				for (int a = a_start; a < a_stop; a++)
 				{
 					p["Conversion", a] = Math.Round(conversion[a], 2);
-					p["Strategy", a] = Math.Round(strategy[a] + strategy_[a], 2);
+					p["Strategy", a] = Math.Round(strategy[a] + strategy_trial[a], 2);
 					p["Reinvest", a] = Math.Round(reinvest[a], 2);
 					p["Vest", a] = Math.Round(vest[a], 2);
 					p["Deposit", a] = Math.Round(deposit[a], 2);
@@ -675,7 +675,7 @@ namespace RothCalc
 					// part of a strategy withdrawal that does not fit is recorded as unfunded.
 					x_conversion = Math.Min(x_conversion, x_balance);
 					x_balance -= x_conversion;
-					decimal x_strategy = strategy[a] + strategy_[a];
+					decimal x_strategy = strategy[a] + strategy_trial[a];
 					decimal x_shortage = Math.Max(0, x_strategy - x_balance);
 					x_strategy = Math.Min(x_strategy, x_balance);
 					x_balance -= x_strategy;
@@ -816,7 +816,7 @@ namespace RothCalc
 								// The trial withdrawal goes into year x, the first year after a
 								// that already carries a strategy withdrawal. The loop above
 								// leaves x there when it breaks.
-								strategy_[x] = sum;
+								strategy_trial[x] = sum;
 								DoCalc(a_start, a_stop);
 								// A guess that leaves any year with an unfunded shortage counts as
 								// too large.
@@ -827,7 +827,7 @@ namespace RothCalc
 						}
 						// The trial amount is removed and the asset rebuilt, so the search itself
 						// leaves no withdrawal behind.
-						strategy_[x] = 0;
+						strategy_trial[x] = 0;
 						DoCalc(a_start, a_stop);
 						// Taking 0.0049 off before rounding to cents keeps the result from
 						// rounding up past the last guess that passed. For example, 1,234.567
@@ -842,8 +842,8 @@ namespace RothCalc
 			{
 				for (int a = a_start; a < a_stop; a++)
 				{
-					strategy[a] += strategy_[a];
-					strategy_[a] = 0;
+					strategy[a] += strategy_trial[a];
+					strategy_trial[a] = 0;
 				}
 			}
 
@@ -851,7 +851,7 @@ namespace RothCalc
 			{
 				for (int a = a_start; a < a_stop; a++)
 				{
-					strategy_[a] = 0;
+					strategy_trial[a] = 0;
 				}
 				DoCalc(a_start, a_stop);
 			}
@@ -866,7 +866,7 @@ namespace RothCalc
 			public int MODE;
 			public decimal PAYMENT;
 			public decimal[] strategy;
-			public decimal[] strategy_;
+			public decimal[] strategy_trial;
 			public decimal[] interest;
 			public decimal[] payment;
 			public decimal[] balance;
@@ -879,7 +879,7 @@ namespace RothCalc
 				MODE = 0;
 				PAYMENT = 0;
 				strategy = new decimal[30];
-				strategy_ = new decimal[30];
+				strategy_trial = new decimal[30];
 				interest = new decimal[30];
 				payment = new decimal[30];
 				balance = new decimal[30];
@@ -893,14 +893,14 @@ namespace RothCalc
 				MODE = t.MODE;
 				PAYMENT = t.PAYMENT;
 				strategy = new decimal[30];
-				strategy_ = new decimal[30];
+				strategy_trial = new decimal[30];
 				interest = new decimal[30];
 				payment = new decimal[30];
 				balance = new decimal[30];
 				for (int a = 0; a < 30; a++)
 				{
 					strategy[a] = t.strategy[a];
-					strategy_[a] = t.strategy_[a];
+					strategy_trial[a] = t.strategy_trial[a];
 					interest[a] = t.interest[a];
 					payment[a] = t.payment[a];
 					balance[a] = t.balance[a];
@@ -925,7 +925,7 @@ namespace RothCalc
 				Packet p = new Packet();
 				for (int a = 0; a < 30; a++)
 				{
-					p["Loan", a] = Math.Round(strategy[a] + strategy_[a], 2);
+					p["Loan", a] = Math.Round(strategy[a] + strategy_trial[a], 2);
 					p["Interest", a] = Math.Round(interest[a], 2);
 					p["Payment", a] = Math.Round(payment[a], 2);
 					p["Balance", a] = Math.Round(balance[a], 2);
@@ -964,7 +964,7 @@ namespace RothCalc
 						sum_i += x_interest;
 						sum_p += x_payment_exec;
 					}
-					decimal add = strategy[a] + strategy_[a];
+					decimal add = strategy[a] + strategy_trial[a];
 					if (add > 0)
 					{
 						// A draw in year a is added after that year's payments, and the payment is
@@ -986,8 +986,8 @@ namespace RothCalc
 			{
 				for (int a = 0; a < 30; a++)
 				{
-					strategy[a] += strategy_[a];
-					strategy_[a] = 0;
+					strategy[a] += strategy_trial[a];
+					strategy_trial[a] = 0;
 				}
 			}
 
@@ -995,7 +995,7 @@ namespace RothCalc
 			{
 				for (int a = 0; a < 30; a++)
 				{
-					strategy_[a] = 0;
+					strategy_trial[a] = 0;
 				}
 				DoCalc();
 			}
@@ -1007,7 +1007,7 @@ namespace RothCalc
 				// Only the first 20 years can take a draw. Later indexes are ignored, though
 				// is_valid is still set.
 				if (a > 19) return;
-				strategy_[a] = r;
+				strategy_trial[a] = r;
 			}
 
 			public decimal GetLoan(int y)
@@ -1019,7 +1019,7 @@ namespace RothCalc
 					// The arrays hold 30 years. Later years report zero.
 					if (a < 30)
 					{
-						r = strategy[a] + strategy_[a];
+						r = strategy[a] + strategy_trial[a];
 					}
 				}
 				return r;
@@ -2314,7 +2314,7 @@ namespace RothCalc
 						add_due[x] += t.new_due[x];
 					}
 					// Trial withdrawals are made permanent only for the source this conversion
-					// paid from. Another source's trial values are left in strategy_ and dropped
+					// paid from. Another source's trial values are left in strategy_trial and dropped
 					// by the next ConvertTry.
 					switch (t.TAX_PAY)
 					{
@@ -2434,13 +2434,13 @@ namespace RothCalc
 								decimal x_need = roth_item.new_due[a];
 								// The tax is taken from savings first, then deposits, then stock.
 								// Each asset is rebuilt before the next one is filled.
-								saving.strategy_[a] = Math.Min(x_need, saving.available[a]);
+								saving.strategy_trial[a] = Math.Min(x_need, saving.available[a]);
 								x_need = Math.Max(0, x_need - saving.available[a]);
 								saving.DoCalc(age_start, age_stop);
-								deposit.strategy_[a] = Math.Min(x_need, deposit.available[a]);
+								deposit.strategy_trial[a] = Math.Min(x_need, deposit.available[a]);
 								x_need = Math.Max(0, x_need - deposit.available[a]);
 								deposit.DoCalc(age_start, age_stop);
-								stock.strategy_[a] = Math.Min(x_need, stock.available[a]);
+								stock.strategy_trial[a] = Math.Min(x_need, stock.available[a]);
 								x_need = Math.Max(0, x_need - stock.available[a]);
 								stock.DoCalc(age_start, age_stop);
 							}
@@ -2477,7 +2477,7 @@ namespace RothCalc
 							}
 							else
 							{
-								plan.strategy_[a] = roth_item.new_due[a];
+								plan.strategy_trial[a] = roth_item.new_due[a];
 								plan.DoCalc(age_start, age_stop);
 								plan.ReinvestRMD(age_start, age_stop, stock);
 							}
