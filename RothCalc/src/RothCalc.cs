@@ -153,14 +153,14 @@ namespace RothCalc
 			public decimal survivor;
 			public decimal[] income;
 
-			public MyIncome(decimal t)
+			public MyIncome(decimal survivor_share)
 			{
 				is_valid = false;
 				INCOME = new decimal[100];
 				// Income at or after the death age is scaled by this factor. Per MyPerson, social
 				// security and other income keep 100 percent, pension and annuity keep 50 percent,
 				// and salary stops.
-				survivor = t;
+				survivor = survivor_share;
 				income = new decimal[100];
 			}
 
@@ -475,7 +475,7 @@ namespace RothCalc
 			public decimal[] unfunded;
 			public decimal[] available;
 
-			public MyAsset(bool t)
+			public MyAsset(bool has_rmd)
 			{
 				is_valid = false;
 				VALUE = 0;
@@ -485,7 +485,7 @@ namespace RothCalc
 				DEPOSIT = new decimal[100];
 				WITHDRAWAL = new decimal[100];
 				REINVEST = false;
-				rmd = t;
+				rmd = has_rmd;
 				factor = new decimal[100];
 				conversion = new decimal[100];
 				strategy = new decimal[100];
@@ -775,8 +775,8 @@ namespace RothCalc
 
 			public void MaxAvailable(int a_start, int a_stop, int a)
 			{
-				decimal last = available[a];
-				if (last > 0)
+				decimal limit = available[a];
+				if (limit > 0)
 				{
 					bool changes = false;
 					int x;
@@ -807,7 +807,7 @@ namespace RothCalc
 							int direction = 0;
 							// A guess above the available amount is never tried. It only steers
 							// the search downward.
-							if (sum > last)
+							if (sum > limit)
 							{
 								direction = -1;
 							}
@@ -1202,8 +1202,8 @@ namespace RothCalc
 
 			public void MaxAvailable(int a)
 			{
-				decimal last = available[a];
-				if (last > 0)
+				decimal limit = available[a];
+				if (limit > 0)
 				{
 					bool changes = false;
 					int x;
@@ -1230,7 +1230,7 @@ namespace RothCalc
 						for (i = 1; i < calls; i++)
 						{
 							int direction = 0;
-							if (sum > last)
+							if (sum > limit)
 							{
 								direction = -1;
 							}
