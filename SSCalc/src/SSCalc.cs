@@ -70,35 +70,35 @@ namespace SSCalc {
       private decimal longtemp;
       public SSTaxFormula (SSInput SS) {
         if (SS.filingstatus == 1) {
-          baseamount = new decimal(32000);
-          baseincome = new decimal(44000);
-          longform = new decimal(6000);
+          baseamount = 32000m;
+          baseincome = 44000m;
+          longform = 6000m;
         } else {
-          baseamount = new decimal(25000);
-          baseincome = new decimal(34000);
-          longform = new decimal(4500);  
+          baseamount = 25000m;
+          baseincome = 34000m;
+          longform = 4500m;  
         }
         magi = SS.line7 + SS.line8a + SS.line8b + SS.line9a + SS.line10 + SS.line11b + SS.line12b;
-        half = (SS.clientssbenefit + SS.spousessbenefit) * (new decimal(50) / new decimal(100));
+        half = (SS.clientssbenefit + SS.spousessbenefit) * (50m / 100m);
         provisional = magi + half;
         if (provisional <= baseincome) {
           excess = provisional - baseamount;
-          if (excess < new decimal(0)) excess = new decimal(0);
-          half2 = excess * (new decimal(50) / new decimal(100));
+          if (excess < 0m) excess = 0m;
+          half2 = excess * (50m / 100m);
           if (half2 < half)
             taxableamount = half2;
           else
             taxableamount = half;
         } else {
           excess = provisional - baseincome;
-          if (excess < new decimal(0)) excess = new decimal(0);
+          if (excess < 0m) excess = 0m;
           if (half < longform)
             half2 = half;
           else
             half2 = longform;
-          excess85 = excess * (new decimal(85)/new decimal(100));
+          excess85 = excess * (85m/100m);
           longtemp = half2 + excess85;
-          ss85 = (SS.clientssbenefit + SS.spousessbenefit) * (new decimal(85)/new decimal(100));
+          ss85 = (SS.clientssbenefit + SS.spousessbenefit) * (85m/100m);
           if (longtemp < ss85)
             taxableamount = longtemp;
           else
@@ -111,15 +111,15 @@ namespace SSCalc {
     } /* END SSTaxFormula class */
     public class SSInput {
       public int filingstatus = 0;
-      public decimal clientssbenefit = new decimal(0);
-      public decimal spousessbenefit = new decimal(0);
-      public decimal line7 = new decimal(0);
-      public decimal line8a = new decimal(0);
-      public decimal line8b = new decimal(0);
-      public decimal line9a = new decimal(0);
-      public decimal line10 = new decimal(0);
-      public decimal line11b = new decimal(0);
-      public decimal line12b = new decimal(0);
+      public decimal clientssbenefit = 0m;
+      public decimal spousessbenefit = 0m;
+      public decimal line7 = 0m;
+      public decimal line8a = 0m;
+      public decimal line8b = 0m;
+      public decimal line9a = 0m;
+      public decimal line10 = 0m;
+      public decimal line11b = 0m;
+      public decimal line12b = 0m;
       public SSInput () {}          
     } /* END SSInput class */
   } /* END SSCalc class */
