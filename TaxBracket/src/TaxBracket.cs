@@ -35,7 +35,6 @@ public class TaxBracket : Library.External
 
             DataBank["ClientName"] = DataBank.GetString("ClientName").Trim();
             DataBank["SpouseName"] = DataBank.GetString("SpouseName").Trim();
-            int year     = DateTime.Today.Year;
             int age      = DataBank.GetInt32("ClientAge");
             // Age this year. For example, with
             // ClientAge 60, this gives 60.
