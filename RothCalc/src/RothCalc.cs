@@ -34,25 +34,22 @@ namespace RothCalc
 				{
 				case "FINDWITH":
 					{
-						MyFind me = new MyFind();
-						me.Read(RPath, DataPerson, DataIn);
-						Packet data_find = me.Write();
-						int age_start = me.age_start;
-						int age_stop = me.age_stop;
-						DataOut["Find"] = data_find;
-						DataOut["AgeStart"] = age_start;
-						DataOut["AgeStop"] = age_stop;
+						MyFind finder = new MyFind();
+						finder.Read(RPath, DataPerson, DataIn);
+						DataOut["Find"] = finder.Write();
+						DataOut["AgeStart"] = finder.age_start;
+						DataOut["AgeStop"] = finder.age_stop;
 						break;
 					}
 				case "VALUES":
 					{
 						ProdProfile the_profile = (ProdProfile)DataIn["Profile"];
-						MyLedger ledger1 = new MyLedger();
-						ledger1.Read(RPath, the_profile, DataPerson, DataIn);
-						ledger1.DoTax(RPath);
-						Packet data_before = ledger1.Write();
-						int age_start = ledger1.age_start;
-						int age_stop = ledger1.age_stop;
+						MyLedger before = new MyLedger();
+						before.Read(RPath, the_profile, DataPerson, DataIn);
+						before.DoTax(RPath);
+						Packet data_before = before.Write();
+						int age_start = before.age_start;
+						int age_stop = before.age_stop;
 						// The cash example is placed at age 60, or five years after the start age
 						// if that is later, and is skipped when that age falls past the end of the
 						// projection.
@@ -60,18 +57,18 @@ namespace RothCalc
 						if (age_cash < age_stop)
 						{
 							decimal cash = 100000m;
-							my_param p_left = ledger1.DoTaxAtAge(RPath, age_cash);
-							my_param p_right = ledger1.DoTaxAtAge(RPath, age_cash, cash);
-							decimal cash_tax = p_right.due - p_left.due;
-							decimal cash_rate = p_right.rate;
+							my_param p_without = before.DoTaxAtAge(RPath, age_cash);
+							my_param p_with = before.DoTaxAtAge(RPath, age_cash, cash);
+							decimal cash_tax = p_with.due - p_without.due;
+							decimal cash_rate = p_with.rate;
 							// Gross-up so that paying the added tax out of the same withdrawal
 							// still leaves the full cash. With a tax of 25,000 at a 25 percent
 							// bracket, 25,000 / (1 - 0.25) = 33,333.33 of extra withdrawal is
 							// needed.
-							decimal cash_full = cash_tax / ((decimal)1 - cash_rate * (decimal).01);
+							decimal cash_full = cash_tax / (1m - cash_rate * .01m);
 							// Tax is computed again on the cash plus its gross-up, so CashDue
 							// reflects the larger withdrawal rather than the first estimate.
-							my_param p_full = ledger1.DoTaxAtAge(RPath, age_cash, cash + cash_full);
+							my_param p_full = before.DoTaxAtAge(RPath, age_cash, cash + cash_full);
 							decimal cash_due = p_full.due;
 							string cash_table = p_full.table.xml;
 							data_before["CashAge"] = age_cash;
@@ -87,12 +84,12 @@ namespace RothCalc
 						DataOut["AgeStop"] = age_stop;
 						// The after-conversion ledger starts as a deep copy of the before ledger,
 						// so conversion changes never reach the "Before" figures already written.
-						MyLedger ledger2 = new MyLedger(ledger1);
+						MyLedger after = new MyLedger(before);
 						try
 						{
-							ledger2.DoConvert(RPath);
-							ledger2.MatchIncome(ledger1, RPath);
-							Packet data_after = ledger2.Write();
+							after.DoConvert(RPath);
+							after.MatchIncome(before, RPath);
+							Packet data_after = after.Write();
 							DataOut["After"] = data_after;
 							decimal cost = data_after.GetDecimal("TotalAddDue");
 							decimal delta_unused = data_after.GetDecimal("TotalUnused") - data_before.GetDecimal("TotalUnused");
@@ -156,14 +153,14 @@ namespace RothCalc
 			public decimal survivor;
 			public decimal[] income;
 
-			public MyIncome(decimal t)
+			public MyIncome(decimal survivor_share)
 			{
 				is_valid = false;
 				INCOME = new decimal[100];
 				// Income at or after the death age is scaled by this factor. Per MyPerson, social
 				// security and other income keep 100 percent, pension and annuity keep 50 percent,
 				// and salary stops.
-				survivor = t;
+				survivor = survivor_share;
 				income = new decimal[100];
 			}
 
@@ -465,7 +462,7 @@ namespace RothCalc
 			public decimal[] factor;
 			public decimal[] conversion;
 			public decimal[] strategy;
-			public decimal[] strategy_;
+			public decimal[] strategy_trial;
 			public decimal[] reinvest;
 			public decimal[] vest;
 			public decimal[] deposit;
@@ -478,7 +475,7 @@ namespace RothCalc
 			public decimal[] unfunded;
 			public decimal[] available;
 
-			public MyAsset(bool t)
+			public MyAsset(bool has_rmd)
 			{
 				is_valid = false;
 				VALUE = 0;
@@ -488,11 +485,11 @@ namespace RothCalc
 				DEPOSIT = new decimal[100];
 				WITHDRAWAL = new decimal[100];
 				REINVEST = false;
-				rmd = t;
+				rmd = has_rmd;
 				factor = new decimal[100];
 				conversion = new decimal[100];
 				strategy = new decimal[100];
-				strategy_ = new decimal[100];
+				strategy_trial = new decimal[100];
 				reinvest = new decimal[100];
 				vest = new decimal[100];
 				deposit = new decimal[100];
@@ -526,7 +523,7 @@ namespace RothCalc
 				factor = new decimal[100];
 				conversion = new decimal[100];
 				strategy = new decimal[100];
-				strategy_ = new decimal[100];
+				strategy_trial = new decimal[100];
 				reinvest = new decimal[100];
 				vest = new decimal[100];
 				deposit = new decimal[100];
@@ -543,7 +540,7 @@ namespace RothCalc
 					factor[a] = t.factor[a];
 					conversion[a] = t.conversion[a];
 					strategy[a] = t.strategy[a];
-					strategy_[a] = t.strategy_[a];
+					strategy_trial[a] = t.strategy_trial[a];
 					reinvest[a] = t.reinvest[a];
 					vest[a] = t.vest[a];
 					deposit[a] = t.deposit[a];
@@ -637,7 +634,7 @@ namespace RothCalc
 				for (int a = a_start; a < a_stop; a++)
 				{
 					p["Conversion", a] = Math.Round(conversion[a], 2);
-					p["Strategy", a] = Math.Round(strategy[a] + strategy_[a], 2);
+					p["Strategy", a] = Math.Round(strategy[a] + strategy_trial[a], 2);
 					p["Reinvest", a] = Math.Round(reinvest[a], 2);
 					p["Vest", a] = Math.Round(vest[a], 2);
 					p["Deposit", a] = Math.Round(deposit[a], 2);
@@ -663,7 +660,7 @@ namespace RothCalc
 				// and the minimum; then credit interest on what is left. Reordering these steps
 				// changes every later balance.
 				decimal x_balance = VALUE;
-				decimal x_rate = RATE * (decimal).01;
+				decimal x_rate = RATE * .01m;
 				for (int a = a_start; a < a_stop; a++)
 				{
 					decimal x_gross = x_balance;
@@ -678,7 +675,7 @@ namespace RothCalc
 					// part of a strategy withdrawal that does not fit is recorded as unfunded.
 					x_conversion = Math.Min(x_conversion, x_balance);
 					x_balance -= x_conversion;
-					decimal x_strategy = strategy[a] + strategy_[a];
+					decimal x_strategy = strategy[a] + strategy_trial[a];
 					decimal x_shortage = Math.Max(0, x_strategy - x_balance);
 					x_strategy = Math.Min(x_strategy, x_balance);
 					x_balance -= x_strategy;
@@ -778,8 +775,8 @@ namespace RothCalc
 
 			public void MaxAvailable(int a_start, int a_stop, int a)
 			{
-				decimal last = available[a];
-				if (last > 0)
+				decimal limit = available[a];
+				if (limit > 0)
 				{
 					bool changes = false;
 					int x;
@@ -803,39 +800,39 @@ namespace RothCalc
 						// the move, so the last move is about 0.001.
 						decimal amount = (decimal)(Math.Pow(2, calls) / 1000.0);
 						decimal sum = 0;
-						amount *= (decimal).5;
+						amount *= .5m;
 						sum += amount;
 						for (i = 1; i < calls; i++)
 						{
-							int method = 0;
+							int direction = 0;
 							// A guess above the available amount is never tried. It only steers
 							// the search downward.
-							if (sum > last)
+							if (sum > limit)
 							{
-								method = -1;
+								direction = -1;
 							}
 							else
 							{
 								// The trial withdrawal goes into year x, the first year after a
 								// that already carries a strategy withdrawal. The loop above
 								// leaves x there when it breaks.
-								strategy_[x] = sum;
+								strategy_trial[x] = sum;
 								DoCalc(a_start, a_stop);
 								// A guess that leaves any year with an unfunded shortage counts as
 								// too large.
-								method = HasUnfunded(a_start, a_stop) ? -1 : 1;
+								direction = HasUnfunded(a_start, a_stop) ? -1 : 1;
 							}
-							amount *= (decimal).5;
-							sum += amount * method;
+							amount *= .5m;
+							sum += amount * direction;
 						}
 						// The trial amount is removed and the asset rebuilt, so the search itself
 						// leaves no withdrawal behind.
-						strategy_[x] = 0;
+						strategy_trial[x] = 0;
 						DoCalc(a_start, a_stop);
 						// Taking 0.0049 off before rounding to cents keeps the result from
 						// rounding up past the last guess that passed. For example, 1,234.567
 						// becomes 1,234.5621, which rounds to 1,234.56.
-						available[a] = Math.Round(sum - (decimal).0049, 2);
+						available[a] = Math.Round(sum - .0049m, 2);
 					}
 				}
 			}
@@ -845,8 +842,8 @@ namespace RothCalc
 			{
 				for (int a = a_start; a < a_stop; a++)
 				{
-					strategy[a] += strategy_[a];
-					strategy_[a] = 0;
+					strategy[a] += strategy_trial[a];
+					strategy_trial[a] = 0;
 				}
 			}
 
@@ -854,7 +851,7 @@ namespace RothCalc
 			{
 				for (int a = a_start; a < a_stop; a++)
 				{
-					strategy_[a] = 0;
+					strategy_trial[a] = 0;
 				}
 				DoCalc(a_start, a_stop);
 			}
@@ -869,7 +866,7 @@ namespace RothCalc
 			public int MODE;
 			public decimal PAYMENT;
 			public decimal[] strategy;
-			public decimal[] strategy_;
+			public decimal[] strategy_trial;
 			public decimal[] interest;
 			public decimal[] payment;
 			public decimal[] balance;
@@ -882,7 +879,7 @@ namespace RothCalc
 				MODE = 0;
 				PAYMENT = 0;
 				strategy = new decimal[30];
-				strategy_ = new decimal[30];
+				strategy_trial = new decimal[30];
 				interest = new decimal[30];
 				payment = new decimal[30];
 				balance = new decimal[30];
@@ -896,14 +893,14 @@ namespace RothCalc
 				MODE = t.MODE;
 				PAYMENT = t.PAYMENT;
 				strategy = new decimal[30];
-				strategy_ = new decimal[30];
+				strategy_trial = new decimal[30];
 				interest = new decimal[30];
 				payment = new decimal[30];
 				balance = new decimal[30];
 				for (int a = 0; a < 30; a++)
 				{
 					strategy[a] = t.strategy[a];
-					strategy_[a] = t.strategy_[a];
+					strategy_trial[a] = t.strategy_trial[a];
 					interest[a] = t.interest[a];
 					payment[a] = t.payment[a];
 					balance[a] = t.balance[a];
@@ -928,7 +925,7 @@ namespace RothCalc
 				Packet p = new Packet();
 				for (int a = 0; a < 30; a++)
 				{
-					p["Loan", a] = Math.Round(strategy[a] + strategy_[a], 2);
+					p["Loan", a] = Math.Round(strategy[a] + strategy_trial[a], 2);
 					p["Interest", a] = Math.Round(interest[a], 2);
 					p["Payment", a] = Math.Round(payment[a], 2);
 					p["Balance", a] = Math.Round(balance[a], 2);
@@ -952,7 +949,7 @@ namespace RothCalc
 				}
 				// The annual rate is turned into an equal per-period compound rate. At 6 percent
 				// monthly, 1.06^(1/12) - 1 is about 0.4868 percent per month.
-				decimal apr = (decimal)Math.Pow(1.0 + (double)(RATE * (decimal).01), 1.0 / num) - 1m;
+				decimal apr = (decimal)Math.Pow(1.0 + (double)(RATE * .01m), 1.0 / num) - 1m;
 				for (int a = 0; a < 30; a++)
 				{
 					decimal sum_i = 0, sum_p = 0;
@@ -967,7 +964,7 @@ namespace RothCalc
 						sum_i += x_interest;
 						sum_p += x_payment_exec;
 					}
-					decimal add = strategy[a] + strategy_[a];
+					decimal add = strategy[a] + strategy_trial[a];
 					if (add > 0)
 					{
 						// A draw in year a is added after that year's payments, and the payment is
@@ -989,8 +986,8 @@ namespace RothCalc
 			{
 				for (int a = 0; a < 30; a++)
 				{
-					strategy[a] += strategy_[a];
-					strategy_[a] = 0;
+					strategy[a] += strategy_trial[a];
+					strategy_trial[a] = 0;
 				}
 			}
 
@@ -998,7 +995,7 @@ namespace RothCalc
 			{
 				for (int a = 0; a < 30; a++)
 				{
-					strategy_[a] = 0;
+					strategy_trial[a] = 0;
 				}
 				DoCalc();
 			}
@@ -1010,7 +1007,7 @@ namespace RothCalc
 				// Only the first 20 years can take a draw. Later indexes are ignored, though
 				// is_valid is still set.
 				if (a > 19) return;
-				strategy_[a] = r;
+				strategy_trial[a] = r;
 			}
 
 			public decimal GetLoan(int y)
@@ -1022,7 +1019,7 @@ namespace RothCalc
 					// The arrays hold 30 years. Later years report zero.
 					if (a < 30)
 					{
-						r = strategy[a] + strategy_[a];
+						r = strategy[a] + strategy_trial[a];
 					}
 				}
 				return r;
@@ -1168,19 +1165,19 @@ namespace RothCalc
 			public void DoCalc()
 			{
 				decimal x_balance = VALUE;
-				decimal x_rate = RATE * (decimal).01;
+				decimal x_rate = RATE * .01m;
 				for (int a = age_start; a < age_stop; a++)
 				{
 					int y = (a - age_start) + 1;
 					decimal x_increase = x_balance * x_rate;
 					x_balance += x_increase;
-					decimal x_debt = mortgage.GetLoan(y) + credit.GetLoan(y);
-					decimal d_debt = mortgage.GetBalance(y) + credit.GetBalance(y);
-					decimal x_delta = x_balance - d_debt;
+					decimal x_draw = mortgage.GetLoan(y) + credit.GetLoan(y);
+					decimal x_debt = mortgage.GetBalance(y) + credit.GetBalance(y);
+					decimal x_delta = x_balance - x_debt;
 					decimal x_shortage = 0;
 					// A shortage exists only in years with a draw, and it is capped at that year's
 					// draw when debt exceeds home value.
-					if (x_debt > 0 && x_delta < 0) x_shortage = Math.Min(x_debt, -x_delta);
+					if (x_draw > 0 && x_delta < 0) x_shortage = Math.Min(x_draw, -x_delta);
 					decimal x_available = Math.Max(0, x_delta);
 					increase[a] = x_increase;
 					balance[a] = x_balance;
@@ -1205,16 +1202,16 @@ namespace RothCalc
 
 			public void MaxAvailable(int a)
 			{
-				decimal last = available[a];
-				if (last > 0)
+				decimal limit = available[a];
+				if (limit > 0)
 				{
 					bool changes = false;
 					int x;
 					for (x = age_start; x < age_stop; x++)
 					{
 						int y = (x - age_start) + 1;
-						decimal x_debt = mortgage.GetLoan(y) + credit.GetLoan(y);
-						if (x_debt > 0 && x > a)
+						decimal x_draw = mortgage.GetLoan(y) + credit.GetLoan(y);
+						if (x_draw > 0 && x > a)
 						{
 							changes = true;
 							break;
@@ -1228,14 +1225,14 @@ namespace RothCalc
 						int i;
 						decimal amount = (decimal)(Math.Pow(2, calls) / 1000.0);
 						decimal sum = 0;
-						amount *= (decimal).5;
+						amount *= .5m;
 						sum += amount;
 						for (i = 1; i < calls; i++)
 						{
-							int method = 0;
-							if (sum > last)
+							int direction = 0;
+							if (sum > limit)
 							{
-								method = -1;
+								direction = -1;
 							}
 							else
 							{
@@ -1243,17 +1240,17 @@ namespace RothCalc
 								// rebuilt so unfunded reflects the new debt.
 								SetLoan(y, sum);
 								DoCalc();
-								method = HasUnfunded() ? -1 : 1;
+								direction = HasUnfunded() ? -1 : 1;
 							}
-							amount *= (decimal).5;
-							sum += amount * method;
+							amount *= .5m;
+							sum += amount * direction;
 						}
 						SetLoan(y, 0);
 						DoCalc();
 						// The same rounding as the asset search: 0.0049 is subtracted, then
 						// rounded to cents, so the figure does not exceed the last guess that
 						// passed.
-						available[a] = Math.Round(sum - (decimal).0049, 2);
+						available[a] = Math.Round(sum - .0049m, 2);
 					}
 				}
 			}
@@ -1580,12 +1577,11 @@ namespace RothCalc
 			{
 				get
 				{
-					string a =
+					return
 						"<Tier Amount=\"" + amount.ToString() +
 						"\" Rate=\"" + rate.ToString() +
 						"\" Tax=\"" + tax.ToString() +
 						"\" />";
-					return a;
 				}
 			}
 		}
@@ -1892,39 +1888,39 @@ namespace RothCalc
 				TAX_SURCHARGE = data_in.GetBoolean("TaxProposedSurcharge");
 				MATCH_INCOME = data_in.GetBoolean("MatchIncome");
 				client.is_valid = true;
-				int a, b, c;
-				a = data_person.GetInt32("ClientAge");
-				b = 100;
-				c = data_person.GetInt32("ClientLifeExpAge");
+				int client_age, client_stop, client_death;
+				client_age = data_person.GetInt32("ClientAge");
+				client_stop = 100;
+				client_death = data_person.GetInt32("ClientLifeExpAge");
 				// A life expectancy of 0 means age 100.
-				if (c == 0) c = b;
-				int d, e, f;
-				d = c - a;
-				client.Read(data_in, "Client", a, b, c);
-				age_start = a;
-				age_stop = Math.Min(100, a + d);
-				age_death = c;
+				if (client_death == 0) client_death = client_stop;
+				int client_years, spouse_age, spouse_stop;
+				client_years = client_death - client_age;
+				client.Read(data_in, "Client", client_age, client_stop, client_death);
+				age_start = client_age;
+				age_stop = Math.Min(100, client_age + client_years);
+				age_death = client_death;
 				age_delta = 0;
 				if (data_in.GetBoolean("HasSpouse") == true)
 				{
 					spouse.is_valid = true;
-					e = data_in.GetInt32("SpouseAge");
-					f = 100;
-					int g = data_in.GetInt32("SpouseLifeExpAge");
-					if (g == 0) g = f;
-					int h = g - e;
-					spouse.Read(data_in, "Spouse", e, f, g);
+					spouse_age = data_in.GetInt32("SpouseAge");
+					spouse_stop = 100;
+					int spouse_death = data_in.GetInt32("SpouseLifeExpAge");
+					if (spouse_death == 0) spouse_death = spouse_stop;
+					int spouse_years = spouse_death - spouse_age;
+					spouse.Read(data_in, "Spouse", spouse_age, spouse_stop, spouse_death);
 					// The projection runs until the later of the two life expectancies, capped at
 					// age 100, on the client's age scale.
-					age_stop = Math.Min(100, a + Math.Max(d, h));
-					age_delta = a - e;
-					int s = Math.Min(100, a + Math.Min(d, h));
+					age_stop = Math.Min(100, client_age + Math.Max(client_years, spouse_years));
+					age_delta = client_age - spouse_age;
+					int first_death = Math.Min(100, client_age + Math.Min(client_years, spouse_years));
 					// In years after the first death, the survivor keeps the larger of the two
 					// social security amounts and the other's amount is set to zero.
-					for (int x = s; x < age_stop; x++)
+					for (int x = first_death; x < age_stop; x++)
 					{
 						int y = (x - age_start) + 1;
-						if (d < h)
+						if (client_years < spouse_years)
 						{
 							spouse.SetSecurity(y, Math.Max(client.GetSecurity(y), spouse.GetSecurity(y)));
 							client.SetSecurity(y, 0);
@@ -1966,9 +1962,8 @@ namespace RothCalc
 					for (int i = 0; i < n; i++)
 					{
 						Packet p = data_in.GetPacket("Conversion", i);
-						DateTime last_day = DateTime.Today;
 						// Conversions dated before today are skipped.
-						if (p.GetDateTime("Date") >= last_day)
+						if (p.GetDateTime("Date") >= DateTime.Today)
 						{
 							MyRoth roth = new MyRoth();
 							roth.Read(p, rpath, Profile, DataPerson, age_start, age_stop, age_death);
@@ -2122,7 +2117,7 @@ namespace RothCalc
 				return DoTaxAtAge(rpath, a, 0);
 			}
 			
-			public my_param DoTaxAtAge(string rpath, int a, decimal add_gross_)
+			public my_param DoTaxAtAge(string rpath, int a, decimal extra_gross)
 			{
 				my_param t = new my_param();
 				int y = (a - age_start) + 1;
@@ -2167,7 +2162,7 @@ namespace RothCalc
 				t.exempt16 = dep_16;
 				// Home loan draws count as cash received for gross, but they are not sent to the
 				// tax calls below.
-				t.gross = t.income + t.withdrawal + home.GetLoan(y) + add_gross[a] + add_gross_;
+				t.gross = t.income + t.withdrawal + home.GetLoan(y) + add_gross[a] + extra_gross;
 				{
 					Packet data_in_ss = new Packet();
 					Packet data_out_ss = new Packet();
@@ -2176,64 +2171,64 @@ namespace RothCalc
 					// Plan deposits reduce the wages sent to the benefit-taxation step.
 					data_in_ss["Wages"] = client.GetSalary(y) + spouse.GetSalary(y) - plan.deposit[a];
 					data_in_ss["ClientSSBenefit"] = client.GetSecurity(y);
-					data_in_ss["SpouseSSBenefit"] = spouse.GetSecurity(y); ;
+					data_in_ss["SpouseSSBenefit"] = spouse.GetSecurity(y);
 					data_in_ss["TaxableInterest"] = saving.interest[a] + deposit.interest[a];
 					data_in_ss["StockIncome"] = stock.withdrawal[a];
 					data_in_ss["IRA_Income"] =
 						annuity.withdrawal[a] + plan.withdrawal[a] +
 						client.GetAnnuity(y) + client.GetOther(y) + spouse.GetAnnuity(y) + spouse.GetOther(y) +
-						add_gross[a] + add_gross_;
+						add_gross[a] + extra_gross;
 					data_in_ss["PensionIncome"] = client.GetBenefit(y) + spouse.GetBenefit(y);
 					SSCalc.SSCalc calc_ss = new SSCalc.SSCalc();
 					calc_ss.DoCalc(DataPerson, data_in_ss, data_out_ss, "Values");
 					// Adjusted income from SSCalc, floored at zero, drives the 1040 step.
 					t.adjusted = Math.Max(0, data_out_ss.GetDecimal("MAGI"));
 					{
-						Packet data_in_8 = new Packet();
-						Packet data_out_8 = new Packet();
-						data_in_8.Reset();
-						data_in_8["TaxYear"] = DateTime.Today.Year + y - 1;
-						data_in_8["FilingStatus"] = t.status;
-						data_in_8["AdjustedGross"] = t.adjusted;
-						data_in_8["Exemptions"] = t.exempt;
-						data_in_8["Exemptions16"] = t.exempt16;
+						Packet data_in_1040 = new Packet();
+						Packet data_out_1040 = new Packet();
+						data_in_1040.Reset();
+						data_in_1040["TaxYear"] = DateTime.Today.Year + y - 1;
+						data_in_1040["FilingStatus"] = t.status;
+						data_in_1040["AdjustedGross"] = t.adjusted;
+						data_in_1040["Exemptions"] = t.exempt;
+						data_in_1040["Exemptions16"] = t.exempt16;
 						if (CAN_DEDUCT == true)
 						{
-							data_in_8["DeductStandard"] = false;
-							data_in_8["DeductItemized"] = TAX_DEDUCT + home.GetInterest(y); ;
+							data_in_1040["DeductStandard"] = false;
+							data_in_1040["DeductItemized"] = TAX_DEDUCT + home.GetInterest(y);
 						}
 						else
 						{
-							data_in_8["DeductStandard"] = true;
-							data_in_8["DeductItemized"] = 0;
+							data_in_1040["DeductStandard"] = true;
+							data_in_1040["DeductItemized"] = 0;
 						}
-						data_in_8["InflationAdj"] = TAX_INFLATION * (decimal).01;
-						data_in_8["BumpRate"] = TAX_BUMP_RATE;
-						data_in_8["BumpYear"] = TAX_BUMP_YEAR;
-						data_in_8["isObama28"] = TAX_LIMIT;
-						data_in_8["isHR3200"] = TAX_SURCHARGE;
-						data_in_8["isStock20"] = true;
-						data_in_8["StockIncome"] = stock.withdrawal[a];
-						data_in_8["AnnuityIncome"] = annuity.withdrawal[a] + client.GetAnnuity(y) + spouse.GetAnnuity(y);
-						data_in_8["OtherIncome"] = client.GetOther(y) + spouse.GetOther(y);
-						data_in_8["SavingInterest"] = saving.interest[a] + deposit.interest[a];
-						Tax1040Calc.Tax1040Calc calc_8 = new Tax1040Calc.Tax1040Calc();
-						calc_8.DoCalc(DataPerson, data_in_8, data_out_8, "QuickTax");
-						t.deduction = data_out_8.GetDecimal("Deductions");
-						t.exemption = data_out_8.GetDecimal("Exemptions");
-						t.taxable = data_out_8.GetDecimal("TaxableIncome");
-						t.tax = data_out_8.GetDecimal("TaxGross");
-						t.rate = data_out_8.GetDecimal("TaxBracket");
-						t.credit = data_out_8.GetDecimal("ChildCredit");
-						t.due = data_out_8.GetDecimal("Tax");
+						data_in_1040["InflationAdj"] = TAX_INFLATION * .01m;
+						data_in_1040["BumpRate"] = TAX_BUMP_RATE;
+						data_in_1040["BumpYear"] = TAX_BUMP_YEAR;
+						data_in_1040["isObama28"] = TAX_LIMIT;
+						data_in_1040["isHR3200"] = TAX_SURCHARGE;
+						data_in_1040["isStock20"] = true;
+						data_in_1040["StockIncome"] = stock.withdrawal[a];
+						data_in_1040["AnnuityIncome"] = annuity.withdrawal[a] + client.GetAnnuity(y) + spouse.GetAnnuity(y);
+						data_in_1040["OtherIncome"] = client.GetOther(y) + spouse.GetOther(y);
+						data_in_1040["SavingInterest"] = saving.interest[a] + deposit.interest[a];
+						Tax1040Calc.Tax1040Calc calc_1040 = new Tax1040Calc.Tax1040Calc();
+						calc_1040.DoCalc(DataPerson, data_in_1040, data_out_1040, "QuickTax");
+						t.deduction = data_out_1040.GetDecimal("Deductions");
+						t.exemption = data_out_1040.GetDecimal("Exemptions");
+						t.taxable = data_out_1040.GetDecimal("TaxableIncome");
+						t.tax = data_out_1040.GetDecimal("TaxGross");
+						t.rate = data_out_1040.GetDecimal("TaxBracket");
+						t.credit = data_out_1040.GetDecimal("ChildCredit");
+						t.due = data_out_1040.GetDecimal("Tax");
 						t.net = t.gross - t.due;
 						t.unused = t.net - t.invest - t.payment;
-						t.table.Read(data_out_8);
+						t.table.Read(data_out_1040);
 						{
 							// When the plan's end-of-year balance is positive, it is added as
 							// extra IRA income and taxed again. The extra tax and the after-tax
 							// remainder are written into plan.due and plan.balance for this year,
-							// and lines 2125 and 2126 add them into surrender and balance.
+							// and the surrender and balance sums below add them in.
 							decimal rmd_gross = plan.gross[a];
 							if (rmd_gross > 0)
 							{
@@ -2241,9 +2236,9 @@ namespace RothCalc
 								// must be read before this point.
 								data_in_ss["IRA_Income"] = data_in_ss.GetDecimal("IRA_Income") + rmd_gross;
 								calc_ss.DoCalc(DataPerson, data_in_ss, data_out_ss, "Values");
-								data_in_8["AdjustedGross"] = Math.Max(0, data_out_ss.GetDecimal("MAGI"));
-								calc_8.DoCalc(DataPerson, data_in_8, data_out_8, "QuickTax");
-								decimal rmd_due = data_out_8.GetDecimal("Tax") - t.due;
+								data_in_1040["AdjustedGross"] = Math.Max(0, data_out_ss.GetDecimal("MAGI"));
+								calc_1040.DoCalc(DataPerson, data_in_1040, data_out_1040, "QuickTax");
+								decimal rmd_due = data_out_1040.GetDecimal("Tax") - t.due;
 								decimal rmd_net = rmd_gross - rmd_due;
 								plan.due[a] = rmd_due;
 								plan.balance[a] = rmd_net;
@@ -2296,10 +2291,8 @@ namespace RothCalc
 					}
 					if (t.amount > allowed)
 					{
-						decimal amount = t.amount;
-						decimal max_amount = allowed;
-						string s_amount = TextForm.SetDollar(amount, 0);
-						string s_available = TextForm.SetDollar(max_amount, 0);
+						string s_amount = TextForm.SetDollar(t.amount, 0);
+						string s_available = TextForm.SetDollar(allowed, 0);
 						throw new Conversion(200, n, 0,
 							"Insufficient retirement account funds to convert " + s_amount + " (" + s_available + " available)");
 					}
@@ -2321,7 +2314,7 @@ namespace RothCalc
 						add_due[x] += t.new_due[x];
 					}
 					// Trial withdrawals are made permanent only for the source this conversion
-					// paid from. Another source's trial values are left in strategy_ and dropped
+					// paid from. Another source's trial values are left in strategy_trial and dropped
 					// by the next ConvertTry.
 					switch (t.TAX_PAY)
 					{
@@ -2387,7 +2380,7 @@ namespace RothCalc
 				plan.ReinvestRMD(age_start, age_stop, stock);
 
 				// Only the part of the conversion above the remaining cost basis is taxable. Basis
-				// is used up across conversions in list order, as line 2197 lowers it after each
+				// is used up across conversions in list order, as DoConvert lowers it after each
 				// one.
 				decimal plan_gross = Math.Max(0, roth_item.amount - cost_basis);
 				// TAX_YEAR is forced to 0 here, so the whole taxable amount always falls in the
@@ -2410,10 +2403,10 @@ namespace RothCalc
 						// The added tax is the difference between tax with and without this year's
 						// extra gross. Earlier conversions already sit in add_gross, so each
 						// conversion is charged only its own increment.
-						my_param p_start = DoTaxAtAge(rpath, a);
-						my_param p_stop = DoTaxAtAge(rpath, a, roth_item.new_gross[a]);
-						roth_item.new_due[a] = p_stop.due - p_start.due;
-						roth_item.new_rate[a] = p_stop.rate;
+						my_param p_without = DoTaxAtAge(rpath, a);
+						my_param p_with = DoTaxAtAge(rpath, a, roth_item.new_gross[a]);
+						roth_item.new_due[a] = p_with.due - p_without.due;
+						roth_item.new_rate[a] = p_with.rate;
 					}
 				}
 				for (int a = age_start; a < age_stop; a++)
@@ -2431,10 +2424,8 @@ namespace RothCalc
 							// shortfall leaves no partial withdrawals for this year.
 							if ((saving.available[a] + deposit.available[a] + stock.available[a]) < roth_item.new_due[a])
 							{
-								decimal amount = roth_item.new_due[a];
-								decimal existing = ((saving.available[a] + deposit.available[a]) + stock.available[a]);
-								string s_amount = TextForm.SetDollar(amount, 0);
-								string s_existing = TextForm.SetDollar(existing, 0);
+								string s_amount = TextForm.SetDollar(roth_item.new_due[a], 0);
+								string s_existing = TextForm.SetDollar(saving.available[a] + deposit.available[a] + stock.available[a], 0);
 								string s_year = (DateTime.Today.Year + y - 1).ToString();
 								result = "Insufficient assets to cover additional tax liability of " + s_amount + " in year " + s_year + " (" + s_existing + " available)";
 							}
@@ -2443,13 +2434,13 @@ namespace RothCalc
 								decimal x_need = roth_item.new_due[a];
 								// The tax is taken from savings first, then deposits, then stock.
 								// Each asset is rebuilt before the next one is filled.
-								saving.strategy_[a] = Math.Min(x_need, saving.available[a]);
+								saving.strategy_trial[a] = Math.Min(x_need, saving.available[a]);
 								x_need = Math.Max(0, x_need - saving.available[a]);
 								saving.DoCalc(age_start, age_stop);
-								deposit.strategy_[a] = Math.Min(x_need, deposit.available[a]);
+								deposit.strategy_trial[a] = Math.Min(x_need, deposit.available[a]);
 								x_need = Math.Max(0, x_need - deposit.available[a]);
 								deposit.DoCalc(age_start, age_stop);
-								stock.strategy_[a] = Math.Min(x_need, stock.available[a]);
+								stock.strategy_trial[a] = Math.Min(x_need, stock.available[a]);
 								x_need = Math.Max(0, x_need - stock.available[a]);
 								stock.DoCalc(age_start, age_stop);
 							}
@@ -2458,10 +2449,8 @@ namespace RothCalc
 							home.MaxAvailable(a);
 							if (home.available[a] < roth_item.new_due[a])
 							{
-								decimal amount = roth_item.new_due[a];
-								decimal existing = home.available[a];
-								string s_amount = TextForm.SetDollar(amount, 0);
-								string s_existing = TextForm.SetDollar(existing, 0);
+								string s_amount = TextForm.SetDollar(roth_item.new_due[a], 0);
+								string s_existing = TextForm.SetDollar(home.available[a], 0);
 								string s_year = (DateTime.Today.Year + y - 1).ToString();
 								result = "Insufficient home equity to cover additional tax liability of " + s_amount + " in year " + s_year + " (" + s_existing + " available)";
 							}
@@ -2474,23 +2463,21 @@ namespace RothCalc
 						case 2:
 							// When the tax is paid from the plan, the withdrawal is itself taxed,
 							// so it is grossed up by the bracket rate.
-							roth_item.new_due[a] = roth_item.new_due[a] / ((decimal)1 - roth_item.new_rate[a] * (decimal).01);
+							roth_item.new_due[a] = roth_item.new_due[a] / (1m - roth_item.new_rate[a] * .01m);
 							// Before age 60 the amount is divided again by 0.9. A 10,000 tax at a
 							// 25 percent bracket becomes 13,333.33 and then 14,814.81.
-							if (a < 60) roth_item.new_due[a] = roth_item.new_due[a] / (decimal).9;
+							if (a < 60) roth_item.new_due[a] = roth_item.new_due[a] / .9m;
 							plan.MaxAvailable(age_start, age_stop, a);
 							if (plan.available[a] < roth_item.new_due[a])
 							{
-								decimal amount = roth_item.new_due[a];
-								decimal existing = plan.available[a];
-								string s_amount = TextForm.SetDollar(amount, 0);
-								string s_existing = TextForm.SetDollar(existing, 0);
+								string s_amount = TextForm.SetDollar(roth_item.new_due[a], 0);
+								string s_existing = TextForm.SetDollar(plan.available[a], 0);
 								string s_year = (DateTime.Today.Year + y - 1).ToString();
 								result = "Insufficient retirement account funds to cover additional tax liability of " + s_amount + " in year " + s_year + " (" + s_existing + " available)";
 							}
 							else
 							{
-								plan.strategy_[a] = roth_item.new_due[a];
+								plan.strategy_trial[a] = roth_item.new_due[a];
 								plan.DoCalc(age_start, age_stop);
 								plan.ReinvestRMD(age_start, age_stop, stock);
 							}
@@ -2512,14 +2499,14 @@ namespace RothCalc
 				int i;
 				decimal amount = (decimal)(Math.Pow(2, calls) / 1000.0);
 				decimal sum = 0;
-				amount *= (decimal).5;
+				amount *= .5m;
 				sum += amount;
 				for (i = 1; i < calls; i++)
 				{
-					int method = 0;
+					int direction = 0;
 					if (sum > conversion_max)
 					{
-						method = -1;
+						direction = -1;
 					}
 					else
 					{
@@ -2527,12 +2514,12 @@ namespace RothCalc
 						string s = ConvertTry(rpath, cost_basis, conversion_base, roth_item);
 						// Each trial runs a full ConvertTry, so its trial withdrawals remain in
 						// the assets after the search. The caller throws right after.
-						method = s.Length > 0 ? -1 : 1;
+						direction = s.Length > 0 ? -1 : 1;
 					}
-					amount *= (decimal).5;
-					sum += amount * method;
+					amount *= .5m;
+					sum += amount * direction;
 				}
-				return Math.Round(sum - (decimal).0049, 2);
+				return Math.Round(sum - .0049m, 2);
 			}
 
 			public void MatchIncome(MyLedger before, string rpath)
@@ -2540,7 +2527,7 @@ namespace RothCalc
 				if (MATCH_INCOME == true)
 				{
 					int convert_cnt = roth_list.Count;
-					int yes_it_did = 0;
+					int recalculated = 0;
 					for (int n = 0; n < convert_cnt; n++)
 					{
 						MyRoth roth_item = (MyRoth)roth_list[n];
@@ -2553,10 +2540,10 @@ namespace RothCalc
 								roth_item.WITHDRAWAL[a] = 0;
 							}
 							roth_item.DoCalc(rpath, Profile, DataPerson, age_start, age_stop, age_death);
-							yes_it_did = 1;
+							recalculated = 1;
 						}
 					}
-					if (yes_it_did == 1)
+					if (recalculated == 1)
 					{
 						// The Roth asset is rebuilt from the before copy plus every conversion, so
 						// values are not added twice.
@@ -2677,29 +2664,29 @@ namespace RothCalc
 			public void Read(string rpath, Packet data_person, Packet data_in)
 			{
 				client.is_valid = true;
-				int a, b, c;
-				a = data_person.GetInt32("ClientAge");
-				b = 100;
-				c = data_person.GetInt32("ClientLifeExpAge");
-				if (c == 0) c = b;
-				int d, e;
-				d = c - a;
-				client.Read(data_in, "Client", a, b, c);
-				age_start = a;
-				age_stop = Math.Min(100, a + d);
-				age_death = c;
+				int client_age, client_stop, client_death;
+				client_age = data_person.GetInt32("ClientAge");
+				client_stop = 100;
+				client_death = data_person.GetInt32("ClientLifeExpAge");
+				if (client_death == 0) client_death = client_stop;
+				int client_years, spouse_age;
+				client_years = client_death - client_age;
+				client.Read(data_in, "Client", client_age, client_stop, client_death);
+				age_start = client_age;
+				age_stop = Math.Min(100, client_age + client_years);
+				age_death = client_death;
 				age_delta = 0;
 				if (data_in.GetBoolean("HasSpouse") == true)
 				{
 					spouse.is_valid = true;
-					e = data_in.GetInt32("SpouseAge");
-					int f = 100;
-					int g = data_in.GetInt32("SpouseLifeExpAge");
-					if (g == 0) g = f;
-					int h = g - e;
-					spouse.Read(data_in, "Spouse", e, f, g);
-					age_stop = Math.Min(100, a + Math.Max(d, h));
-					age_delta = a - e;
+					spouse_age = data_in.GetInt32("SpouseAge");
+					int spouse_stop = 100;
+					int spouse_death = data_in.GetInt32("SpouseLifeExpAge");
+					if (spouse_death == 0) spouse_death = spouse_stop;
+					int spouse_years = spouse_death - spouse_age;
+					spouse.Read(data_in, "Spouse", spouse_age, spouse_stop, spouse_death);
+					age_stop = Math.Min(100, client_age + Math.Max(client_years, spouse_years));
+					age_delta = client_age - spouse_age;
 				}
 				saving.Read(data_in, rpath, "Saving", age_start, age_stop, age_death, age_delta);
 				deposit.Read(data_in, rpath, "Deposit", age_start, age_stop, age_death, age_delta);
