@@ -296,7 +296,7 @@ namespace RothForm {
 			// 
 			// GroupAsset
 			// 
-			this.GroupAsset.Controls.Add(this.LableHeadCost1);
+			this.GroupAsset.Controls.Add(this.LabelHeadCost1);
 			this.GroupAsset.Controls.Add(this.LabelHeadRate1);
 			this.GroupAsset.Controls.Add(this.LabelHeadValue1);
 			this.GroupAsset.Controls.Add(this.PanelStock);
@@ -322,14 +322,14 @@ namespace RothForm {
 			this.GroupAsset.Text = "Assets";
 			
 			// 
-			// LableHeadCost1
+			// LabelHeadCost1
 			// 
-			this.LableHeadCost1.Location = new Point(316, 32);
-			this.LableHeadCost1.Name = "LableHeadCost1";
-			this.LableHeadCost1.Size = new Size(72, 16);
-			this.LableHeadCost1.TabIndex = 5;
-			this.LableHeadCost1.Text = "Basis";
-			this.LableHeadCost1.TextAlign = ContentAlignment.TopCenter;
+			this.LabelHeadCost1.Location = new Point(316, 32);
+			this.LabelHeadCost1.Name = "LableHeadCost1";
+			this.LabelHeadCost1.Size = new Size(72, 16);
+			this.LabelHeadCost1.TabIndex = 5;
+			this.LabelHeadCost1.Text = "Basis";
+			this.LabelHeadCost1.TextAlign = ContentAlignment.TopCenter;
 			
 			// 
 			// LabelHeadRate1

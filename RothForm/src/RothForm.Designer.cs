@@ -122,7 +122,7 @@ namespace RothForm
 			this.TextHomeValue = new TextBox();
 			this.LabelHomeValue = new Label();
 			this.GroupAsset = new GroupBox();
-			this.LableHeadCost1 = new Label();
+			this.LabelHeadCost1 = new Label();
 			this.LabelHeadRate1 = new Label();
 			this.LabelHeadValue1 = new Label();
 			this.PanelStock = new Panel();

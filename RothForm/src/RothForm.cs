@@ -417,7 +417,7 @@ private int AgeStop;
 private System.Windows.Forms.Label LabelHeadCost0;
 private System.Windows.Forms.Label LabelHeadRate0;
 private System.Windows.Forms.Label LabelHeadValue0;
-private System.Windows.Forms.Label LableHeadCost1;
+private System.Windows.Forms.Label LabelHeadCost1;
 private System.Windows.Forms.Label LabelHeadRate1;
 private System.Windows.Forms.Label LabelHeadValue1;
 
