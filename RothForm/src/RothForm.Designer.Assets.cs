@@ -9,7 +9,7 @@ namespace RothForm {
     /// <summary>
     /// Lays out entry boxes and wires their Enter/Leave handlers; payment counts are read-only.
     /// </summary>
-    private void InitializeComponentPart2(){
+    private void InitializeAssets(){
 
 			// 
 			// TextHomeCost

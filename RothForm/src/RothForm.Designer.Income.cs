@@ -14,7 +14,7 @@ public partial class RothForm : Library.BaseForm
 	/// <summary>
 	/// Initial Text and Value are assigned before their handlers attach, so they trigger none.
 	/// </summary>
-	private void InitializeComponentPart3()
+	private void InitializeIncome()
 	{
 		TextTaxDeduct.Leave += new System.EventHandler(TextTaxDeduct_Leave);
 		TextTaxDeduct.Enter += new System.EventHandler(TextTaxDeduct_Enter);

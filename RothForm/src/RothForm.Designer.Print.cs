@@ -13,7 +13,7 @@ namespace RothForm
         /// <summary>
         /// Resumes all suspended layouts and ends TrackGraphTax init, so it must run last.
         /// </summary>
-        private void InitializeComponentPart5()
+        private void InitializePrint()
         {
             ResourceManager manager = new ResourceManager(typeof(RothForm));
             this.PagePreview.Size = new Size(0x2cc, 0x279);

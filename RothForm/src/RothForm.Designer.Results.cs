@@ -12,7 +12,7 @@ namespace RothForm
     /// <summary>
     /// Each name label's TabIndex precedes its box; tax slider starts hidden.
     /// </summary>
-    private void InitializeComponentPart4()
+    private void InitializeResults()
     {
       this.TextClientNameLast.Size = new System.Drawing.Size(108, 20);
       this.TextClientNameLast.TabIndex = 6;

@@ -11,8 +11,8 @@ namespace RothForm
 	public partial class RothForm:BaseForm
 	{
 		/// <summary>
-		/// Creates every control first; InitializeComponentPart2 to Part5 finish the setup
-		/// afterwards.
+		/// Creates every control first; InitializeAssets, InitializeIncome, InitializeResults and
+		/// InitializePrint finish the setup afterwards.
 		/// </summary>
 		void	InitializeComponent()
 		{
@@ -907,10 +907,10 @@ namespace RothForm
 			this.TextHomeCost.Size = new Size(84, 20);
 			this.TextHomeCost.TabIndex = 3;
 
-			InitializeComponentPart2();
-			InitializeComponentPart3();
-			InitializeComponentPart4();
-			InitializeComponentPart5();
+			InitializeAssets();
+			InitializeIncome();
+			InitializeResults();
+			InitializePrint();
 		}
 	}
 }
