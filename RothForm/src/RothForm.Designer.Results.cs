@@ -679,8 +679,8 @@ namespace RothForm
       this.GridConvert.AutoSelect = Library.LedgerAutoSelect.None;
       this.GridConvert.CanScrollH = false;
       this.GridConvert.CanScrollV = true;
-      this.GridConvert.CellAlignX = 0;
-      this.GridConvert.CellAlignY = 0;
+      this.GridConvert.CellAlignX = Library.AlignX.LEFT;
+      this.GridConvert.CellAlignY = Library.AlignY.TOP;
       this.GridConvert.Effects = false;
       this.GridConvert.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
       this.GridConvert.FootnoteSize = 0;
