@@ -78,13 +78,13 @@ namespace RothForm
             this.CheckPrintReport.Size = new Size(96, 16);
             this.CheckPrintReport.TabIndex = 2;
             this.CheckPrintReport.Text = "Report";
-            this.CheckPrintReport.CheckedChanged += new EventHandler(this.CheckPrintReport_CheckedChanged_1);
+            this.CheckPrintReport.CheckedChanged += new EventHandler(this.CheckPrintReport_CheckedChanged);
             this.CheckPrintDisclosure.Location = new Point(16, 36);
             this.CheckPrintDisclosure.Name = "CheckPrintDisclosure";
             this.CheckPrintDisclosure.Size = new Size(96, 16);
             this.CheckPrintDisclosure.TabIndex = 1;
             this.CheckPrintDisclosure.Text = "Disclosure";
-            this.CheckPrintDisclosure.CheckedChanged += new EventHandler(this.CheckPrintReport_CheckedChanged);
+            this.CheckPrintDisclosure.CheckedChanged += new EventHandler(this.CheckPrintDisclosure_CheckedChanged);
             this.CheckPrintCover.Location = new Point(16, 20);
             this.CheckPrintCover.Name = "CheckPrintCover";
             this.CheckPrintCover.Size = new Size(96, 16);

@@ -168,13 +168,13 @@ namespace RothForm
 			if (PreviewPrint.Visible) {DoPreview();}
 		}
 
-		private void CheckPrintReport_CheckedChanged(object sender, System.EventArgs e)
+		private void CheckPrintDisclosure_CheckedChanged(object sender, System.EventArgs e)
 		{
 			NoOutput();
 			if (PreviewPrint.Visible) {DoPreview();}
 		}
 
-		private void CheckPrintReport_CheckedChanged_1(object sender, System.EventArgs e)
+		private void CheckPrintReport_CheckedChanged(object sender, System.EventArgs e)
 		{
 			NoOutput();
 			if (PreviewPrint.Visible) {DoPreview();}
