@@ -17,10 +17,10 @@ namespace RothForm
 			// the leftover pixel goes unused.
 			int PanelWidth = PanelGraph.Width-(graph_left+graph_middle+graph_right);
 			int PanelHeight = PanelGraph.Height-(graph_top+graph_bottom);
-			int Width = PanelWidth /2;
+			int GroupWidth = PanelWidth /2;
 
-			GroupBefore.SetBounds(graph_left, graph_top, Width, PanelHeight);
-			GroupAfter.SetBounds(graph_left+Width+graph_middle, graph_top, Width, PanelHeight);
+			GroupBefore.SetBounds(graph_left, graph_top, GroupWidth, PanelHeight);
+			GroupAfter.SetBounds(graph_left+GroupWidth+graph_middle, graph_top, GroupWidth, PanelHeight);
 		}
 
 		private void PictureBefore_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
@@ -387,18 +387,18 @@ namespace RothForm
 			InitFile init = new InitFile();
 			init.Parent = init_parent;
 			init.FileLoad(SPath+SName);
-			int z1 = pool_list.Count;
-			for (int z0=0; z0<z1; z0++)
+			int c = pool_list.Count;
+			for (int i=0; i<c; i++)
 			{
-				PoolItem ITEM = (PoolItem)pool_list[z0];
+				PoolItem item = (PoolItem)pool_list[i];
 				// Products absent from the saved settings start out selected.
-				if (init.Exists(ITEM.TheKey))
+				if (init.Exists(item.TheKey))
 				{
-					ITEM.Select = init.GetBoolean(ITEM.TheKey);
+					item.Select = init.GetBoolean(item.TheKey);
 				}
 				else
 				{
-					ITEM.Select = true;
+					item.Select = true;
 				}
 			}
 		}
@@ -406,11 +406,11 @@ namespace RothForm
 		private void PoolSetupOut(InitFile init_parent)
 		{
 			InitFile init = new InitFile();
-			int z1 = pool_list.Count;
-			for (int z0=0; z0<z1; z0++)
+			int c = pool_list.Count;
+			for (int i=0; i<c; i++)
 			{
-				PoolItem ITEM = (PoolItem)pool_list[z0];
-				init.TokenSet(ITEM.TheKey, ITEM.Select);
+				PoolItem item = (PoolItem)pool_list[i];
+				init.TokenSet(item.TheKey, item.Select);
 			}
 			init.Parent = init_parent;
 			init.FileSave(SPath+SName);
