@@ -554,11 +554,11 @@ namespace RothForm
       Point Spot = Cursor.Position;
 
       // Convert from screen to local client coordinates.
-      Point Local = GridConvert.PointToScreen(Point.Empty);
+      Point Origin = GridConvert.PointToScreen(Point.Empty);
       // The grid origin is subtracted from the cursor position to get coordinates relative to the
       // grid for the hit test.
-      int X = Spot.X - Local.X;
-      int Y = Spot.Y - Local.Y;
+      int X = Spot.X - Origin.X;
+      int Y = Spot.Y - Origin.Y;
 
       // Hit test.
       int Col = 0;
@@ -577,30 +577,30 @@ namespace RothForm
       // Create.
       Packet Data = new Packet();
 
-      // Create flag.
-      bool Create = true;
+      // No-wait flag.
+      bool NoWait = true;
 
       // Create form.
-      FormConversion Junk = new FormConversion(RPath, GetFontFactor(GetFontSize()), pool_list, DataPerson, Create);
+      FormConversion Dialog = new FormConversion(RPath, GetFontFactor(GetFontSize()), pool_list, DataPerson, NoWait);
       // The dialog reuses this form's help handler and initialisation parent, so help and settings
       // behave as they do on this screen.
-      Junk.ShowHelpFile += ShowHelpFile;
-      Junk.Init.Parent = Init;
+      Dialog.ShowHelpFile += ShowHelpFile;
+      Dialog.Init.Parent = Init;
       // The dialog starts from an empty packet. When it returns OK, its DataRoth holds the filled
       // entry.
-      Junk.DataRoth = Data;
+      Dialog.DataRoth = Data;
 
       // Activate.
-      if (Junk.ShowDialog(this) == DialogResult.OK)
+      if (Dialog.ShowDialog(this) == DialogResult.OK)
         {
         // Extract packet.
-        Data = Junk.DataRoth;
+        Data = Dialog.DataRoth;
 
         // Readjust.
         ConversionSync(Data);
 
         // Add object.
-        list_convert.Add(Junk.DataRoth);
+        list_convert.Add(Dialog.DataRoth);
 
         // Sort.
         int Line = ConversionSort(list_convert.Count - 1);
@@ -624,20 +624,20 @@ namespace RothForm
       // Get object.
       Packet Data = (Packet)list_convert[Line];
 
-      // Edit flag.
-      bool Create = true;
+      // No-wait flag.
+      bool NoWait = true;
 
       // Create form.
-      FormConversion Junk = new FormConversion(RPath, GetFontFactor(GetFontSize()), pool_list, DataPerson, Create);
-      Junk.ShowHelpFile += ShowHelpFile;
-      Junk.Init.Parent = Init;
-      Junk.DataRoth = Data;
+      FormConversion Dialog = new FormConversion(RPath, GetFontFactor(GetFontSize()), pool_list, DataPerson, NoWait);
+      Dialog.ShowHelpFile += ShowHelpFile;
+      Dialog.Init.Parent = Init;
+      Dialog.DataRoth = Data;
 
       // Activate.
-      if (Junk.ShowDialog(this) == DialogResult.OK)
+      if (Dialog.ShowDialog(this) == DialogResult.OK)
         {
         // Extract packet.
-        Data = Junk.DataRoth;
+        Data = Dialog.DataRoth;
 
         // Readjust.
         ConversionSync(Data);
