@@ -437,8 +437,7 @@ namespace RothForm
 			// pack_in is imported after the saved answers, so the current fields are the later
 			// values.
 			data_in.Import(pack_in);
-			string form_name = "LifeExpQuiz";
-			if (DoPresentation(form_name, data_in) == DialogResult.OK)
+			if (DoPresentation("LifeExpQuiz", data_in) == DialogResult.OK)
 				{
 				// Packet validate
 				data_in.DropPacket(pack_in);
@@ -542,9 +541,8 @@ namespace RothForm
 			}
 		private void TextSpouseAge_Leave(object sender, System.EventArgs e)
 			{
-			int spouse_age = TextForm.GetInt32(TextSpouseAge.Text);
 			// Leaving only reformats the age; the edit already invalidated through TextChanged.
-			TextSpouseAge.Text = TextForm.SetInteger(spouse_age);
+			TextSpouseAge.Text = TextForm.SetInteger(TextForm.GetInt32(TextSpouseAge.Text));
 			}
 		private void TextSpouseDeath_TextChanged(object sender, System.EventArgs e)
 			{
@@ -596,8 +594,7 @@ namespace RothForm
 			Packet data_in = new Packet();
 			data_in.Import(spouse_quiz);
 			data_in.Import(pack_in);
-			string form_name = "LifeExpQuiz";
-			if (DoPresentation(form_name, data_in) == DialogResult.OK)
+			if (DoPresentation("LifeExpQuiz", data_in) == DialogResult.OK)
 				{
 				// Packet validate
 				data_in.DropPacket(pack_in);
@@ -829,33 +826,33 @@ namespace RothForm
 		private void PushSpouseSecurity_Click(object sender, System.EventArgs e)
 			{
 			// The spouse range runs from the age in TextSpouseAge to a fixed 100.
-			int yr_start = TextForm.GetInt32(TextSpouseAge.Text);
-			int yr_stop = 100;
-			ViewIncome(spouse_security, LabelSpouseSecurity.Text, yr_start, yr_stop);
+			int a_start = TextForm.GetInt32(TextSpouseAge.Text);
+			int a_stop = 100;
+			ViewIncome(spouse_security, LabelSpouseSecurity.Text, a_start, a_stop);
 			}
 		private void PushSpouseBenefit_Click(object sender, System.EventArgs e)
 			{
-			int yr_start = TextForm.GetInt32(TextSpouseAge.Text);
-			int yr_stop = 100;
-			ViewIncome(spouse_benefit, LabelSpouseBenefit.Text, yr_start, yr_stop);
+			int a_start = TextForm.GetInt32(TextSpouseAge.Text);
+			int a_stop = 100;
+			ViewIncome(spouse_benefit, LabelSpouseBenefit.Text, a_start, a_stop);
 			}
 		private void PushSpouseSalary_Click(object sender, System.EventArgs e)
 			{
-			int yr_start = TextForm.GetInt32(TextSpouseAge.Text);
-			int yr_stop = 100;
-			ViewIncome(spouse_salary, LabelSpouseSalary.Text, yr_start, yr_stop);
+			int a_start = TextForm.GetInt32(TextSpouseAge.Text);
+			int a_stop = 100;
+			ViewIncome(spouse_salary, LabelSpouseSalary.Text, a_start, a_stop);
 			}
 		private void PushSpouseAnnuity_Click(object sender, System.EventArgs e)
 			{
-			int yr_start = TextForm.GetInt32(TextSpouseAge.Text);
-			int yr_stop = 100;
-			ViewIncome(spouse_annuity, LabelSpouseAnnuity.Text, yr_start, yr_stop);
+			int a_start = TextForm.GetInt32(TextSpouseAge.Text);
+			int a_stop = 100;
+			ViewIncome(spouse_annuity, LabelSpouseAnnuity.Text, a_start, a_stop);
 			}
 		private void PushSpouseOther_Click(object sender, System.EventArgs e)
 			{
-			int yr_start = TextForm.GetInt32(TextSpouseAge.Text);
-			int yr_stop = 100;
-			ViewIncome(spouse_other, LabelSpouseOther.Text, yr_start, yr_stop);
+			int a_start = TextForm.GetInt32(TextSpouseAge.Text);
+			int a_stop = 100;
+			ViewIncome(spouse_other, LabelSpouseOther.Text, a_start, a_stop);
 			}
 /// <summary>
 /// SelectedIndexChanged
