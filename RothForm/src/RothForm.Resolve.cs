@@ -30,13 +30,13 @@ namespace RothForm {
          ReadSpouse (DataIn, mute);
          ReadDependent (DataIn, mute);
          ReadIncome (DataIn, mute);
-         int q;
-         q = DropTaxStatus.SelectedIndex;
+         int status;
+         status = DropTaxStatus.SelectedIndex;
          // The filing-status index must agree with the household: a spouse allows index 1 or 2, no
          // spouse and no dependents allows only 0, and no spouse with dependents allows only 3.
          // The messages read the item text so they follow the list order.
          if (CheckHasSpouse.Checked) {
-            if (q != 1 && q != 2) {
+            if (status != 1 && status != 2) {
                if (!mute) {
                   string v = DropTaxStatus.Items [1].ToString ();
                   string s = DropTaxStatus.Items [2].ToString ();
@@ -47,14 +47,14 @@ namespace RothForm {
             // list_depend has to be filled by ReadDependent above before this check, so the read
             // order matters.
             if (list_depend.Count == 0) {
-               if (q != 0) {
+               if (status != 0) {
                   if (!mute) {
                      string v = DropTaxStatus.Items [0].ToString ();
                      throw new Library.Validation ("The filing status must be \"" + v + "\"", DropTaxStatus);
                   }
                }
             } else {
-               if (q != 3) {
+               if (status != 3) {
                   if (!mute) {
                      string v = DropTaxStatus.Items [3].ToString ();
                      throw new Library.Validation ("The filing status must be \"" + v + "\"", DropTaxStatus);
@@ -65,7 +65,7 @@ namespace RothForm {
 
          // Stored even when muted, so an inconsistent status can reach DataIn during a silent
          // pull.
-         DataIn ["TaxStatus"] = q;
+         DataIn ["TaxStatus"] = status;
          DataIn ["CanDeduct"] = CheckTaxDeduct.Checked;
          // TaxDeduct is written only while its panel is enabled. Since DataIn was reset at the
          // top, the key is absent otherwise rather than zero.
@@ -120,10 +120,10 @@ namespace RothForm {
             // Starts from the default printer and switches only on a case-insensitive name match,
             // so a saved printer that no longer exists falls back to the default.
             DropPrinter.SelectedItem = TheCanvas.DefaultPrinter;
-            string q = DataOptPrint.GetString ("Printer");
+            string printer = DataOptPrint.GetString ("Printer");
             int N = DropPrinter.Items.Count;
             for (int i = 0; i < N; i++) {
-               if (string.Compare ((string)DropPrinter.Items [i], q, true) == 0) {
+               if (string.Compare ((string)DropPrinter.Items [i], printer, true) == 0) {
                   DropPrinter.SelectedIndex = i;
                   break;
                }
@@ -214,7 +214,7 @@ namespace RothForm {
          int n, N = control.Count;
 
          // maybe select one of the available graphs
-         bool found = true;
+         bool missing = true;
          N = control.Count;
          if (g.Length > 0) {
             for (n = 0; n < N; n++) {
@@ -226,14 +226,14 @@ namespace RothForm {
                      break;
                   }
                   radio.Checked = true;
-                  found = false;
+                  missing = false;
                   break;
                }
             }
          }
 
          // select the first available graph
-         if (found) {
+         if (missing) {
             // If every radio is disabled, nothing ends up checked.
             for (n = 0; n < N; n++) {
                RadioButton radio = (RadioButton)control [n];
@@ -256,16 +256,16 @@ namespace RothForm {
          for (n = 0; n < N; n++) {
             RadioButton radio = (RadioButton)control [n];
             radio.Checked = false;
-            // true here means the tag was not found in gname, which disables the radio.
-            bool found = true;
+            // A radio whose tag is missing from gname is disabled.
+            bool missing = true;
             I = gname.Length;
             for (i = 0; i < I; i++) {
                if (string.Compare ((string)radio.Tag, gname [i], true) == 0) {
-                  found = false;
+                  missing = false;
                   break;
                }
             }
-            if (found) {
+            if (missing) {
                radio.Enabled = false;
             } else {
                radio.Enabled = true;
@@ -439,10 +439,10 @@ namespace RothForm {
       /// empty bounds.
       /// </summary>
       void PresentSetup () {
-         int q16, i, I;
+         int present_count, i, I;
          ArrayList present_control = PresentControl ();
          Rectangle rect = ((RadioButton)present_control [0]).Bounds;
-         q16 = 0;
+         present_count = 0;
          I = present_control.Count;
          for (i = 0; i < I; i++) {
             RadioButton rbut = (RadioButton)present_control [i];
@@ -450,7 +450,7 @@ namespace RothForm {
             string p = RPath + (string)rbut.Tag + ".NETPresent";
             bool found = File.Exists (p);
             if (found) {
-               q16++;
+               present_count++;
                rbut.Bounds = rect;
                rbut.Visible = true;
                rbut.Enabled = true;
@@ -465,7 +465,7 @@ namespace RothForm {
          }
          // With no presentation files, the whole Present tab is removed; otherwise the first
          // available one is selected.
-         if (q16 == 0) {
+         if (present_count == 0) {
             TabMain.TabPages.Remove (PagePresent);
          } else {
             PresentNameSet (present_control, string.Empty);
@@ -554,21 +554,21 @@ namespace RothForm {
       void SetCaption () {
          // The caption is an optional input stamp, a space, the product name, and an edition
          // suffix only in COMPANY or INDIVIDUAL mode.
-         string q = string.Empty;
+         string caption = string.Empty;
          if (BetaRelease.TestValue ("StampInput")) {
-            q += BetaRelease.GetString ("StampInput");
+            caption += BetaRelease.GetString ("StampInput");
          }
-         if (q.Length > 0) {
-            q += " ";
+         if (caption.Length > 0) {
+            caption += " ";
          }
-         q += NameProduct;
+         caption += NameProduct;
          switch (Mode) {
          case BaseFormMode.COMPANY:
          case BaseFormMode.INDIVIDUAL:
-            q += " - " + NameCompany + " Edition";
+            caption += " - " + NameCompany + " Edition";
             break;
          }
-         this.Text = q;
+         this.Text = caption;
       }
 
       void EventNewAge () {
