@@ -22,17 +22,17 @@ namespace RothForm
                 if (check)
                 {
                     PanelHome.Enabled = true;
-                    TextHomeCost.Text = TextForm.SetDollar((decimal)0.0, 0);
+                    TextHomeCost.Text = TextForm.SetDollar(0M, 0);
                     GroupMortgage.Enabled = true;
-                    TextMortBalance.Text = TextForm.SetDollar((decimal)0.0, 0);
-                    TextMortRate.Text = TextForm.SetPercent((decimal)0.0, 2);
+                    TextMortBalance.Text = TextForm.SetDollar(0M, 0);
+                    TextMortRate.Text = TextForm.SetPercent(0M, 2);
                     // The mortgage balance has just been set to zero, so this call disables the
                     // mortgage payment panel. The mortgage group itself stays enabled for new
                     // input.
                     ResolveMortgage();
                     GroupCredit.Enabled = true;
-                    TextCreditBalance.Text = TextForm.SetDollar((decimal)0.0, 0);
-                    TextCreditRate.Text = TextForm.SetPercent((decimal)0.0, 2);
+                    TextCreditBalance.Text = TextForm.SetDollar(0M, 0);
+                    TextCreditRate.Text = TextForm.SetPercent(0M, 2);
                     ResolveCredit();
                 }
                 else
@@ -63,7 +63,7 @@ namespace RothForm
                 if (check)
                 {
                     PanelMortgage.Enabled = true;
-                    TextMortPayment.Text = TextForm.SetDollar((decimal)0.0, 0);
+                    TextMortPayment.Text = TextForm.SetDollar(0M, 0);
                     // The payment was just set to zero, so this clears the count, and the count
                     // field is not left with an earlier value.
                     ResolveMortgageCount();
@@ -84,7 +84,7 @@ namespace RothForm
                 if (check)
                 {
                     PanelCredit.Enabled = true;
-                    TextCreditPayment.Text = TextForm.SetDollar((decimal)0.0, 0);
+                    TextCreditPayment.Text = TextForm.SetDollar(0M, 0);
                     ResolveCreditCount();
                 }
                 else
@@ -255,10 +255,10 @@ namespace RothForm
             GridDepend.FontName = GridDepend.Font.Name;
             GridDepend.FontSize = (int)(GridDepend.Font.Size * 1.25f);
             GridDepend.FontBold = true;
-            GridDepend.CellAlignX = 0;
+            GridDepend.CellAlignX = AlignX.LEFT;
             GridDepend[1, 1] = "Name";
             GridDepend[2, 1] = "Sex";
-            GridDepend.CellAlignX = 1;
+            GridDepend.CellAlignX = AlignX.CENTER;
             GridDepend[3, 1] = "Age";
             GridDepend.YSize(1, GridDepend.YAuto(1));
             GridDepend.HeadingSize = 1;
@@ -272,13 +272,13 @@ namespace RothForm
                 {
                     y = GridDepend.HeadingSize + i + 1;
                     Packet pack = (Packet)list_depend[i];
-                    GridDepend.CellAlignX = 0;
+                    GridDepend.CellAlignX = AlignX.LEFT;
                     string first = pack.GetString("NameFirst");
                     string middle = pack.GetString("NameMiddle");
                     string last = pack.GetString("NameLast");
                     GridDepend[1, y] = PersonName.NameFullReverse(first, middle, last);
                     GridDepend[2, y] = (pack.GetInt32("Sex") == 0) ? "Male" : "Female";
-                    GridDepend.CellAlignX = 2;
+                    GridDepend.CellAlignX = AlignX.RIGHT;
                     GridDepend[3, y] = TextForm.SetInteger(pack.GetInt32("Age"));
                     GridDepend.YSize(y, GridDepend.YAuto(y));
                 }
@@ -286,7 +286,7 @@ namespace RothForm
                 GridDepend.FontSize = (int)(GridDepend.Font.Size * 1.0f);
                 GridDepend.FontBold = true;
                 y = GridDepend.HeadingSize + count + 1;
-                GridDepend.CellAlignX = 0;
+                GridDepend.CellAlignX = AlignX.LEFT;
                 GridDepend[1, y] = "Total:  " + count.ToString();
                 GridDepend.YSize(y, GridDepend.YAuto(y));
                 GridDepend.FootnoteSize = 1;
@@ -405,13 +405,13 @@ namespace RothForm
             GridConvert.FontSize = (int)(GridConvert.Font.Size * 1.25f);
             GridConvert.FontBold = true;
             GridConvert.FontItalic = false;
-            GridConvert.CellAlignX = 0;
+            GridConvert.CellAlignX = AlignX.LEFT;
             GridConvert[1, 1] = "Description";
-            GridConvert.CellAlignX = 1;
+            GridConvert.CellAlignX = AlignX.CENTER;
             GridConvert[2, 1] = "Year";
-            GridConvert.CellAlignX = 0;
+            GridConvert.CellAlignX = AlignX.LEFT;
             GridConvert[3, 1] = "Product";
-            GridConvert.CellAlignX = 1;
+            GridConvert.CellAlignX = AlignX.CENTER;
             GridConvert[4, 1] = "Amount";
             GridConvert.YSize(1, GridConvert.YAuto(1));
             GridConvert.HeadingSize = 1;
@@ -426,23 +426,23 @@ namespace RothForm
                 {
                     y = GridConvert.HeadingSize + i + 1;
                     Packet pack = (Packet)list_convert[i];
-                    GridConvert.CellAlignX = 0;
+                    GridConvert.CellAlignX = AlignX.LEFT;
                     GridConvert[1, y] = pack.GetString("Description");
-                    GridConvert.CellAlignX = 1;
+                    GridConvert.CellAlignX = AlignX.CENTER;
                     int year = pack.GetDateTime("Date").Year;
                     GridConvert[2, y] = year.ToString();
-                    GridConvert.CellAlignX = 0;
+                    GridConvert.CellAlignX = AlignX.LEFT;
                     GridConvert[3, y] = pack.GetString("NameCompany") + " - " + pack.GetString("NameProduct");
                     decimal amount;
                     if (!pack.GetBoolean("AllAvailable"))
                     {
-                        GridConvert.CellAlignX = 2;
+                        GridConvert.CellAlignX = AlignX.RIGHT;
                         amount = pack.GetDecimal("Amount");
                         GridConvert[4, y] = TextForm.SetDollar(amount, 0);
                     }
                     else
                     {
-                        GridConvert.CellAlignX = 1;
+                        GridConvert.CellAlignX = AlignX.CENTER;
                         GridConvert[4, y] = "All Available";
                     }
                     GridConvert.YSize(y, GridConvert.YAuto(y));
@@ -467,7 +467,7 @@ namespace RothForm
                 GridConvert.FontBold = false;
                 GridConvert.FontItalic = true;
                 y = GridConvert.HeadingSize + 1;
-                GridConvert.CellAlignX = 0;
+                GridConvert.CellAlignX = AlignX.LEFT;
                 GridConvert[1, y] = "Click the Add button for a new conversion";
                 GridConvert.YSize(y, GridConvert.YAuto(y));
                 GridConvert.FootnoteSize = 1;
@@ -744,7 +744,7 @@ namespace RothForm
                             // Takes 0.499 off before rounding so the suggested amount is nearly
                             // always rounded down and stays within the limit. For example, 1234.70
                             // becomes 1234 and 1234.40 becomes 1234.
-                            error_answer = Math.Round(error_answer - ((decimal)499 / (decimal)1000), 0);
+                            error_answer = Math.Round(error_answer - 0.499M, 0);
                             string error_text = DataOut.GetString("ErrorText");
                             // For code 300 the user may cut the conversion at error_item down to
                             // the suggested amount. The message is then cleared so no second box
