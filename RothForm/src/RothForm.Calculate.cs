@@ -348,11 +348,11 @@ namespace RothForm
                     DateTime d2 = pack2.GetDateTime("Date");
                     if (d1 == d2)
                     {
-                        decimal z1 = pack1.GetDecimal("Amount");
-                        if (pack1.GetBoolean("AllAvailable")) z1 = decimal.MaxValue;
-                        decimal z2 = pack2.GetDecimal("Amount");
-                        if (pack2.GetBoolean("AllAvailable")) z2 = decimal.MaxValue;
-                        if (z1 == z2)
+                        decimal amount1 = pack1.GetDecimal("Amount");
+                        if (pack1.GetBoolean("AllAvailable")) amount1 = decimal.MaxValue;
+                        decimal amount2 = pack2.GetDecimal("Amount");
+                        if (pack2.GetBoolean("AllAvailable")) amount2 = decimal.MaxValue;
+                        if (amount1 == amount2)
                         {
                             // The tab separator keeps the company name and product name from
                             // running together when names are compared.
@@ -360,7 +360,7 @@ namespace RothForm
                             string n2 = pack2.GetString("NameCompany") + "\t" + pack2.GetString("NameProduct");
                             if (string.Compare(n1, n2, true) > 0) swap = true;
                         }
-                        else if (z1 > z2)
+                        else if (amount1 > amount2)
                         {
                             swap = true;
                         }
@@ -630,24 +630,24 @@ namespace RothForm
             }
             if (!fail)
             {
-                FormView hold = new FormView(GetFontFactor(GetFontSize()));
-                hold.ShowHelpFile += ShowHelpFile;
-                hold.Init.Parent = Init;
-                hold.Text = "Find Withdrawals";
+                FormView form = new FormView(GetFontFactor(GetFontSize()));
+                form.ShowHelpFile += ShowHelpFile;
+                form.Init.Parent = Init;
+                form.Text = "Find Withdrawals";
                 int a_start = Math.Max(AgeStart, 60);
                 int a_stop = AgeStop;
-                hold.Reset(a_start, a_stop - 1);
-                hold.Add(new string[] { "Total", "Desired", "Income" }, 1, 0);
+                form.Reset(a_start, a_stop - 1);
+                form.Add(new string[] { "Total", "Desired", "Income" }, 1, 0);
                 for (int i = a_start; i < a_stop; i++)
                 {
-                    hold[0, i] = desired[i];
+                    form[0, i] = desired[i];
                 }
                 while (true)
                 {
-                    if (hold.ShowDialog(this) != DialogResult.OK) return;
+                    if (form.ShowDialog(this) != DialogResult.OK) return;
                     for (int i = a_start; i < a_stop; i++)
                     {
-                        desired[i] = hold[0, i];
+                        desired[i] = form[0, i];
                     }
                     FindIn.Reset();
                     ReadCommon(FindIn, true);
@@ -835,7 +835,7 @@ namespace RothForm
                     decimal after_unused = after.GetDecimal("TotalUnused");
                     decimal after_balance = after.GetDecimal("TotalBalance");
                     decimal cost = DataOut.GetDecimal("TotalCost");
-                    decimal value = DataOut.GetDecimal("TotalBenefit");
+                    decimal benefit = DataOut.GetDecimal("TotalBenefit");
                     TextBeforeGross.Text = TextForm.SetDollar(before_gross, 0);
                     TextBeforeDue.Text = TextForm.SetDollar(before_due, 0);
                     TextBeforeInvest.Text = TextForm.SetDollar(before_invest, 0);
@@ -849,7 +849,7 @@ namespace RothForm
                     TextAfterNet.Text = TextForm.SetDollar(after_unused, 0);
                     TextAfterBalance.Text = TextForm.SetDollar(after_balance, 0);
                     TextTotalCost.Text = TextForm.SetDollar(cost, 0);
-                    TextTotalBenefit.Text = TextForm.SetDollar(value, 0);
+                    TextTotalBenefit.Text = TextForm.SetDollar(benefit, 0);
                     ValidRothMake = true;
                 }
             }
