@@ -38,9 +38,9 @@ namespace RothForm {
 					DataPerson["AgentCity"] = TextAgentCity.Text.Trim();
 					// Assumes the state drop-down has a selected item; a null selection would fail
 					// on the property access.
-					StateItem stem = (StateItem)DropAgentState.SelectedItem;
-					DataPerson["AgentStateCode"] = stem.StateCode;
-					DataPerson["AgentStateName"] = stem.StateName;
+					StateItem state = (StateItem)DropAgentState.SelectedItem;
+					DataPerson["AgentStateCode"] = state.StateCode;
+					DataPerson["AgentStateName"] = state.StateName;
 					DataPerson["AgentZip"] = TextAgentZip.Text.Trim();
 					DataPerson["AgentPhone"] = TextAgentPhone.Text.Trim();
 					DataPerson["AgentEMail"] = TextAgentEMail.Text.Trim();
@@ -51,9 +51,9 @@ namespace RothForm {
 						DataPerson["BrokerName"] = TextBrokerName.Text.Trim();
 						DataPerson["BrokerAddress"] = TextBrokerAddress.Text.Trim();
 						DataPerson["BrokerCity"] = TextBrokerCity.Text.Trim();
-						stem = (StateItem)DropBrokerState.SelectedItem;
-						DataPerson["BrokerStateCode"] = stem.StateCode;
-						DataPerson["BrokerStateName"] = stem.StateName;
+						state = (StateItem)DropBrokerState.SelectedItem;
+						DataPerson["BrokerStateCode"] = state.StateCode;
+						DataPerson["BrokerStateName"] = state.StateName;
 						DataPerson["BrokerZip"] = TextBrokerZip.Text.Trim();
 						DataPerson["BrokerPhone"] = TextBrokerPhone.Text.Trim();
 					}
@@ -69,9 +69,9 @@ namespace RothForm {
 					DataPerson["ClientNameReverse"] = rev;
 					DataPerson["ClientAddress"] = TextClientAddress.Text.Trim();
 					DataPerson["ClientCity"] = TextClientCity.Text.Trim();
-					stem = (StateItem)DropClientState.SelectedItem;
-					DataPerson["ClientStateCode"] = stem.StateCode;
-					DataPerson["ClientStateName"] = stem.StateName;
+					state = (StateItem)DropClientState.SelectedItem;
+					DataPerson["ClientStateCode"] = state.StateCode;
+					DataPerson["ClientStateName"] = state.StateName;
 					DataPerson["ClientZip"] = TextClientZip.Text.Trim();
 					DataPerson["ClientPhone"] = TextClientPhone.Text.Trim();
 					DataPerson["ClientEMail"] = TextClientEMail.Text.Trim();
@@ -334,7 +334,7 @@ namespace RothForm {
 		/// state from the client's state in DataPerson. PullDataPerson must therefore run first, or
 		/// the state fields will be stale or missing.
 		/// </summary>
-		private void ReadCommon(Packet d, bool m) {
+		private void ReadCommon(Packet d, bool mute) {
 			d.Import(BetaRelease);
 			d["Debug"] = false;
 			d["Version"] = VNum;
@@ -345,16 +345,16 @@ namespace RothForm {
 			d["AgeStop"] = AgeStop;
 		}
 
-		private void ReadSpouse(Packet d, bool m) {
+		private void ReadSpouse(Packet d, bool mute) {
 			bool has_spouse = CheckHasSpouse.Checked;
 			d["HasSpouse"] = has_spouse;
 			if (PanelHasSpouse.Enabled) {
 				string first = TextSpouseNameFirst.Text.Trim();
 				string middle = TextSpouseNameMiddle.Text.Trim();
 				string last = TextSpouseNameLast.Text.Trim();
-				// A spouse needs at least one name part when a spouse is present; m skips this
+				// A spouse needs at least one name part when a spouse is present; mute skips this
 				// check.
-				if ((first.Length == 0) && (middle.Length == 0) && (last.Length == 0) && !m) {
+				if ((first.Length == 0) && (middle.Length == 0) && (last.Length == 0) && !mute) {
 					throw new Validation("Enter the spouse name.", TextSpouseNameFirst);
 				}
 				string full = PersonName.NameFull(first, middle, last);
@@ -372,7 +372,7 @@ namespace RothForm {
 				int life = TextForm.GetInt32(TextSpouseDeath.Text);
 				d["SpouseLifeExpAge"] = life;
 				// As for the client, a life expectancy of 0 skips the comparison with age.
-				if ((life > 0) && (life < age) && !m) {
+				if ((life > 0) && (life < age) && !mute) {
 					throw new Validation("The assumed age age death cannot be less than the age.", TextSpouseDeath);
 				}
 				d["SpouseLifeExpQuiz"] = spouse_quiz;
@@ -385,7 +385,7 @@ namespace RothForm {
 			}
 		}
 
-		private void ReadDependent(Packet d, bool m) {
+		private void ReadDependent(Packet d, bool mute) {
 			int lim = list_depend.Count;
 			for (int index = 0; index < lim; index++) {
 				Packet d_depend = (Packet)list_depend[index];
@@ -393,7 +393,7 @@ namespace RothForm {
 			}
 		}
 
-		private void ReadIncome(Packet d, bool m) {
+		private void ReadIncome(Packet d, bool mute) {
 			d["HasClientSecurity"] = CheckClientSecurity.Checked;
 			if (PanelClientSecurity.Enabled) {
 				client_security.Pull(d, "ClientSecurity", AgeStart, AgeStop);
@@ -440,7 +440,7 @@ namespace RothForm {
 			}
 		}
 
-		private void ReadAccount(Packet d, bool m) {
+		private void ReadAccount(Packet d, bool mute) {
 			d["HasSaving"] = CheckSaving.Checked;
 			if (PanelSaving.Enabled) {
 				d["SavingValue"] = TextForm.GetDecimal(TextSavingValue.Text);
@@ -484,7 +484,7 @@ namespace RothForm {
 			}
 		}
 
-		private void ReadResidence(Packet d, bool m) {
+		private void ReadResidence(Packet d, bool mute) {
 			d["HomeValue"] = TextForm.GetDecimal(TextHomeValue.Text);
 			d["HomeRate"] = TextForm.GetDecimal(TextHomeRate.Text);
 			if (PanelHome.Enabled) {
@@ -497,7 +497,7 @@ namespace RothForm {
 					// the error points back at the balance field.
 					d["HomeMortMode"] = 3;
 					d["HomeMortPayment"] = TextForm.GetDecimal(TextMortPayment.Text);
-					if ((TextMortCount.Text.Length == 0) && !m) {
+					if ((TextMortCount.Text.Length == 0) && !mute) {
 						throw new Validation("Enter valid mortgage parameters.", TextMortBalance);
 					}
 				}
@@ -508,7 +508,7 @@ namespace RothForm {
 					// the mortgage.
 					d["HomeCreditMode"] = 3;
 					d["HomeCreditPayment"] = TextForm.GetDecimal(TextCreditPayment.Text);
-					if ((TextCreditCount.Text.Length == 0) && !m) {
+					if ((TextCreditCount.Text.Length == 0) && !mute) {
 						throw new Validation("Enter valid credit loan parameters.", TextCreditBalance);
 					}
 				}
@@ -518,11 +518,11 @@ namespace RothForm {
 		/// <summary>
 		/// Checks each planned conversion against pool_list, looked up by its ProductIndex code. A
 		/// code not found gives "Cannot find product"; a pooled item whose Select is false gives
-		/// "not available". Unless m is set, the first failing row is selected in GridConvert and
+		/// "not available". Unless mute is set, the first failing row is selected in GridConvert and
 		/// the error is thrown against PushRothEdit. A row is written to d only after its checks
 		/// pass, so a throw leaves later rows unwritten.
 		/// </summary>
-		private void ReadRoth(Packet d, bool m) {
+		private void ReadRoth(Packet d, bool mute) {
 			bool early_okay = true;
 			int lim = list_convert.Count;
 			for (int index = 0; index < lim; index++) {
@@ -561,8 +561,8 @@ namespace RothForm {
 				else {
 					error = "Cannot find product \"" + name_product + "\".";
 				}
-				// With m set, rows that fail their checks are still written to d.
-				if ((error.Length > 0) && !m) {
+				// With mute set, rows that fail their checks are still written to d.
+				if ((error.Length > 0) && !mute) {
 					GridConvert.SelectedY = index;
 					throw new Validation(error, PushRothEdit);
 				}
@@ -570,7 +570,7 @@ namespace RothForm {
 			}
 		}
 
-		private void ReadDesired(Packet d, bool m) {
+		private void ReadDesired(Packet d, bool mute) {
 			for (int index = AgeStart; index < AgeStop; index++) {
 				d["DesiredIncome", index] = desired[index];
 			}
