@@ -86,8 +86,8 @@ public class FormSelect : Form {
 		this.GridList.AutoSelect = Library.LedgerAutoSelect.Cell;
 		this.GridList.CanScrollH = true;
 		this.GridList.CanScrollV = true;
-		this.GridList.CellAlignX = 0;
-		this.GridList.CellAlignY = 0;
+		this.GridList.CellAlignX = Library.AlignX.LEFT;
+		this.GridList.CellAlignY = Library.AlignY.TOP;
 		this.GridList.Effects = true;
 		this.GridList.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 		this.GridList.FootnoteSize = 0;
@@ -197,10 +197,10 @@ public class FormSelect : Form {
 		GridList.YSize(1,GridList.FontSize * 120 / 100);
 		GridList.YSize(2,GridList.FontSize * 120 / 100);
 		// first header
-		GridList.CellAlignX = 0;
+		GridList.CellAlignX = AlignX.LEFT;
 		GridList[1,2] = "Company";
 		GridList[2,2] = "Product";
-		GridList.CellAlignX = 1;
+		GridList.CellAlignX = AlignX.CENTER;
 		GridList[3,1] = "Premium";
 		GridList[3,2] = "Range";
 		GridList[4,1] = "Interest";
@@ -244,12 +244,12 @@ public class FormSelect : Form {
 		// Items start below the heading rows. With 2 headings, item 0 lands on row 3.
 		int i = k + (GridList.HeadingSize + 1);
 		GridList.YSize(i,GridList.FontSize * 120 / 100);
-		GridList.CellAlignX = 0;
+		GridList.CellAlignX = AlignX.LEFT;
 		GridList[1,i] = item.CompanyName;
 		GridList[2,i] = item.ProductName;
-		GridList.CellAlignX = 1;
+		GridList.CellAlignX = AlignX.CENTER;
 		GridList[3,i] = TextForm.SetDollar(item.PremMin,0) + " to " + TextForm.SetDollar(item.PremMax,0);
-		GridList.CellAlignX = 2;
+		GridList.CellAlignX = AlignX.RIGHT;
 		// interest based on indexing
 		string interest = string.Empty;
 		// Indexed takes precedence over variable. Only fixed products show a rate, with 3
