@@ -134,10 +134,9 @@ namespace RothForm {
         return today;
        }
       set {
-        DateTime the_day = value;
         int index = 0;
         for(int i = 0, n = DropYear.Items.Count; i < n; i += 1) {
-          if((int)DropYear.Items[i] == the_day.Year) {
+          if((int)DropYear.Items[i] == value.Year) {
             index = i;
             break;
           }
@@ -160,16 +159,15 @@ namespace RothForm {
         return result;   
       }
       set {
-        int the_value = value;
         // The special option is taken only while enabled. Otherwise the value falls through to
         // current assets.
-        if(the_value == 3 && RadioPaySpecial.Enabled) {
+        if(value == 3 && RadioPaySpecial.Enabled) {
           RadioPaySpecial.Checked = true;
         
-        } else if(the_value == 2) {
+        } else if(value == 2) {
           RadioPayDistribution.Checked = true;
 
-        } else if(the_value == 1) {
+        } else if(value == 1) {
           RadioPayCredit.Checked = true;
 
         } else {
@@ -186,7 +184,6 @@ namespace RothForm {
         return result;
       }
       set {
-        int the_value = value;
         int i = 0;
         // Bit 1 is set when current is enabled, bit 2 when special is enabled. With neither
         // enabled (0), the selection is left as is.
@@ -200,7 +197,7 @@ namespace RothForm {
             RadioYearSpecial.Checked = true;
             break;
           case 3:
-            switch(the_value) {
+            switch(value) {
               case 1:
                 RadioYearSpecial.Checked = true;
                 break;
@@ -222,12 +219,11 @@ namespace RothForm {
         return result;
        }
       set {
-        int the_value = value;
         // The rider is taken only while enabled. Otherwise any value other than 1 selects None.
-        if(the_value == 2 && RadioIncRider.Enabled) {
+        if(value == 2 && RadioIncRider.Enabled) {
           RadioIncRider.Checked = true;
 
-        } else if(the_value == 1) {
+        } else if(value == 1) {
           RadioIncAmount.Checked = true;
 
         } else {

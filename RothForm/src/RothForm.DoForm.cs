@@ -460,8 +460,8 @@ namespace RothForm
             TabMain.TabPages.Remove( PageClient );
             if( DoAction != null )
             {
-              object obj2 = DoAction( "NoDescription" );
-              if( ( obj2 is bool ) && ( (bool) obj2 == true ) )
+              object no_description = DoAction( "NoDescription" );
+              if( ( no_description is bool ) && ( (bool) no_description == true ) )
               {
                 TabMain.TabPages.Remove( PageDescription );
               }
