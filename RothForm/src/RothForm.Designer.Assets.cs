@@ -325,7 +325,7 @@ namespace RothForm {
 			// LabelHeadCost1
 			// 
 			this.LabelHeadCost1.Location = new Point(316, 32);
-			this.LabelHeadCost1.Name = "LabelHeadCost1";
+			this.LabelHeadCost1.Name = "LableHeadCost1";
 			this.LabelHeadCost1.Size = new Size(72, 16);
 			this.LabelHeadCost1.TabIndex = 5;
 			this.LabelHeadCost1.Text = "Basis";
